@@ -1,0 +1,7 @@
+namespace IxtaVik.Archive.Core
+{
+	/// <summary>
+	/// Delegate invoked when a directory is processed.
+	/// </summary>
+	public delegate void ProcessDirectoryHandler(object sender, DirectoryEventArgs e);
+}

@@ -1,0 +1,7 @@
+namespace IxtaVik.Archive.Core
+{
+	/// <summary>
+	/// Delegate invoked during processing of files.
+	/// </summary>
+	public delegate void ProcessFileHandler(object sender, ScanEventArgs e);
+}

@@ -1,0 +1,13 @@
+namespace IxtaVik
+{
+    public class TzDataBaseBackupUpdateItem : TzFileUpdateItem
+    {
+        internal TzDataBaseBackupUpdateItem() : base(TzUpdateItemType.backup) { }
+
+        protected override string OnGetDefaultExtension()
+        {
+            return ".backup";
+        }
+
+    }
+}

@@ -1,0 +1,158 @@
+using System;
+using System.Collections;
+
+namespace IxtaVik
+{
+
+    /// <summary>    
+    /// Represents a collection of key and value pairs that keeps the order in which the keys were added
+    /// </summary>
+    [Serializable()]
+	public class TzHashTable : IEnumerable
+	{
+		/// <summary>
+		/// hash holds the values and list holds the keys in the order they were added. Both must
+		/// change together.
+		/// </summary>
+		private Hashtable hash = null;
+		private ArrayList  list = null;
+
+	public TzHashTable()
+	{
+		hash = new Hashtable();
+		list = new ArrayList();
+	}
+
+    public TzHashTable( int count ) 
+	{
+		hash = new Hashtable( count );
+		list = new ArrayList( count );
+	}
+
+    /// <summary>
+    /// Returns value by key
+    /// </summary>
+    public object this[ object key ]
+	{
+		get
+		{
+			return hash[key];
+		}
+		set
+		{
+            // The setter writes to hash only, so a new key set here is never added to list. It
+            // won't be enumerated and has no index.
+            hash[key] = value;
+        }
+	}
+
+	public ICollection Keys
+	{
+		get 
+		{
+			return hash.Keys;
+		}
+	}
+
+	public ICollection Values 
+	{
+		get
+		{
+			return hash.Values;
+		}
+	}
+
+	public int Count 
+	{
+		get 
+		{
+			return hash.Count;
+		}
+	}
+
+    /// <summary>
+    /// Returns index of the key in collection of keys
+    /// </summary>
+	public int GetIndex( object key )
+	{
+		return list.IndexOf( key );
+	}
+
+    /// <summary>
+    /// Returns value by index of key
+    /// </summary>
+	public object GetValueByIndex( int index )
+	{
+		return hash[list[index]];
+	}
+
+    /// <summary>
+    /// Clears the collection
+    /// </summary>
+	public void Clear()
+	{
+		hash.Clear();
+		list.Clear();
+	}
+
+    /// <summary>
+    /// Adds the elemnt with the specified key and value in the table 
+    /// </summary>
+    /// <param name="key"> the key of the element to add </param>
+    /// <param name="value">the vlue of the element to add</param>
+    /// <returns>True</returns>
+	public bool Add( object key, object value )
+	{
+		// Hashtable.Add throws on a duplicate key before list is touched, so the two stay
+		// consistent.
+		hash.Add( key, value );
+		list.Add( key );
+		return true;
+	}
+
+    /// <summary>
+    /// Removes the element with specified key
+    /// </summary>
+    /// <param name="key"> The key of an element to remove </param>
+    /// <returns>True</returns>
+	public bool Remove( object key )
+	{
+		hash.Remove( key );
+		list.Remove( key );
+		return true;
+	}
+
+    /// <summary>
+    /// Specifies whether an element is contained in the table's collection of keys
+    /// </summary>
+    /// <param name="key">The key to look for in the table's collections of keys</param>
+    /// <returns>Returns boolean/type</returns>
+    public bool ContainsKey(object key)
+    {
+        return hash.ContainsKey(key);
+    }
+
+    /// <summary>
+    /// Specifies whether an element with specified value is contained in the table
+    /// </summary>
+    /// <param name="value">The value to look for in the table</param>
+    /// <returns>Returns boolean/type</returns>
+    public bool ContainsValue(object value)
+    {
+        return hash.ContainsValue(value);
+    }
+
+
+    #region IEnumerable Members
+
+    public IEnumerator GetEnumerator()
+    {
+        // Enumerates keys in the order they were added, not values.
+        return new TzEnumerator(this.list);
+    }
+
+    #endregion
+}
+
+
+}
