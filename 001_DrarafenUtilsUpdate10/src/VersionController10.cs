@@ -170,7 +170,7 @@ namespace Drarafen.Utils.Update10
 			if (!haveStream)
 				try
 				{
-					HttpWebRequest req = (HttpWebRequest)ZenveRa.Create(Config.RemoteFeedUrl);
+					HttpWebRequest req = (HttpWebRequest)WebRequest.Create(Config.RemoteFeedUrl);
 					req.UserAgent = cHdrUserAgent;
 					req.Accept = cHdrAccept;
 
