@@ -598,7 +598,7 @@ namespace ObbenixCom300
 
             ITransaction t = new Transaction();
             t.DocNum = BelegNr;
-            if (0 == manager.FindTransaction(BelegNr, ref t))
+            if (0 == manager.FindTransaction(BelegNr, out t))
             {
                 manager.LoadTransaction(t);
 

@@ -1,7 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using ObbenixSqlPlus;
-using ObbenixTools;
 using IxtaVik;
 
 namespace DradaVel
@@ -26,34 +24,34 @@ namespace DradaVel
 
 		public int PartyFID
 		{
-			get {return this[TzCreditorFilter.PartyFID].IntValue;}
+			get {return this[TzCreditorFilter.partyFID].IntValue;}
 			// Setting PartyFID also updates the contact person's PartyFID, keeping the supplier
 			// and its contact on one party.
-			set{this[TzCreditorFilter.PartyFID].Value=value; person.PartyFID=value;}
+			set{this[TzCreditorFilter.partyFID].Value=value; person.PartyFID=value;}
 		}
 
 		public int AccountFID
 		{
-			get {return this[TzCreditorFilter.AccountFID].IntValue;}
-			set{this[TzCreditorFilter.AccountFID].Value=value;}
+			get {return this[TzCreditorFilter.accountFID].IntValue;}
+			set{this[TzCreditorFilter.accountFID].Value=value;}
 		}
 
 		public int PayMethodFID
 		{
-			get {return this[TzCreditorFilter.PayMethodFID].IntValue;}
-			set{this[TzCreditorFilter.PayMethodFID].Value=value;}
+			get {return this[TzCreditorFilter.payMethodFID].IntValue;}
+			set{this[TzCreditorFilter.payMethodFID].Value=value;}
 		}
 
 		public int PayTermFID
 		{
-			get {return this[TzCreditorFilter.PayTermFID].IntValue;}
-			set{this[TzCreditorFilter.PayTermFID].Value=value;}
+			get {return this[TzCreditorFilter.payTermFID].IntValue;}
+			set{this[TzCreditorFilter.payTermFID].Value=value;}
 		}
 
 		public string FreeCode
 		{
-			get {return this[TzCreditorFilter.FreeCode].StringValue;}
-			set{this[TzCreditorFilter.FreeCode].Value=value;}
+			get {return this[TzCreditorFilter.freeCode].StringValue;}
+			set{this[TzCreditorFilter.freeCode].Value=value;}
 		}
 
 		/// <summary>
@@ -61,20 +59,20 @@ namespace DradaVel
 		/// </summary>
 		public string OurCustomerNum
 		{
-			get {return this[TzCreditorFilter.OurCustomerNum].StringValue;}
-			set{this[TzCreditorFilter.OurCustomerNum].Value=value;}
+			get {return this[TzCreditorFilter.ourCustomerNum].StringValue;}
+			set{this[TzCreditorFilter.ourCustomerNum].Value=value;}
 		}
 
 		public bool IsInactiv
 		{
-			get {return this[TzCreditorFilter.IsInactiv].BooleanValue;}
-			set{this[TzCreditorFilter.IsInactiv].Value=value;}
+			get {return this[TzCreditorFilter.isInactiv].BooleanValue;}
+			set{this[TzCreditorFilter.isInactiv].Value=value;}
 		}
 
 		public decimal CreditLine
 		{
-			get {return this[TzCreditorFilter.CreditLine].DecimalValue;}
-			set{this[TzCreditorFilter.CreditLine].Value=value;}
+			get {return this[TzCreditorFilter.creditLine].DecimalValue;}
+			set{this[TzCreditorFilter.creditLine].Value=value;}
 		}
 
 		public IPerson Person
@@ -97,7 +95,7 @@ namespace DradaVel
 		/// </summary>
 		public Creditor():base(TzTable.Creditor)
 		{
-			person.PersonRole = TzPersonRole.Creditor;
+			person.PersonRole = TzPersonRole.CreditorPerson;
 		}
 
 		/// <summary>

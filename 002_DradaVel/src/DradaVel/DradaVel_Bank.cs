@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Obbenix.Utilities;
 using System.Runtime.InteropServices;
 using IxtaVik;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
 using IxtaVik;
-using IxtaVik.ExceptionHandling;
 
 namespace DradaVel
 {

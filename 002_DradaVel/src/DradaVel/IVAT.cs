@@ -4,7 +4,6 @@ namespace DradaVel
   using System.Runtime.InteropServices;
   using System.ComponentModel;
 
-  using ObbenixSlib;
   using IxtaVik;
   using DradaVel;
 

@@ -3,8 +3,6 @@ using Microsoft.Win32;
 using System.Runtime.InteropServices;
 using System.EnterpriseServices;
 using System.Windows.Forms;
-using Obbenix.Utilities;
-using ObbenixApi.Utility;
 using IxtaVik;
 
 namespace DradaVel
@@ -19,7 +17,7 @@ namespace DradaVel
 		/// The embedded transaction is marked as a payable as soon as the invoice exists, replacing
 		/// the journal type set by the transaction constructor.
 		/// </summary>
-		public Invoice() : base(TzTable.Invoice){transaction[TzTransactionFilter.TransactionType].Value = (int)TzTransactionType.Payable;}
+		public Invoice() : base(TzTable.Invoice){transaction[TzTransactionFilter.transactionTypeFID].Value = (int)TzTransactionType.Invoice;}
 		public override void Reset()
 		{
 			base.Reset ();
@@ -43,25 +41,25 @@ namespace DradaVel
 		#region IInvoice Members
 
 		public Guid		ID				{get{return PKey.GuidValue;}		set{PKey.Value = value;}}
-		public Int32	AuthorizerFID	{get{return this[TzInvoiceFilter.Authorizer].IntValue;}		set{this[TzInvoiceFilter.Authorizer].Value		= value;}}
-		public Int32	PartyFID		{get{return this[TzInvoiceFilter.Party].IntValue;}				set{this[TzInvoiceFilter.Party].Value			= value;}}
-		public Int32	PayMethodFID	{get{return this[TzInvoiceFilter.PayMethod].IntValue;}			set{this[TzInvoiceFilter.PayMethod].Value		= value;}}
-		public Int32	PayTermFID		{get{return this[TzInvoiceFilter.PayTerm].IntValue;}			set{this[TzInvoiceFilter.PayTerm].Value			= value;}}
-		public Int32	VatFID			{get{return this[TzInvoiceFilter.VAT].IntValue;}				set{this[TzInvoiceFilter.VAT].Value				= value;}}
-		public Int32	PersonRoleFID	{get{return this[TzInvoiceFilter.PersonRole].IntValue;}		set{this[TzInvoiceFilter.PersonRole].Value		= value;}}
-		public DateTime	InvoiceDate		{get{return this[TzInvoiceFilter.InvoiceDate].DateValue;}		set{this[TzInvoiceFilter.InvoiceDate].Value		= value;}}
-		public DateTime	DueDate			{get{return this[TzInvoiceFilter.DueDate].DateValue;}			set{this[TzInvoiceFilter.DueDate].Value			= value;}}
-		public DateTime	ModifyDate		{get{return this[TzInvoiceFilter.ModifyDate].DateTimeValue;}	set{this[TzInvoiceFilter.ModifyDate].Value		= value;}}
-		public Int32	InvoiceNum		{get{return this[TzInvoiceFilter.InvoiceNum].IntValue;}		set{this[TzInvoiceFilter.InvoiceNum].Value		= value;}}
-		public Int32	ReminderLevel	{get{return this[TzInvoiceFilter.ReminderLevel].IntValue;}		set{this[TzInvoiceFilter.ReminderLevel].Value	= value;}}
-		public String	FreeInvoiceNum	{get{return this[TzInvoiceFilter.FreeInvoiceNum].StringValue;}	set{this[TzInvoiceFilter.FreeInvoiceNum].Value	= value;}}
-		public String	Text			{get{return this[TzInvoiceFilter.Text].StringValue;}			set{this[TzInvoiceFilter.Text].Value			= value;}}
-		public String	PayslipCode		{get{return this[TzInvoiceFilter.PayslipCode].StringValue;}	set{this[TzInvoiceFilter.PayslipCode].Value		= value;}}
-		public Decimal	TotalAmount		{get{return this[TzInvoiceFilter.TotalAmount].DecimalValue;}	set{this[TzInvoiceFilter.TotalAmount].Value		= value;}}
-		public Decimal	TotalAmountFC	{get{return this[TzInvoiceFilter.TotalAmountFC].DecimalValue;}	set{this[TzInvoiceFilter.TotalAmountFC].Value	= value;}}
-		public Decimal	ExchangeRate	{get{return this[TzInvoiceFilter.ExchangeRate].DecimalValue;}	set{this[TzInvoiceFilter.ExchangeRate].Value	= value;}}
-		public Boolean	IsAuthorized	{get{return this[TzInvoiceFilter.IsAuthorized].BooleanValue;}	set{this[TzInvoiceFilter.IsAuthorized].Value	= value;}}
-		public Boolean	NoReminders		{get{return this[TzInvoiceFilter.NoReminders].BooleanValue;}	set{this[TzInvoiceFilter.NoReminders].Value		= value;}}
+		public Int32	AuthorizerFID	{get{return this[TzInvoiceFilter.authorizerFID].IntValue;}		set{this[TzInvoiceFilter.authorizerFID].Value		= value;}}
+		public Int32	PartyFID		{get{return this[TzInvoiceFilter.partyFID].IntValue;}				set{this[TzInvoiceFilter.partyFID].Value			= value;}}
+		public Int32	PayMethodFID	{get{return this[TzInvoiceFilter.payMethodFID].IntValue;}			set{this[TzInvoiceFilter.payMethodFID].Value		= value;}}
+		public Int32	PayTermFID		{get{return this[TzInvoiceFilter.payTermFID].IntValue;}			set{this[TzInvoiceFilter.payTermFID].Value			= value;}}
+		public Int32	VatFID			{get{return this[TzInvoiceFilter.vatFID].IntValue;}				set{this[TzInvoiceFilter.vatFID].Value				= value;}}
+		public Int32	PersonRoleFID	{get{return this[TzInvoiceFilter.personRoleFID].IntValue;}		set{this[TzInvoiceFilter.personRoleFID].Value		= value;}}
+		public DateTime	InvoiceDate		{get{return this[TzInvoiceFilter.invoiceDate].DateValue;}		set{this[TzInvoiceFilter.invoiceDate].Value		= value;}}
+		public DateTime	DueDate			{get{return this[TzInvoiceFilter.dueDate].DateValue;}			set{this[TzInvoiceFilter.dueDate].Value			= value;}}
+		public DateTime	ModifyDate		{get{return this[TzInvoiceFilter.modifyDate].DateTimeValue;}	set{this[TzInvoiceFilter.modifyDate].Value		= value;}}
+		public Int32	InvoiceNum		{get{return this[TzInvoiceFilter.invoiceNum].IntValue;}		set{this[TzInvoiceFilter.invoiceNum].Value		= value;}}
+		public Int32	ReminderLevel	{get{return this[TzInvoiceFilter.reminderLevel].IntValue;}		set{this[TzInvoiceFilter.reminderLevel].Value	= value;}}
+		public String	FreeInvoiceNum	{get{return this[TzInvoiceFilter.freeInvoiceNum].StringValue;}	set{this[TzInvoiceFilter.freeInvoiceNum].Value	= value;}}
+		public String	Text			{get{return this[TzInvoiceFilter.text].StringValue;}			set{this[TzInvoiceFilter.text].Value			= value;}}
+		public String	PayslipCode		{get{return this[TzInvoiceFilter.payslipCode].StringValue;}	set{this[TzInvoiceFilter.payslipCode].Value		= value;}}
+		public Decimal	TotalAmount		{get{return this[TzInvoiceFilter.totalAmount].DecimalValue;}	set{this[TzInvoiceFilter.totalAmount].Value		= value;}}
+		public Decimal	TotalAmountFC	{get{return this[TzInvoiceFilter.totalAmountFC].DecimalValue;}	set{this[TzInvoiceFilter.totalAmountFC].Value	= value;}}
+		public Decimal	ExchangeRate	{get{return this[TzInvoiceFilter.exchangeRate].DecimalValue;}	set{this[TzInvoiceFilter.exchangeRate].Value	= value;}}
+		public Boolean	IsAuthorized	{get{return this[TzInvoiceFilter.isAuthorized].BooleanValue;}	set{this[TzInvoiceFilter.isAuthorized].Value	= value;}}
+		public Boolean	NoReminders		{get{return this[TzInvoiceFilter.noReminders].BooleanValue;}	set{this[TzInvoiceFilter.noReminders].Value		= value;}}
 
 		/// <summary>
 		/// Exposed to COM as the interface only; managed code inside the assembly uses
@@ -73,14 +71,14 @@ namespace DradaVel
 		/// These values come from the foreign-key filter set and have no setters, so they are
 		/// read-only for callers.
 		/// </summary>
-		public Int32	PartyNum		{get{return this[TzInvoiceFrnFilter.PartyNum].IntValue;}}
-		public String	PayTermCode		{get{return this[TzInvoiceFrnFilter.PayTermCode].StringValue;}}
-		public String	AccountCode		{get{return this[TzInvoiceFrnFilter.AccountCode].StringValue;}}
-		public String	CurrencyCode	{get{return this[TzInvoiceFrnFilter.CurrencyCode].StringValue;}}
-		public Decimal	Balance			{get{return this[TzInvoiceFrnFilter.Balance].DecimalValue;}}
-		public Decimal	BalanceFC		{get{return this[TzInvoiceFrnFilter.BalanceFC].DecimalValue;}}
+		public Int32	PartyNum		{get{return this[TzInvoiceFrnFilter.partyNum].IntValue;}}
+		public String	PayTermCode		{get{return this[TzInvoiceFrnFilter.payTermCode].StringValue;}}
+		public String	AccountCode		{get{return this[TzInvoiceFrnFilter.accountCode].StringValue;}}
+		public String	CurrencyCode	{get{return this[TzInvoiceFrnFilter.currencyCode].StringValue;}}
+		public Decimal	Balance			{get{return this[TzInvoiceFrnFilter.balance].DecimalValue;}}
+		public Decimal	BalanceFC		{get{return this[TzInvoiceFrnFilter.balanceFC].DecimalValue;}}
 
-		public String	BarCode			{get{return this[TzInvoiceFilter.BarCode].StringValue;}		set{this[TzInvoiceFilter.BarCode].Value			= value;}}
+		public String	BarCode			{get{return this[TzInvoiceFilter.barCode].StringValue;}		set{this[TzInvoiceFilter.barCode].Value			= value;}}
 
 		#endregion
 	}

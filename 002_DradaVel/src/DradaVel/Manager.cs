@@ -126,9 +126,9 @@ namespace DradaVel
 		internal DataList		transactionList	= new DataList();
 		internal DataList		invoiceList		= new DataList();
 
-		internal Client			client			= new Client();
-		internal FiscalYear		fiscalYear		= new FiscalYear();
-		internal VATPeriod		vatPeriod		= new VATPeriod();
+		internal ClientRow			client			= new ClientRow();
+		internal FiscalYearRow		fiscalYear		= new FiscalYearRow();
+		internal VATPeriodRow		vatPeriod		= new VATPeriodRow();
 
 		#endregion
 		
@@ -390,7 +390,7 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int Logout()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			// Logout is sent only when logged in, but the disconnect also runs after a connection
 			// with a failed login, so the socket is never left open.
 			if (IsLogined)
@@ -412,15 +412,15 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadGlobalClients()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectGlobalClients ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_GLOBAL_CLIENTS_GET ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							LoadGlobalClients( readQuery );
 						}
@@ -430,7 +430,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -465,10 +465,10 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int SetGlobalClient(IClient client)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.UpdateGlobalClient ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_GLOBAL_CLIENT_SET ) )
 				{
 					DataTable table = query.DS.Tables.Add("Current");
 					table.Columns.Add("currClientFID", typeof (System.Int32));
@@ -479,7 +479,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dtCur = readQuery.DS.Tables["Current"];
 							DataTable dtClient = readQuery.DS.Tables["Client"];
@@ -493,7 +493,7 @@ namespace DradaVel
 							// The caller's object becomes the active client. This cast throws for
 							// an IClient implemented outside this assembly, and the catch then
 							// reports InternalServerError.
-							this.client = (Client)client;
+							this.client = (ClientRow)client;
 							this.client.Reset();
 							// Only the first "Client" row is imported. The reply's currClientFID
 							// is read but not compared with it.
@@ -506,7 +506,7 @@ namespace DradaVel
 							// fill all AND current season
 							foreach(DataRow row1 in dtFiscalYear.Rows)
 							{
-								FiscalYear year = new FiscalYear();
+								FiscalYearRow year = new FiscalYearRow();
 								year.Import(row1);
 								this.client.fiscalYears.Add(year);
 
@@ -523,7 +523,7 @@ namespace DradaVel
 							// fill all AND current season
 							foreach(DataRow row2 in dtVatPeriod.Rows)
 							{
-								VATPeriod period = new VATPeriod();
+								VATPeriodRow period = new VATPeriodRow();
 								period.Import(row2);	
 								this.client.vatPeriods.Add(period);
 								// If no period matches currVatPeriodFID, vatPeriod stays reset,
@@ -540,7 +540,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -551,10 +551,10 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int SetGlobalFiscalYear(IFiscalYear fiscalYear)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.UpdateGlobalFiscalYear ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_GLOBAL_FISCALYEAR_SET ) )
 				{
 					DataTable table = query.DS.Tables.Add("Current");
 					table.Columns.Add("currFiscalYearFID", typeof (System.Int32));
@@ -565,7 +565,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dtCur = readQuery.DS.Tables["Current"];
 							DataTable dtFiscalYear = readQuery.DS.Tables["FiscalYear"];
@@ -576,7 +576,7 @@ namespace DradaVel
 
 							// The caller's object replaces the active fiscal year. The client's
 							// fiscalYears list is not updated here.
-							this.fiscalYear = (FiscalYear)fiscalYear;
+							this.fiscalYear = (FiscalYearRow)fiscalYear;
 							this.fiscalYear.Reset();
 							this.fiscalYear.Import( dtFiscalYear.Rows[0] );
 
@@ -592,7 +592,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -603,10 +603,10 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int SetGlobalVATPeriod(IVATPeriod vatPeriod)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.UpdateGlobalVatPeriod ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_GLOBAL_VATPERIOD_SET ) )
 				{
 					DataTable table = query.DS.Tables.Add("Current");
 					table.Columns.Add("currVatPeriodFID", typeof (System.Int32));
@@ -617,7 +617,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dtCur = readQuery.DS.Tables["Current"];
 							DataTable dtVatPeriod = readQuery.DS.Tables["VATPeriod"];
@@ -626,7 +626,7 @@ namespace DradaVel
 
 							// The caller's object becomes the active period. client.vatPeriods
 							// keeps its earlier entries.
-							this.vatPeriod = (VATPeriod)vatPeriod;
+							this.vatPeriod = (VATPeriodRow)vatPeriod;
 							this.vatPeriod.Reset();
 							this.vatPeriod.Import(dtVatPeriod.Rows[0]);
 						}
@@ -636,7 +636,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -665,25 +665,25 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadCostCenters()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectCostCenters ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_COSTCENTERS_GET ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
-							TzDataTable dtCenters = new TzDataTable(TzTable.CostCenters, readQuery.DS);
-							TzDataTable dtMethods = new TzDataTable(TzTable.CostCenterMethods, readQuery.DS);
+							TzDataTable dtCenters = new TzDataTable(TzTable.CostCenter, readQuery.DS);
+							TzDataTable dtMethods = new TzDataTable(TzTable.CostCenterMethod, readQuery.DS);
 							
 							costCenterList.Clear();
 							hashCostCenters.Clear();
 
 							foreach(TzDataRow rowCenter in dtCenters.Rows)
 							{
-								CostCenter center = new CostCenter();
+								CostCenterRow center = new CostCenterRow();
 								center.Import(rowCenter);
 								costCenterList.Add(center);
 								hashCostCenters.Add(center.Code, center);
@@ -692,9 +692,9 @@ namespace DradaVel
 								// as centers × methods.
 								foreach(TzDataRow rowMethod in dtMethods.Rows)
 								{
-									if (rowMethod[TzCostCenterMethodFilter.CostCenterFID].IntValue == center.ID)
+									if (rowMethod[TzCostCenterMethodFilter.costCenterMasterFID].IntValue == center.ID)
 									{
-										CostCenterMethod method = new CostCenterMethod();
+										CostCenterMethodRow method = new CostCenterMethodRow();
 										method.Import(rowMethod);
 										center.Methods.Add( method );
 									}
@@ -707,7 +707,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -717,15 +717,15 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadCurrencies()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectCurrenciesFromDB ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_MD_CURRENCIES_GET ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["Currency"];
 							
@@ -734,7 +734,7 @@ namespace DradaVel
 
 							foreach(DataRow row in dt.Rows)
 							{
-								Currency currency = new Currency();
+								CurrencyRow currency = new CurrencyRow();
 								currency.Import(row);
 								currencyList.Add(currency);
 								// Currencies are keyed by IsoCode, bank accounts by Name and pay
@@ -749,7 +749,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -759,15 +759,15 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadCountries()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectCountriesFromDB ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_MD_COUNTRIES_GET ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["Country"];
 							
@@ -776,7 +776,7 @@ namespace DradaVel
 
 							foreach(DataRow row in dt.Rows)
 							{
-								Country country = new Country();
+								CountryRow country = new CountryRow();
 								country.Import(row);
 								countryList.Add(country);
 								hashCountries.Add(country.Code, country);
@@ -788,7 +788,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -798,15 +798,15 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadLanguages()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectLanguagesFromDB ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_MD_LANGUAGES_GET ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["Language"];
 							
@@ -815,7 +815,7 @@ namespace DradaVel
 
 							foreach(DataRow row in dt.Rows)
 							{
-								Language language = new Language();
+								LanguageRow language = new LanguageRow();
 								language.Import(row);
 								languageList.Add(language);
 								hashLanguages.Add(language.Code, language);
@@ -827,7 +827,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -837,15 +837,15 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadBanks()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectBanksFromDB ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_MD_BANKS_GET ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["Bank"];
 							
@@ -854,7 +854,7 @@ namespace DradaVel
 
 							foreach(DataRow row in dt.Rows)
 							{
-								Bank bank = new Bank();
+								BankRow bank = new BankRow();
 								bank.Import(row);
 								bankList.Add(bank);
 								hashBanks.Add(bank.Code, bank);
@@ -866,7 +866,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -876,15 +876,15 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadBankAccounts()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectBankAccountsFromDB ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_MD_BANKACCOUNTS_GET ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["BankAccount"];
 							
@@ -893,7 +893,7 @@ namespace DradaVel
 
 							foreach(DataRow row in dt.Rows)
 							{
-								BankAccount bankAccount = new BankAccount();
+								BankAccountRow bankAccount = new BankAccountRow();
 								bankAccount.Import(row);
 								bankAccountList.Add(bankAccount);
 								hashBankAccounts.Add(bankAccount.Name, bankAccount);
@@ -905,7 +905,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -915,15 +915,15 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadNumRanges()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectNumRangesFromDB ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_MD_NUMRANGES_GET ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["NumRange"];
 							
@@ -944,7 +944,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -954,17 +954,17 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadPayTerms()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				string linkName = TzAttributProvider.GetShortName( TzPayTermDetailFilter.PayTermFID );
+				string linkName = TzAttributProvider.GetShortName( TzPayTermDetailFilter.payTermFID );
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectPayTermsFromDB ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_MD_PAYTERMS_GET ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dtTerm = readQuery.DS.Tables["PayTerm"];
 							DataTable dtDetail = readQuery.DS.Tables["PayTermDetail"];
@@ -997,7 +997,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -1007,15 +1007,15 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadPayTypes()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectPayTypes ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_MD_PAYTYPES_GET ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["PayType"];
 							payTypeList.Clear();
@@ -1035,7 +1035,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -1045,15 +1045,15 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadVATCodes()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectVATCodesFromDB ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_MD_VATCODES_GET ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["VAT"];
 							vatList.Clear();
@@ -1073,7 +1073,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -1412,7 +1412,7 @@ namespace DradaVel
 
 				// Unlike the other queries, this TzQuery is built without this and goes through
 				// the public ProcessQuery wrapper.
-				using(TzQuery query = new TzQuery( TzCommand.SelectAccountBalanceByDate ) )
+				using(TzQuery query = new TzQuery( TzCommand.CMD_GET_ACCOUNT_CUSTOM_BALANCE ) )
 				{
 					DataTable table = new DataTable( "Account" );
 					table.Columns.Add( "accountID", typeof( Int32 ) );
@@ -1427,7 +1427,7 @@ namespace DradaVel
 
 					using ( TzQuery readQuery = ProcessQuery( query ) )
 					{
-						if (readQuery.Result == TzCommandError.Success)
+						if (readQuery.Result == TzCommandError.OK)
 						{
 							table = readQuery.DS.Tables["Account"];
 							
@@ -1442,7 +1442,7 @@ namespace DradaVel
 			}
 			catch(System.Exception)
 			{
-				return (int) TzCommandError.InternalServerError;
+				return (int) TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -1477,15 +1477,15 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadParties()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectParties ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_PARTIES_LOAD ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["Party"];
 							partyList.Clear();
@@ -1503,7 +1503,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -1514,12 +1514,12 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadParty(IParty party)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Party obj = (Party)party;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectParty ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_PARTY_GET ) )
 				{
 					DataTable table = query.DS.Tables.Add("Party");
 					table.Columns.Add("partyID", typeof (System.Int32));
@@ -1538,7 +1538,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["Party"];
 							DataTable ppp = readQuery.DS.Tables["PartyPerson"];
@@ -1575,7 +1575,7 @@ namespace DradaVel
 								else
 								{
 									obj.DebtorRow.Reset();
-									obj.DebtorRow[TzDebtorFilter.PartyFID].Value = obj.ID;
+									obj.DebtorRow[TzDebtorFilter.partyFID].Value = obj.ID;
 									obj.DebtorRow.PersonRow.PartyFID = obj.ID;
 								}
 
@@ -1594,7 +1594,7 @@ namespace DradaVel
 								else
 								{
 									obj.CreditorRow.Reset();
-									obj.CreditorRow[TzCreditorFilter.PartyFID].Value = obj.ID;
+									obj.CreditorRow[TzCreditorFilter.partyFID].Value = obj.ID;
 									obj.CreditorRow.PersonRow.PartyFID = obj.ID;
 								}
 							}
@@ -1605,7 +1605,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -1616,12 +1616,12 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int SaveParty(IParty party)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Party obj = (Party)party;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.UpdateParty ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_PARTY_SAVE ) )
 				{
 					DataTable table1 = obj.ExportToDataTable();
 					query.DS.Tables.Add(table1);
@@ -1632,7 +1632,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							table1 = readQuery.DS.Tables["Party"];
 							table2 = readQuery.DS.Tables["Person"];
@@ -1650,7 +1650,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -1661,12 +1661,12 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int DeleteParty(IParty party)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Party obj = (Party)party;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.DeleteParty ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_PARTY_DELETE ) )
 				{
 					DataTable table = query.DS.Tables.Add("Party");
 					table.Columns.Add("partyID", typeof (System.Int32));
@@ -1677,7 +1677,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							obj.Reset();
 						}
@@ -1687,7 +1687,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -1699,13 +1699,13 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int FindParty(int partyNum, out IParty party)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Party obj = new Party();
 				party = obj;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.FindParty ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_PARTY_FIND ) )
 				{
 					DataTable table = query.DS.Tables.Add("Party");
 					table.Columns.Add("partyNum", typeof (System.Int32));
@@ -1716,7 +1716,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["Party"];
 							DataTable ppp = readQuery.DS.Tables["PartyPerson"];
@@ -1770,7 +1770,7 @@ namespace DradaVel
 				// party was already assigned before the query; on an exception it is replaced by
 				// null so COM callers do not get a half-filled object.
 				party = null;
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -1781,12 +1781,12 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int SaveDebtor(IDebtor debtor)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Debtor obj = (Debtor)debtor;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.SaveDebtor ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_PARTY_DEBTOR_SAVE ) )
 				{
 					DataTable table1 = obj.ExportToDataTable();
 					query.DS.Tables.Add(table1);
@@ -1806,7 +1806,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							table1 = readQuery.DS.Tables["Debtor"];
 							table2 = readQuery.DS.Tables["Person"];
@@ -1831,7 +1831,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -1842,12 +1842,12 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int DeleteDebtor(IDebtor debtor)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Debtor obj = (Debtor)debtor;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.DeleteDebtor ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_PARTY_DEBTOR_DELETE ) )
 				{
 					DataTable table = query.DS.Tables.Add("Debtor");
 					table.Columns.Add("partyFID", typeof (System.Int32));
@@ -1858,7 +1858,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							obj.Reset();
 						}
@@ -1868,7 +1868,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -1879,12 +1879,12 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int SaveCreditor(ICreditor creditor)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Creditor obj = (Creditor)creditor;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.SaveCreditor ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_PARTY_CREDITOR_SAVE ) )
 				{
 					DataTable table1 = obj.ExportToDataTable();
 					query.DS.Tables.Add(table1);
@@ -1902,7 +1902,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							table1 = readQuery.DS.Tables["Creditor"];
 							table2 = readQuery.DS.Tables["Person"];
@@ -1926,7 +1926,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -1937,16 +1937,16 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int DeleteCreditor(ICreditor creditor)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Creditor obj = (Creditor)creditor;
 
-				// This sends the DeleteDebtor command with a "Debtor" table keyed by the
-				// creditor's PartyFID, so the server receives the same request as DeleteDebtor.
-				using ( TzQuery query = new TzQuery( this, TzCommand.DeleteDebtor ) )
+				// This sends the DeleteCreditor command with a "Creditor" table keyed by the
+				// creditor's PartyFID.
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_PARTY_CREDITOR_DELETE ) )
 				{
-					DataTable table = query.DS.Tables.Add("Debtor");
+					DataTable table = query.DS.Tables.Add("Creditor");
 					table.Columns.Add("partyFID", typeof (System.Int32));
 					DataRow row = table.NewRow();				
 					row["partyFID"] = creditor.PartyFID;
@@ -1955,7 +1955,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							obj.Reset();
 						}
@@ -1965,7 +1965,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -1975,15 +1975,15 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadTransactions()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectTransactions ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_TRANSACTIONS_LOAD ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["Transaction"];
 							transactionList.Clear();
@@ -2001,7 +2001,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -2012,12 +2012,12 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadTransaction(ITransaction transaction)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Transaction obj = (Transaction)transaction;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectTransaction ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_TRANSACTION_GET ) )
 				{
 					DataTable table = new System.Data.DataTable( "Transaction" );
 					table.Columns.Add("transactionID", typeof (System.Guid));
@@ -2026,14 +2026,14 @@ namespace DradaVel
 					row["transactionID"] = transaction.ID;
 					// The type is sent with the ID, so a transaction ID cannot load an invoice
 					// through this call; LoadInvoice sends TzTransactionType.Invoice instead.
-					row["transactionTypeFID"] = (int)TzTransactionType.Transaction;
+					row["transactionTypeFID"] = (int)TzTransactionType.Compound;
 					table.Rows.Add( row );
 					query.DS.Tables.Add( table );
 
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							table = readQuery.DS.Tables["Transaction"];
 							DataTable dt2 = readQuery.DS.Tables["Posting"];
@@ -2053,7 +2053,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -2065,12 +2065,12 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int SaveTransaction(ITransaction transaction)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Transaction obj = (Transaction)transaction;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.UpdateTransaction ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_TRANSACTION_SAVE ) )
 				{
 					DataTable table = obj.ExportToDataTable();
 					query.DS.Tables.Add(table);
@@ -2087,7 +2087,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							table = readQuery.DS.Tables["Transaction"];
 							table2 = readQuery.DS.Tables["Posting"];
@@ -2113,7 +2113,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -2124,12 +2124,12 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int DeleteTransaction(ITransaction transaction)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Transaction obj = (Transaction)transaction;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.DeleteTransaction ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_TRANSACTION_DELETE ) )
 				{
 					DataTable table = new System.Data.DataTable( "Transaction" );
 					table.Columns.Add("transactionID", typeof (System.Guid));
@@ -2141,7 +2141,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							obj.Reset();
 						}
@@ -2151,7 +2151,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -2163,13 +2163,13 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int FindTransaction(int docNum, out ITransaction transaction)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Transaction obj = new Transaction();
 				transaction = obj;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.FindTransaction ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_TRANSACTION_FIND ) )
 				{
 					DataTable table = new System.Data.DataTable( "Transaction" );
 					table.Columns.Add("docNum", typeof (System.Int32));
@@ -2181,7 +2181,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt1 = readQuery.DS.Tables["Transaction"];
 							DataTable dt2 = readQuery.DS.Tables["Posting"];
@@ -2204,7 +2204,7 @@ namespace DradaVel
 				// As in FindParty, a thrown exception yields null rather than the partly imported
 				// Transaction.
 				transaction = null;
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -2214,15 +2214,15 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadInvoices()
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectInvoices ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_INVOICES_LOAD ) )
 				{
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["Invoice"];
 							invoiceList.Clear();
@@ -2240,7 +2240,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -2251,12 +2251,12 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int LoadInvoice(IInvoice invoice)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Invoice obj = (Invoice)invoice;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectInvoice ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_INVOICE_GET ) )
 				{
 					DataTable table = new System.Data.DataTable( "Transaction" );
 					table.Columns.Add("transactionID", typeof (System.Guid));
@@ -2280,7 +2280,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							obj.Reset();
 							table = readQuery.DS.Tables["Invoice"];
@@ -2303,7 +2303,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -2315,12 +2315,12 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int SaveInvoice(IInvoice invoice)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Invoice obj = (Invoice)invoice;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.SaveInvoice ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_INVOICE_SAVE ) )
 				{
 					DataTable table1 = obj.ExportToDataTable();
 					query.DS.Tables.Add(table1);
@@ -2344,7 +2344,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							obj.Reset();
 							table1 = readQuery.DS.Tables["Invoice"];
@@ -2377,7 +2377,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -2388,12 +2388,12 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int DeleteInvoice(IInvoice invoice)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Invoice obj = (Invoice)invoice;
 
-				using ( TzQuery query = new TzQuery( this, TzCommand.DeleteInvoice ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_INVOICE_DELETE ) )
 				{
 					DataTable table = query.DS.Tables.Add("Invoice");
 					table.Columns.Add("invoiceID", typeof (System.Guid));
@@ -2404,7 +2404,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							obj.Reset();
 						}
@@ -2414,7 +2414,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -2427,23 +2427,23 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		public int FindInvoice(int invoiceNum, bool debtorOrCreditor, out IInvoice invoice)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
 				Invoice obj = new Invoice();
 				invoice = obj;
 				
-				using ( TzQuery query = new TzQuery( this, TzCommand.FindInvoice ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_INVOICE_FIND ) )
 				{
 					DataTable table = query.DS.Tables.Add("Invoice");
 					table.Columns.Add("invoiceNum", typeof (System.Int32));
 					table.Columns.Add("personRoleFID", typeof (System.Int32));
 					DataRow row = table.NewRow();				
 					row["invoiceNum"] = invoiceNum;
-					// true maps to TzPersonRole.Debtor and false to TzPersonRole.Creditor; the
+					// true maps to TzPersonRole.DebtorPerson and false to TzPersonRole.CreditorPerson; the
 					// role is sent because the same number can refer to a debtor document and a
 					// creditor document.
-					row["personRoleFID"] = debtorOrCreditor ? TzPersonRole.Debtor : TzPersonRole.Creditor;
+					row["personRoleFID"] = debtorOrCreditor ? TzPersonRole.DebtorPerson : TzPersonRole.CreditorPerson;
 					table.Rows.Add( row );
 
 					DataTable dt2 = null;
@@ -2451,7 +2451,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							obj.Reset();
 							table = readQuery.DS.Tables["Invoice"];
@@ -2477,7 +2477,7 @@ namespace DradaVel
 				// As in FindParty, a thrown exception yields null rather than the partly imported
 				// Invoice.
 				invoice = null;
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -2582,7 +2582,7 @@ namespace DradaVel
 			// fill all AND current clientList
 			foreach(DataRow row in dtClient.Rows)
 			{
-				Client client1 = new Client();
+				ClientRow client1 = new ClientRow();
 				client1.Import(row);
 				this.clientList.Add(client1);
 				if (client1.ID == currClientID)
@@ -2598,7 +2598,7 @@ namespace DradaVel
 			// fill all AND current season
 			foreach(DataRow row in season.Rows)
 			{
-				FiscalYear year = new FiscalYear();
+				FiscalYearRow year = new FiscalYearRow();
 				year.Import(row);
 				client.fiscalYears.Add(year);
 
@@ -2615,7 +2615,7 @@ namespace DradaVel
 			// fill all AND current season
 			foreach(DataRow row in vat.Rows)
 			{
-				VATPeriod period = new VATPeriod();
+				VATPeriodRow period = new VATPeriodRow();
 				period.Import(row);	
 				client.vatPeriods.Add(period);
 				if (period.ID == currVatPeriodID)
@@ -2634,16 +2634,14 @@ namespace DradaVel
 		/// <returns>Результат операции</returns>
 		private int LoadAccountsCore(DateTime dateFrom, DateTime dateUntil)
 		{
-			TzCommandError result = TzCommandError.Success;
+			TzCommandError result = TzCommandError.OK;
 			try
 			{
-				using ( TzQuery query = new TzQuery( this, TzCommand.SelectAccounts ) )
+				using ( TzQuery query = new TzQuery( this, TzCommand.CMD_COA_ACCOUNTS_GET ) )
 				{
-					// The second test repeats dateFrom, so dateUntil is never checked; a
-					// non-minimum dateFrom with a minimum dateUntil still sends the date range.
-					// Only LoadAccounts passes DateTime.MinValue for both, and then no "Account"
-					// table is sent.
-					if (dateFrom != DateTime.MinValue && dateFrom != DateTime.MinValue)
+					// The date range is sent only when both dates are set. LoadAccounts passes
+					// DateTime.MinValue for both, and then no "Account" table is sent.
+					if (dateFrom != DateTime.MinValue && dateUntil != DateTime.MinValue)
 					{
 						DataTable dt1 = query.DS.Tables.Add("Account");
 						dt1.Columns.Add("dateFrom", typeof (System.DateTime));
@@ -2656,7 +2654,7 @@ namespace DradaVel
 					using ( TzQuery readQuery = manager.ProcessQuery( query ) )
 					{
 						result = readQuery.Result;
-						if ( result == TzCommandError.Success )
+						if ( result == TzCommandError.OK )
 						{
 							DataTable dt2 = readQuery.DS.Tables["Account"];
 							accountList.Clear();
@@ -2664,7 +2662,7 @@ namespace DradaVel
 
 							foreach(DataRow row in dt2.Rows)
 							{
-								Account account = new Account();
+								AccountRow account = new AccountRow();
 								account.Import(row);
 								accountList.Add(account);
 								// Hashtable.Add throws on a duplicate key. A repeated account code
@@ -2680,7 +2678,7 @@ namespace DradaVel
 			}
 			catch ( Exception )
 			{
-				return (int)TzCommandError.InternalServerError;
+				return (int)TzCommandError.INTERNAL_API_EXCEPTION;
 			}
 		}
 
@@ -2691,20 +2689,20 @@ namespace DradaVel
 		/// <param name="readQuery">Запрос с данными</param>
 		private void RefreshNumRange( TzQuery readQuery )
 		{
-			TzDataTable dt = new TzDataTable( TzTable.NumRanges, readQuery.DS );
+			TzDataTable dt = new TzDataTable( TzTable.NumRange, readQuery.DS );
 			if ( dt.Rows.Count > 0 )
 			{
 				TzDataRow dr = dt.Rows[0];
 				// FindNumRange loads the number ranges from the server when its table is empty.
 				// The counters are copied only when the code matches and the ID is the same, so a
 				// range with a reused code and a different ID is left unchanged.
-				INumRange num = FindNumRange( dr[TzNumRangeFilter.Code].StringValue );
+				INumRange num = FindNumRange( dr[TzNumRangeFilter.code].StringValue );
 				// StartNum and CurrNum are written into the cached object, so the objects already
 				// handed out from NumRanges show the new counters without a reload.
 				if ( num != null && num.ID == dr.ID )
 				{
-					num.StartNum = dr[TzNumRangeFilter.StartNum].IntValue;
-					num.CurrNum = dr[TzNumRangeFilter.CurrNum].IntValue;
+					num.StartNum = dr[TzNumRangeFilter.startNum].IntValue;
+					num.CurrNum = dr[TzNumRangeFilter.currNum].IntValue;
 				}
 			}
 		}

@@ -2,8 +2,6 @@ using System;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Runtime.InteropServices;
-using ObbenixSqlPlus;
-using ObbenixTools;
 using IxtaVik;
 
 namespace DradaVel
@@ -35,110 +33,110 @@ namespace DradaVel
 
 		public int CountryFID
 		{
-			get {return this[TzPartyFilter.CountryFID].IntValue;}
-			set{this[TzPartyFilter.CountryFID].Value=value;}
+			get {return this[TzPartyFilter.countryFID].IntValue;}
+			set{this[TzPartyFilter.countryFID].Value=value;}
 		}
 
 		public int LanguageFID
 		{
-			get {return this[TzPartyFilter.LangFID].IntValue;}
-			set{this[TzPartyFilter.LangFID].Value=value;}
+			get {return this[TzPartyFilter.languageFID].IntValue;}
+			set{this[TzPartyFilter.languageFID].Value=value;}
 		}
 
 		public string ShortName
 		{
-			get {return this[TzPartyFilter.ShortName].StringValue;}
-			set{this[TzPartyFilter.ShortName].Value=value;}
+			get {return this[TzPartyFilter.shortName].StringValue;}
+			set{this[TzPartyFilter.shortName].Value=value;}
 		}
 
 		public string Name
 		{
-			get {return this[TzPartyFilter.Name].StringValue;}
-			set{this[TzPartyFilter.Name].Value=value;}
+			get {return this[TzPartyFilter.name].StringValue;}
+			set{this[TzPartyFilter.name].Value=value;}
 		}
 
 		public string Line1
 		{
-			get {return this[TzPartyFilter.Line1].StringValue;}
-			set{this[TzPartyFilter.Line1].Value=value;}
+			get {return this[TzPartyFilter.line1].StringValue;}
+			set{this[TzPartyFilter.line1].Value=value;}
 		}
 
 		public string Line2
 		{
-			get {return this[TzPartyFilter.Line2].StringValue;}
-			set{this[TzPartyFilter.Line2].Value=value;}
+			get {return this[TzPartyFilter.line2].StringValue;}
+			set{this[TzPartyFilter.line2].Value=value;}
 		}
 
 		public string City
 		{
-			get {return this[TzPartyFilter.City].StringValue;}
-			set{this[TzPartyFilter.City].Value=value;}
+			get {return this[TzPartyFilter.city].StringValue;}
+			set{this[TzPartyFilter.city].Value=value;}
 		}
 
 		public string Address1
 		{
-			get {return this[TzPartyFilter.Address1].StringValue;}
-			set{this[TzPartyFilter.Address1].Value=value;}
+			get {return this[TzPartyFilter.address1].StringValue;}
+			set{this[TzPartyFilter.address1].Value=value;}
 		}
 
 		public string Address2
 		{
-			get {return this[TzPartyFilter.Address2].StringValue;}
-			set{this[TzPartyFilter.Address2].Value=value;}
+			get {return this[TzPartyFilter.address2].StringValue;}
+			set{this[TzPartyFilter.address2].Value=value;}
 		}
 
 		public string AddressBlock
 		{
-			get {return this[TzPartyFilter.AddressBlock].StringValue;}
-			set{this[TzPartyFilter.AddressBlock].Value=value;}
+			get {return this[TzPartyFilter.addressBlock].StringValue;}
+			set{this[TzPartyFilter.addressBlock].Value=value;}
 		}
 
 		public string Email
 		{
-			get {return this[TzPartyFilter.Email].StringValue;}
-			set{this[TzPartyFilter.Email].Value=value;}
+			get {return this[TzPartyFilter.email].StringValue;}
+			set{this[TzPartyFilter.email].Value=value;}
 		}
 
 		public string Remarks
 		{
-			get {return this[TzPartyFilter.Remarks].StringValue;}
-			set{this[TzPartyFilter.Remarks].Value=value;}
+			get {return this[TzPartyFilter.remarks].StringValue;}
+			set{this[TzPartyFilter.remarks].Value=value;}
 		}
 
 		public string Telefax
 		{
-			get {return this[TzPartyFilter.Telefax].StringValue;}
-			set{this[TzPartyFilter.Telefax].Value=value;}
+			get {return this[TzPartyFilter.telefax].StringValue;}
+			set{this[TzPartyFilter.telefax].Value=value;}
 		}
 
 		public string Telephone
 		{
-			get {return this[TzPartyFilter.Telephone].StringValue;}
-			set{this[TzPartyFilter.Telephone].Value=value;}
+			get {return this[TzPartyFilter.telephone].StringValue;}
+			set{this[TzPartyFilter.telephone].Value=value;}
 		}
 
 		public string Web
 		{
-			get {return this[TzPartyFilter.Web].StringValue;}
-			set{this[TzPartyFilter.Web].Value=value;}
+			get {return this[TzPartyFilter.web].StringValue;}
+			set{this[TzPartyFilter.web].Value=value;}
 		}	
 
 		public bool IsPrivate
 		{
-			get {return this[TzPartyFilter.IsPrivate].BooleanValue;}
-			set{this[TzPartyFilter.IsPrivate].Value=value;}
+			get {return this[TzPartyFilter.isPrivate].BooleanValue;}
+			set{this[TzPartyFilter.isPrivate].Value=value;}
 		}
 
 		public int PartyNum
 		{
-			get {return this[TzPartyFilter.Num].IntValue;}
-			set{this[TzPartyFilter.Num].Value=value;}
+			get {return this[TzPartyFilter.partyNum].IntValue;}
+			set{this[TzPartyFilter.partyNum].Value=value;}
 		}
 
 		public string FreePartyNum
 		{
-			get {return this[TzPartyFilter.FreePartyNum].StringValue;}
-			set{this[TzPartyFilter.FreePartyNum].Value=value;}
+			get {return this[TzPartyFilter.freePartyNum].StringValue;}
+			set{this[TzPartyFilter.freePartyNum].Value=value;}
 		}
 
 		/// <summary>
@@ -147,12 +145,12 @@ namespace DradaVel
 		/// </summary>
 		public bool IsHaveDebtor
 		{
-			get {return this[TzPartyFrnFilter.IsDebtor].BooleanValue;}
+			get {return this[TzPartyFrnFilter.isHaveDebtor].BooleanValue;}
 		}
 
 		public bool IsHaveCreditor
 		{
-			get {return this[TzPartyFrnFilter.IsCreditor].BooleanValue;}
+			get {return this[TzPartyFrnFilter.isHaveCreditor].BooleanValue;}
 		}
 
 		public IPerson Person
@@ -195,25 +193,25 @@ namespace DradaVel
 		/// </summary>
 		public string CountryCode
 		{
-			get {return this[TzPartyFrnFilter.CountryCode].StringValue;}
+			get {return this[TzPartyFrnFilter.country].StringValue;}
 		}
 
 		public string LanguageCode
 		{
-			get {return this[TzPartyFrnFilter.LanguageCode].StringValue;}
+			get {return this[TzPartyFrnFilter.language].StringValue;}
 		}
 
 		public string Zip
 		{
-			get {return this[TzPartyFilter.Zip].StringValue;}
-			set{this[TzPartyFilter.Zip].Value=value;}
+			get {return this[TzPartyFilter.zip].StringValue;}
+			set{this[TzPartyFilter.zip].Value=value;}
 		}
 
 		public Party():base(TzTable.Party)
 		{
 			// The party's own contact person gets the Agent role; the debtor and creditor persons
 			// get their roles in their own constructors.
-			person.PersonRole = TzPersonRole.Agent;
+			person.PersonRole = TzPersonRole.PartyPerson;
 		}
 
 		/// <summary>

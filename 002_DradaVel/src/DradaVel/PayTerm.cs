@@ -2,8 +2,6 @@ using System;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Runtime.InteropServices;
-using ObbenixSqlPlus;
-using ObbenixTools;
 using IxtaVik;
 
 namespace DradaVel
@@ -29,20 +27,20 @@ namespace DradaVel
 
 		public string Code
 		{
-			get {return this[TzPayTermFilter.Code].StringValue;}
-			set{this[TzPayTermFilter.Code].Value=value;}
+			get {return this[TzPayTermFilter.code].StringValue;}
+			set{this[TzPayTermFilter.code].Value=value;}
 		}
 
 		public string Description
 		{
-			get {return this[TzPayTermFilter.Name].StringValue;}
-			set{this[TzPayTermFilter.Name].Value=value;}
+			get {return this[TzPayTermFilter.description].StringValue;}
+			set{this[TzPayTermFilter.description].Value=value;}
 		}
 
 		public int DueDays
 		{
-			get {return this[TzPayTermFilter.DueDays].IntValue;}
-			set{this[TzPayTermFilter.DueDays].Value=value;}
+			get {return this[TzPayTermFilter.dueDays].IntValue;}
+			set{this[TzPayTermFilter.dueDays].Value=value;}
 		}
 
 		public IData Details

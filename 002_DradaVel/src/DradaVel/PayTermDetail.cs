@@ -2,8 +2,6 @@ using System;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Runtime.InteropServices;
-using ObbenixSqlPlus;
-using ObbenixTools;
 using IxtaVik;
 
 namespace DradaVel
@@ -24,14 +22,14 @@ namespace DradaVel
 
 		public int PayTermFID
 		{
-			get {return this[TzPayTermDetailFilter.PayTermFID].IntValue;}
-			set{this[TzPayTermDetailFilter.PayTermFID].Value=value;}
+			get {return this[TzPayTermDetailFilter.payTermFID].IntValue;}
+			set{this[TzPayTermDetailFilter.payTermFID].Value=value;}
 		}
 
 		public int WithinDays
 		{
-			get {return this[TzPayTermDetailFilter.WithinDays].IntValue;}
-			set{this[TzPayTermDetailFilter.WithinDays].Value=value;}
+			get {return this[TzPayTermDetailFilter.withinDays].IntValue;}
+			set{this[TzPayTermDetailFilter.withinDays].Value=value;}
 		}
 
 		/// <summary>
@@ -40,8 +38,8 @@ namespace DradaVel
 		/// </summary>
 		public decimal Discount
 		{
-			get {return this[TzPayTermDetailFilter.Discount].DecimalValue;}
-			set{this[TzPayTermDetailFilter.Discount].Value=value;}
+			get {return this[TzPayTermDetailFilter.discount].DecimalValue;}
+			set{this[TzPayTermDetailFilter.discount].Value=value;}
 		}
 
 		public PayTermDetail():base(TzTable.PayTermDetail)

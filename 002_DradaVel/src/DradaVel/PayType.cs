@@ -2,8 +2,6 @@ using System;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Runtime.InteropServices;
-using ObbenixSqlPlus;
-using ObbenixTools;
 using IxtaVik;
 
 namespace DradaVel
@@ -24,8 +22,8 @@ namespace DradaVel
 
 		public int PersonRoleFID
 		{
-			get {return this[TzPayTypeFilter.ForRoleFID].IntValue;}
-			set{this[TzPayTypeFilter.ForRoleFID].Value=value;}
+			get {return this[TzPayTypeFilter.personRoleFID].IntValue;}
+			set{this[TzPayTypeFilter.personRoleFID].Value=value;}
 		}
 
 		/// <summary>
@@ -40,14 +38,14 @@ namespace DradaVel
 
 		public string Name
 		{
-			get {return this[TzPayTypeFilter.Name].StringValue;}
-			set{this[TzPayTypeFilter.Name].Value=value;}
+			get {return this[TzPayTypeFilter.name].StringValue;}
+			set{this[TzPayTypeFilter.name].Value=value;}
 		}
 
 		public bool IsManual
 		{
-			get {return this[TzPayTypeFilter.Manual].BooleanValue;}
-			set{this[TzPayTypeFilter.Manual].Value=value;}
+			get {return this[TzPayTypeFilter.isManual].BooleanValue;}
+			set{this[TzPayTypeFilter.isManual].Value=value;}
 		}
 
 		public PayType():base(TzTable.PayType)

@@ -3,7 +3,6 @@ namespace DradaVel
   using System;
   using System.Runtime.InteropServices;
 
-  using ObbenixSlib;
   using IxtaVik;
   using DradaVel;
 

@@ -2,8 +2,6 @@ using System;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Runtime.InteropServices;
-using ObbenixSqlPlus;
-using ObbenixTools;
 using IxtaVik;
 
 namespace DradaVel
@@ -24,14 +22,14 @@ namespace DradaVel
 
 		public int PartyFID
 		{
-			get {return this[TzPersonFilter.PartyFID].IntValue;}
-			set{this[TzPersonFilter.PartyFID].Value=value;}
+			get {return this[TzPersonFilter.partyFID].IntValue;}
+			set{this[TzPersonFilter.partyFID].Value=value;}
 		}
 
 		public int PersonRoleFID
 		{
-			get {return this[TzPersonFilter.RoleFID].IntValue;}
-			set{this[TzPersonFilter.RoleFID].Value=value;}
+			get {return this[TzPersonFilter.personRoleFID].IntValue;}
+			set{this[TzPersonFilter.personRoleFID].Value=value;}
 		}
 
 		/// <summary>
@@ -46,62 +44,62 @@ namespace DradaVel
 
 		public string FirstName
 		{
-			get {return this[TzPersonFilter.FirstName].StringValue;}
-			set{this[TzPersonFilter.FirstName].Value=value;}
+			get {return this[TzPersonFilter.firstName].StringValue;}
+			set{this[TzPersonFilter.firstName].Value=value;}
 		}
 
 		public string MiddleName
 		{
-			get {return this[TzPersonFilter.MiddleName].StringValue;}
-			set{this[TzPersonFilter.MiddleName].Value=value;}
+			get {return this[TzPersonFilter.middleName].StringValue;}
+			set{this[TzPersonFilter.middleName].Value=value;}
 		}
 
 		public string LastName
 		{
-			get {return this[TzPersonFilter.LastName].StringValue;}
-			set{this[TzPersonFilter.LastName].Value=value;}
+			get {return this[TzPersonFilter.lastName].StringValue;}
+			set{this[TzPersonFilter.lastName].Value=value;}
 		}
 
 		public string Email
 		{
-			get {return this[TzPersonFilter.Email].StringValue;}
-			set{this[TzPersonFilter.Email].Value=value;}
+			get {return this[TzPersonFilter.email].StringValue;}
+			set{this[TzPersonFilter.email].Value=value;}
 		}
 
 		public string JobTitle
 		{
-			get {return this[TzPersonFilter.JobTitle].StringValue;}
-			set{this[TzPersonFilter.JobTitle].Value=value;}
+			get {return this[TzPersonFilter.jobTitle].StringValue;}
+			set{this[TzPersonFilter.jobTitle].Value=value;}
 		}
 
 		public string Mobile
 		{
-			get {return this[TzPersonFilter.Mobile].StringValue;}
-			set{this[TzPersonFilter.Mobile].Value=value;}
+			get {return this[TzPersonFilter.mobile].StringValue;}
+			set{this[TzPersonFilter.mobile].Value=value;}
 		}
 
 		public string Salutation
 		{
-			get {return this[TzPersonFilter.Salutation].StringValue;}
-			set{this[TzPersonFilter.Salutation].Value=value;}
+			get {return this[TzPersonFilter.salutation].StringValue;}
+			set{this[TzPersonFilter.salutation].Value=value;}
 		}
 
 		public string Telephone
 		{
-			get {return this[TzPersonFilter.Telephone].StringValue;}
-			set{this[TzPersonFilter.Telephone].Value=value;}
+			get {return this[TzPersonFilter.telephone].StringValue;}
+			set{this[TzPersonFilter.telephone].Value=value;}
 		}
 
 		public string Title
 		{
-			get {return this[TzPersonFilter.Title].StringValue;}
-			set{this[TzPersonFilter.Title].Value=value;}
+			get {return this[TzPersonFilter.title].StringValue;}
+			set{this[TzPersonFilter.title].Value=value;}
 		}
 
 		public string TitleSuffix
 		{
-			get {return this[TzPersonFilter.TitleSuffix].StringValue;}
-			set{this[TzPersonFilter.TitleSuffix].Value=value;}
+			get {return this[TzPersonFilter.titleSuffix].StringValue;}
+			set{this[TzPersonFilter.titleSuffix].Value=value;}
 		}
 
 		/// <summary>
@@ -110,8 +108,8 @@ namespace DradaVel
 		/// </summary>
 		public bool IsMale
 		{
-			get {return this[TzPersonFilter.IsMale].BooleanValue;}
-			set{this[TzPersonFilter.IsMale].Value=value;}
+			get {return this[TzPersonFilter.isMale].BooleanValue;}
+			set{this[TzPersonFilter.isMale].Value=value;}
 		}
 
 		public Person():base(TzTable.Person)

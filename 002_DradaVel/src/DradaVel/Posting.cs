@@ -18,27 +18,27 @@ namespace DradaVel
 		#region IPosting Members
 		
 		public Guid		ID			{get{return PKey.GuidValue;}		set{PKey.Value = value;}}
-		public Guid		TransactionFID			{get{return this[TzPostingFilter.Transaction].GuidValue;}		set{this[TzPostingFilter.Transaction].Value			= value;}}
-		public Guid		InvoiceFID			{get{return this[TzPostingFilter.Invoice].GuidValue;}			set{this[TzPostingFilter.Invoice].Value				= value;}}
-		public Int32	AccountFID	{get{return this[TzPostingFilter.Account].IntValue;}			set{this[TzPostingFilter.Account].Value			= value;}}
-		public Int32	ContraAccountFID	{get{return this[TzPostingFilter.ContraAccount].IntValue;}		set{this[TzPostingFilter.ContraAccount].Value			= value;}}
-		public Int32	VatFID			{get{return this[TzPostingFilter.VAT].IntValue;}				set{this[TzPostingFilter.VAT].Value				= value;}}
-		public Int32    VatAccountFID    {get{return this[TzPostingFilter.VatAccount].IntValue;}		set{this[TzPostingFilter.VatAccount].Value			= value;}}
-		public Int32	CostCenterFID	{get{return this[TzPostingFilter.CostCenter].IntValue;}		set{this[TzPostingFilter.CostCenter].Value			= value;}}
-		public Int32	PostingTypeFID	{get{return this[TzPostingFilter.PostingType].IntValue;}		set{this[TzPostingFilter.PostingType].Value		= value;}}
-		public Decimal	Amount			{get{return this[TzPostingFilter.Amount].DecimalValue;}		set{this[TzPostingFilter.Amount].Value				= value;}}
-		public Decimal	FcAmount		{get{return this[TzPostingFilter.FcAmount].DecimalValue;}		set{this[TzPostingFilter.FcAmount].Value			= value;}}
-		public Decimal	ExchangeRate	{get{return this[TzPostingFilter.ExchangeRate].DecimalValue;}	set{this[TzPostingFilter.ExchangeRate].Value		= value;}}
-		public Decimal	VatAmount		{get{return this[TzPostingFilter.VatAmount].DecimalValue;}		set{this[TzPostingFilter.VatAmount].Value			= value;}}
-		public Decimal	VatFcAmount		{get{return this[TzPostingFilter.VatFcAmount].DecimalValue;}	set{this[TzPostingFilter.VatFcAmount].Value		= value;}}
-		public Decimal	VatPercent		{get{return this[TzPostingFilter.VatPercent].DecimalValue;}	set{this[TzPostingFilter.VatPercent].Value			= value;}}
-		public Decimal	VatQuote		{get{return this[TzPostingFilter.VatQuote].DecimalValue;}		set{this[TzPostingFilter.VatQuote].Value			= value;}}
-		public String	Text			{get{return this[TzPostingFilter.Text].StringValue;}			set{this[TzPostingFilter.Text].Value				= value;}}
-		public String	FreeCode		{get{return this[TzPostingFilter.FreeCode].StringValue;}		set{this[TzPostingFilter.FreeCode].Value			= value;}}
-		public Boolean	IsDebit			{get{return this[TzPostingFilter.IsDebit].BooleanValue;}		set{this[TzPostingFilter.IsDebit].Value			= value;}}
-		public Boolean	IsInclusive		{get{return this[TzPostingFilter.IsInclusive].BooleanValue;}	set{this[TzPostingFilter.IsInclusive].Value		= value;}}
-		public Boolean	IsInvisible		{get{return this[TzPostingFilter.IsInvisible].BooleanValue;}	set{this[TzPostingFilter.IsInvisible].Value		= value;}}
-		public Int32	PostingIndex	{get{return this[TzPostingFilter.PostingIndex].IntValue;}		set{this[TzPostingFilter.PostingIndex].Value		= value;}}
+		public Guid		TransactionFID			{get{return this[TzPostingFilter.transactionFID].GuidValue;}		set{this[TzPostingFilter.transactionFID].Value			= value;}}
+		public Guid		InvoiceFID			{get{return this[TzPostingFilter.invoiceFID].GuidValue;}			set{this[TzPostingFilter.invoiceFID].Value				= value;}}
+		public Int32	AccountFID	{get{return this[TzPostingFilter.accountFID].IntValue;}			set{this[TzPostingFilter.accountFID].Value			= value;}}
+		public Int32	ContraAccountFID	{get{return this[TzPostingFilter.contraAccountFID].IntValue;}		set{this[TzPostingFilter.contraAccountFID].Value			= value;}}
+		public Int32	VatFID			{get{return this[TzPostingFilter.vatFID].IntValue;}				set{this[TzPostingFilter.vatFID].Value				= value;}}
+		public Int32    VatAccountFID    {get{return this[TzPostingFilter.vatAccountFID].IntValue;}		set{this[TzPostingFilter.vatAccountFID].Value			= value;}}
+		public Int32	CostCenterFID	{get{return this[TzPostingFilter.costCenterFID].IntValue;}		set{this[TzPostingFilter.costCenterFID].Value			= value;}}
+		public Int32	PostingTypeFID	{get{return this[TzPostingFilter.postingTypeFID].IntValue;}		set{this[TzPostingFilter.postingTypeFID].Value		= value;}}
+		public Decimal	Amount			{get{return this[TzPostingFilter.amount].DecimalValue;}		set{this[TzPostingFilter.amount].Value				= value;}}
+		public Decimal	FcAmount		{get{return this[TzPostingFilter.fcAmount].DecimalValue;}		set{this[TzPostingFilter.fcAmount].Value			= value;}}
+		public Decimal	ExchangeRate	{get{return this[TzPostingFilter.exchangeRate].DecimalValue;}	set{this[TzPostingFilter.exchangeRate].Value		= value;}}
+		public Decimal	VatAmount		{get{return this[TzPostingFilter.vatAmount].DecimalValue;}		set{this[TzPostingFilter.vatAmount].Value			= value;}}
+		public Decimal	VatFcAmount		{get{return this[TzPostingFilter.vatFcAmount].DecimalValue;}	set{this[TzPostingFilter.vatFcAmount].Value		= value;}}
+		public Decimal	VatPercent		{get{return this[TzPostingFilter.vatPercent].DecimalValue;}	set{this[TzPostingFilter.vatPercent].Value			= value;}}
+		public Decimal	VatQuote		{get{return this[TzPostingFilter.vatQuote].DecimalValue;}		set{this[TzPostingFilter.vatQuote].Value			= value;}}
+		public String	Text			{get{return this[TzPostingFilter.text].StringValue;}			set{this[TzPostingFilter.text].Value				= value;}}
+		public String	FreeCode		{get{return this[TzPostingFilter.freeCode].StringValue;}		set{this[TzPostingFilter.freeCode].Value			= value;}}
+		public Boolean	IsDebit			{get{return this[TzPostingFilter.isDebit].BooleanValue;}		set{this[TzPostingFilter.isDebit].Value			= value;}}
+		public Boolean	IsInclusive		{get{return this[TzPostingFilter.isInclusive].BooleanValue;}	set{this[TzPostingFilter.isInclusive].Value		= value;}}
+		public Boolean	IsInvisible		{get{return this[TzPostingFilter.isInvisible].BooleanValue;}	set{this[TzPostingFilter.isInvisible].Value		= value;}}
+		public Int32	PostingIndex	{get{return this[TzPostingFilter.postingIndex].IntValue;}		set{this[TzPostingFilter.postingIndex].Value		= value;}}
 
 		#endregion IPosting
 
@@ -48,9 +48,9 @@ namespace DradaVel
 		/// </summary>
 		public void CalcAmounts(decimal amount, bool isRounding)
 		{
-			// Only postings with a VAT type are split; without one the whole amount is booked as
-			// net with zero VAT.
-			if (VatFID != (int)TzVatType.NotDefined)
+			// Only postings with a VAT code are split; a VatFID of -1 (no code) books the whole
+			// amount as net with zero VAT.
+			if (VatFID != -1)
 			{
 				decimal net = 0;
 				decimal vat = 0;

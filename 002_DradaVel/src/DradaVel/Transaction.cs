@@ -18,7 +18,7 @@ namespace DradaVel
 		{
 			// Every new transaction starts as a plain journal transaction; an invoice overrides
 			// this type on its own embedded transaction.
-			this.TransactionTypeFID = (int)TzTransactionType.Transaction;
+			this.TransactionTypeFID = (int)TzTransactionType.Compound;
 		}
 		public override void Reset()
 		{
@@ -38,14 +38,14 @@ namespace DradaVel
 
 		public Guid ID {get {return PKey.GuidValue;}	set {PKey.Value = value;}}
 
-		public Int32	FiscalYearFID	{get{return this[TzTransactionFilter.FiscalYear].IntValue;}		set{this[TzTransactionFilter.FiscalYear].Value		= value;}}
-		public Int32	UserFID			{get{return this[TzTransactionFilter.User].IntValue;}				set{this[TzTransactionFilter.User].Value			= value;}}
-		public Int32	TransactionTypeFID			{get{return this[TzTransactionFilter.TransactionType].IntValue;}			set{this[TzTransactionFilter.TransactionType].Value		= value;}}
-		public string	DocType			{get{return this[TzTransactionFilter.DocType].StringValue;}		set{this[TzTransactionFilter.DocType].Value		= value;}}
-		public Int32	DocNum			{get{return this[TzTransactionFilter.DocNum].IntValue;}			set{this[TzTransactionFilter.DocNum].Value			= value;}}
-		public DateTime	DocDate			{get{return this[TzTransactionFilter.DocDate].DateValue;}			set{this[TzTransactionFilter.DocDate].Value		= value;}}
-		public DateTime	ModifyDate	{get{return this[TzTransactionFilter.ModifyDate].DateTimeValue;}		set{this[TzTransactionFilter.ModifyDate].Value	= value;}}
-		public bool IsConfirmed		{get{return this[TzTransactionFilter.Confirmed].BooleanValue;}		set{this[TzTransactionFilter.Confirmed].Value		= value;}}
+		public Int32	FiscalYearFID	{get{return this[TzTransactionFilter.fiscalYearFID].IntValue;}		set{this[TzTransactionFilter.fiscalYearFID].Value		= value;}}
+		public Int32	UserFID			{get{return this[TzTransactionFilter.userFID].IntValue;}				set{this[TzTransactionFilter.userFID].Value			= value;}}
+		public Int32	TransactionTypeFID			{get{return this[TzTransactionFilter.transactionTypeFID].IntValue;}			set{this[TzTransactionFilter.transactionTypeFID].Value		= value;}}
+		public string	DocType			{get{return this[TzTransactionFilter.docType].StringValue;}		set{this[TzTransactionFilter.docType].Value		= value;}}
+		public Int32	DocNum			{get{return this[TzTransactionFilter.docNum].IntValue;}			set{this[TzTransactionFilter.docNum].Value			= value;}}
+		public DateTime	DocDate			{get{return this[TzTransactionFilter.docDate].DateValue;}			set{this[TzTransactionFilter.docDate].Value		= value;}}
+		public DateTime	ModifyDate	{get{return this[TzTransactionFilter.modifyDate].DateTimeValue;}		set{this[TzTransactionFilter.modifyDate].Value	= value;}}
+		public bool IsConfirmed		{get{return this[TzTransactionFilter.isConfirmed].BooleanValue;}		set{this[TzTransactionFilter.isConfirmed].Value		= value;}}
 
 		/// <summary>
 		/// Read-only: callers add and remove postings through the list itself and cannot replace
@@ -56,7 +56,7 @@ namespace DradaVel
 		/// Read from the foreign-key filter set rather than the transaction's own filter set,
 		/// unlike the other fields.
 		/// </summary>
-		public int NumRangeFID				{get{return this[TzTransactionFrnFilter.NumRange].IntValue;}		set{this[TzTransactionFrnFilter.NumRange].Value		= value;}}
+		public int NumRangeFID				{get{return this[TzTransactionFrnFilter.numRangeFID].IntValue;}		set{this[TzTransactionFrnFilter.numRangeFID].Value		= value;}}
 		#endregion
 	}
 	#endregion

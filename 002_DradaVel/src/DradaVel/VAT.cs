@@ -2,8 +2,6 @@ using System;
 using System.Data.OleDb;
 using System.Data.SqlClient;
 using System.Runtime.InteropServices;
-using ObbenixSqlPlus;
-using ObbenixTools;
 using IxtaVik;
 
 namespace DradaVel
@@ -25,32 +23,32 @@ namespace DradaVel
 
 		public int AccountFID
 		{
-			get {return this[TzVATFilter.AccountFID].IntValue;}
-			set{this[TzVATFilter.AccountFID].Value=value;}
+			get {return this[TzVATFilter.accountFID].IntValue;}
+			set{this[TzVATFilter.accountFID].Value=value;}
 		}
 
 		public string Code
 		{
-			get {return this[TzVATFilter.Code].StringValue;}
-			set{this[TzVATFilter.Code].Value=value;}
+			get {return this[TzVATFilter.code].StringValue;}
+			set{this[TzVATFilter.code].Value=value;}
 		}
 
 		public string Description
 		{
-			get {return this[TzVATFilter.Name].StringValue;}
-			set{this[TzVATFilter.Name].Value=value;}
+			get {return this[TzVATFilter.description].StringValue;}
+			set{this[TzVATFilter.description].Value=value;}
 		}
 
 		public bool IsInclusive
 		{
-			get {return this[TzVATFilter.Inclusive].BooleanValue;}
-			set{this[TzVATFilter.Inclusive].Value=value;}
+			get {return this[TzVATFilter.isInclusive].BooleanValue;}
+			set{this[TzVATFilter.isInclusive].Value=value;}
 		}
 
 		public bool IsInputTax
 		{
-			get {return this[TzVATFilter.Input].BooleanValue;}
-			set{this[TzVATFilter.Input].Value=value;}
+			get {return this[TzVATFilter.isInputTax].BooleanValue;}
+			set{this[TzVATFilter.isInputTax].Value=value;}
 		}
 
 		/// <summary>
@@ -59,20 +57,20 @@ namespace DradaVel
 		/// </summary>
 		public decimal Quote
 		{
-			get {return this[TzVATFrnFilter.Quote].DecimalValue;}
-			set{this[TzVATFrnFilter.Quote].Value=value;}
+			get {return this[TzVATFrnFilter.quote].DecimalValue;}
+			set{this[TzVATFrnFilter.quote].Value=value;}
 		}
 
 		public decimal Rate
 		{
-			get {return this[TzVATFrnFilter.Rate].DecimalValue;}
-			set{this[TzVATFrnFilter.Rate].Value=value;}
+			get {return this[TzVATFrnFilter.rate].DecimalValue;}
+			set{this[TzVATFrnFilter.rate].Value=value;}
 		}
 
 		public int VatPeriodFID
 		{
-			get {return this[TzVATFrnFilter.VatPeriodFID].IntValue;}
-			set{this[TzVATFrnFilter.VatPeriodFID].Value=value;}
+			get {return this[TzVATFrnFilter.vatPeriodFID].IntValue;}
+			set{this[TzVATFrnFilter.vatPeriodFID].Value=value;}
 		}
 
 		/// <summary>
@@ -81,7 +79,7 @@ namespace DradaVel
 		/// </summary>
 		public string AccountCode
 		{
-			get {return this[TzVATFrnFilter.AccountCode].StringValue;}
+			get {return this[TzVATFrnFilter.accountCode].StringValue;}
 		}
 
 		public VAT():base(TzTable.VAT){}

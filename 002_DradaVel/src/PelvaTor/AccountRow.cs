@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using IxtaVik;
+using DradaVel;
 
 namespace PelvaTor
 {
@@ -11,7 +12,7 @@ namespace PelvaTor
     /// and the currency and VAT details come from the foreign fields.
     /// </summary>
     [ComVisible(false)]
-    public class AccountRow : TzDataRow
+    public class AccountRow : TzDataRow, IAccount
     {
         #region Constructor & Initializator
 
@@ -35,149 +36,149 @@ namespace PelvaTor
         // AccTypeFID
         public int AccTypeFID
         {
-            get { return this[TzAccountFilter.AccTypeFID].IntValue; }
-            set { this[TzAccountFilter.AccTypeFID].Value = value; }
+            get { return this[TzAccountFilter.accTypeFID].IntValue; }
+            set { this[TzAccountFilter.accTypeFID].Value = value; }
         }
 
         // VatFID
         public int VatFID
         {
-            get { return this[TzAccountFilter.VatFID].IntValue; }
-            set { this[TzAccountFilter.VatFID].Value = value; }
+            get { return this[TzAccountFilter.vatFID].IntValue; }
+            set { this[TzAccountFilter.vatFID].Value = value; }
         }
 
         // CostCenterFID
         public int CostCenterFID
         {
-            get { return this[TzAccountFilter.CostCenterFID].IntValue; }
-            set { this[TzAccountFilter.CostCenterFID].Value = value; }
+            get { return this[TzAccountFilter.costCenterFID].IntValue; }
+            set { this[TzAccountFilter.costCenterFID].Value = value; }
         }
 
         // CurrencyFID
         public int CurrencyFID
         {
-            get { return this[TzAccountFilter.CurrencyFID].IntValue; }
-            set { this[TzAccountFilter.CurrencyFID].Value = value; }
+            get { return this[TzAccountFilter.currencyFID].IntValue; }
+            set { this[TzAccountFilter.currencyFID].Value = value; }
         }
 
         // Code
         public string Code
         {
-            get { return this[TzAccountFrnFilter.Code].StringValue; }
-            set { this[TzAccountFrnFilter.Code].Value = value; }
+            get { return this[TzAccountFrnFilter.code].StringValue; }
+            set { this[TzAccountFrnFilter.code].Value = value; }
         }
 
         // Name
         public string Name
         {
-            get { return this[TzAccountFrnFilter.Name].StringValue; }
-            set { this[TzAccountFrnFilter.Name].Value = value; }
+            get { return this[TzAccountFrnFilter.name].StringValue; }
+            set { this[TzAccountFrnFilter.name].Value = value; }
         }
 
         // IsMoneyAcc
         public bool IsMoneyAcc
         {
-            get { return this[TzAccountFilter.IsMoneyAcc].BooleanValue; }
-            set { this[TzAccountFilter.IsMoneyAcc].Value = value; }
+            get { return this[TzAccountFilter.isMoneyAcc].BooleanValue; }
+            set { this[TzAccountFilter.isMoneyAcc].Value = value; }
         }
 
         // NoAccDetails
         public bool NoAccDetails
         {
-            get { return this[TzAccountFilter.NoAccDetails].BooleanValue; }
-            set { this[TzAccountFilter.NoAccDetails].Value = value; }
+            get { return this[TzAccountFilter.noAccDetails].BooleanValue; }
+            set { this[TzAccountFilter.noAccDetails].Value = value; }
         }
 
         // IsCcRequired
         public bool IsCcRequired
         {
-            get { return this[TzAccountFilter.IsCcRequired].BooleanValue; }
-            set { this[TzAccountFilter.IsCcRequired].Value = value; }
+            get { return this[TzAccountFilter.isCcRequired].BooleanValue; }
+            set { this[TzAccountFilter.isCcRequired].Value = value; }
         }
 
         // NoZeroPrint
         public bool NoZeroPrint
         {
-            get { return this[TzAccountFilter.NoZeroPrint].BooleanValue; }
-            set { this[TzAccountFilter.NoZeroPrint].Value = value; }
+            get { return this[TzAccountFilter.noZeroPrint].BooleanValue; }
+            set { this[TzAccountFilter.noZeroPrint].Value = value; }
         }
 
         // NoDirectPosting
         public bool NoDirectPosting
         {
-            get { return this[TzAccountFilter.NoDirectPosting].BooleanValue; }
-            set { this[TzAccountFilter.NoDirectPosting].Value = value; }
+            get { return this[TzAccountFilter.noDirectPosting].BooleanValue; }
+            set { this[TzAccountFilter.noDirectPosting].Value = value; }
         }
 
         // IsInactiv
         public bool IsInactiv
         {
-            get { return this[TzAccountFilter.IsInactiv].BooleanValue; }
-            set { this[TzAccountFilter.IsInactiv].Value = value; }
+            get { return this[TzAccountFilter.isInactiv].BooleanValue; }
+            set { this[TzAccountFilter.isInactiv].Value = value; }
         }
 
         // StartingBalance
         public decimal StartingBalance
         {
-            get { return this[TzAccountFilter.StartingBalance].DecimalValue; }
-            set { this[TzAccountFilter.StartingBalance].Value = value; }
+            get { return this[TzAccountFilter.startingBalance].DecimalValue; }
+            set { this[TzAccountFilter.startingBalance].Value = value; }
         }
 
         // StartingBalanceFC
         public decimal StartingBalanceFC
         {
-            get { return this[TzAccountFilter.StartingBalanceFC].DecimalValue; }
-            set { this[TzAccountFilter.StartingBalanceFC].Value = value; }
+            get { return this[TzAccountFilter.startingBalanceFC].DecimalValue; }
+            set { this[TzAccountFilter.startingBalanceFC].Value = value; }
         }
 
         // Balance
         public decimal Balance
         {
-            get { return this[TzAccountFrnFilter.Balance].DecimalValue; }
-            set { this[TzAccountFrnFilter.Balance].Value = value; }
+            get { return this[TzAccountFrnFilter.balance].DecimalValue; }
+            set { this[TzAccountFrnFilter.balance].Value = value; }
         }
 
         // BalanceFC
         public decimal BalanceFC
         {
-            get { return this[TzAccountFrnFilter.BalanceFC].DecimalValue; }
-            set { this[TzAccountFrnFilter.BalanceFC].Value = value; }
+            get { return this[TzAccountFrnFilter.balanceFC].DecimalValue; }
+            set { this[TzAccountFrnFilter.balanceFC].Value = value; }
         }
 
         // AccountTypeName
         public string AccountTypeName
         {
-            get { return this[TzAccountFrnFilter.AccountTypeName].StringValue; }
+            get { return this[TzAccountFrnFilter.accTypeName].StringValue; }
         }
 
         // CurrencyRate
         public decimal CurrencyRate
         {
-            get { return this[TzAccountFrnFilter.Rate].DecimalValue; }
+            get { return this[TzAccountFrnFilter.currencyRate].DecimalValue; }
         }
 
         // CurrencyUnit
         public decimal CurrencyUnit
         {
-            get { return this[TzAccountFrnFilter.Unit].DecimalValue; }
+            get { return this[TzAccountFrnFilter.currencyUnit].DecimalValue; }
         }
 
         // CurrencyCode
         public string CurrencyCode
         {
-            get { return this[TzAccountFrnFilter.CurrencyCode].StringValue; }
+            get { return this[TzAccountFrnFilter.currencyCode].StringValue; }
         }
 
         // VATCode
         public string VATCode
         {
-            get { return this[TzAccountFrnFilter.VATCode].StringValue; }
+            get { return this[TzAccountFrnFilter.vatCode].StringValue; }
         }
 
         // CostCenterCode
         public string CostCenterCode
         {
-            get { return this[TzAccountFrnFilter.CostCenterCode].StringValue; }
+            get { return this[TzAccountFrnFilter.costCenterCode].StringValue; }
         }
 
         #endregion
@@ -201,7 +202,7 @@ namespace PelvaTor
                 balance = new decimal();
                 balanceFC = new decimal();
                 result = manager.GetAccountBalance(this, out balance, out balanceFC);
-                if (result == TzCommandError.NoError)
+                if (result == TzCommandError.OK)
                 {
                     // Both values are written together, so `Balance` and `BalanceFC` always come
                     // from the same reply.
@@ -214,7 +215,7 @@ namespace PelvaTor
 
             catch (Exception e)
             {
-                return TzCommandError.Send;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
@@ -233,7 +234,7 @@ namespace PelvaTor
                 balance = new decimal();
                 balanceFC = new decimal();
                 result = manager.GetAccountBalanceByDate(this, date, out balance, out balanceFC);
-                if (result == TzCommandError.NoError)
+                if (result == TzCommandError.OK)
                 {
                     Balance = balance;
                     BalanceFC = balanceFC;
@@ -244,8 +245,29 @@ namespace PelvaTor
 
             catch (Exception e)
             {
-                return TzCommandError.Send;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
+        }
+
+        /// <summary>
+        /// `FillBalances` for COM callers, through the Manager's interface.
+        /// </summary>
+        int IAccount.FillBalances(IManager manager)
+        {
+            return ((IAccount)this).FillBalancesByDate(manager, manager.FiscalYear.DateUntil);
+        }
+
+        int IAccount.FillBalancesByDate(IManager manager, DateTime date)
+        {
+            decimal balance;
+            decimal balanceFC;
+            int result = manager.GetAccountBalanceByDate(this, date, out balance, out balanceFC);
+            if (result == (int)TzCommandError.OK)
+            {
+                Balance = balance;
+                BalanceFC = balanceFC;
+            }
+            return result;
         }
 
         #endregion

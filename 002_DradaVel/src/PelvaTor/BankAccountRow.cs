@@ -1,4 +1,5 @@
 using IxtaVik;
+using DradaVel;
 
 namespace PelvaTor
 {
@@ -7,7 +8,7 @@ namespace PelvaTor
 	/// row base, keyed by a filter constant.
 	/// </summary>
 	[System.Runtime.InteropServices.ComVisible(false)]
-	public class BankAccountRow : TzDataRow
+	public class BankAccountRow : TzDataRow, IBankAccount
 	{
 		public BankAccountRow() : base( TzTable.BankAccount )
 		{
@@ -20,44 +21,44 @@ namespace PelvaTor
 
 		public string Name 
 		{
-			get { return this[ TzBankAccountFilter.Name ].StringValue; }
-			set { this[ TzBankAccountFilter.Name ].Value = value; }
+			get { return this[ TzBankAccountFilter.name ].StringValue; }
+			set { this[ TzBankAccountFilter.name ].Value = value; }
 		}
 
 		public string Iban 
 		{
-			get { return this[ TzBankAccountFilter.Iban ].StringValue; }
-			set { this[ TzBankAccountFilter.Iban ].Value = value; }
+			get { return this[ TzBankAccountFilter.iban ].StringValue; }
+			set { this[ TzBankAccountFilter.iban ].Value = value; }
 		}
 
 		public string AccountNum 
 		{
-			get { return this[ TzBankAccountFilter.AccountNum ].StringValue; }
-			set { this[ TzBankAccountFilter.AccountNum ].Value = value; }
+			get { return this[ TzBankAccountFilter.accountNum ].StringValue; }
+			set { this[ TzBankAccountFilter.accountNum ].Value = value; }
 		}
 
 		public decimal CreditLine 
 		{
-			get { return this[ TzBankAccountFilter.CreditLine ].DecimalValue; }
-			set { this[ TzBankAccountFilter.CreditLine ].Value = value; }
+			get { return this[ TzBankAccountFilter.creditLine ].DecimalValue; }
+			set { this[ TzBankAccountFilter.creditLine ].Value = value; }
 		}
 
 		public int AccountFID 
 		{
-			get { return this[ TzBankAccountFilter.AccountFID ].IntValue; }
-			set { this[ TzBankAccountFilter.AccountFID ].Value = value; }
+			get { return this[ TzBankAccountFilter.accountFID ].IntValue; }
+			set { this[ TzBankAccountFilter.accountFID ].Value = value; }
 		}
 
 		public int BankFID 
 		{
-			get { return this[ TzBankAccountFilter.BankFID ].IntValue; }
-			set { this[ TzBankAccountFilter.BankFID ].Value = value; }
+			get { return this[ TzBankAccountFilter.bankFID ].IntValue; }
+			set { this[ TzBankAccountFilter.bankFID ].Value = value; }
 		}
 
 		public int BankAccountTypeFID 
 		{
-			get { return this[ TzBankAccountFilter.BankAccountTypeFID ].IntValue; }
-			set { this[ TzBankAccountFilter.BankAccountTypeFID ].Value = value; }
+			get { return this[ TzBankAccountFilter.bankAccountTypeFID ].IntValue; }
+			set { this[ TzBankAccountFilter.bankAccountTypeFID ].Value = value; }
 		}
 
 		/// <summary>
@@ -76,17 +77,17 @@ namespace PelvaTor
 		/// </summary>
 		public string AccountCode 
 		{
-			get { return this[ TzBankAccountFrnFilter.AccountCode ].StringValue; }
+			get { return this[ TzBankAccountFrnFilter.accountCode ].StringValue; }
 		}
 
 		public string BankCode 
 		{
-			get { return this[ TzBankAccountFrnFilter.BankCode ].StringValue; }
+			get { return this[ TzBankAccountFrnFilter.bankCode ].StringValue; }
 		}
 
 		public string CurrencyCode 
 		{
-			get { return this[ TzBankAccountFrnFilter.CurrencyCode ].StringValue; }
+			get { return this[ TzBankAccountFrnFilter.currencyCode ].StringValue; }
 		}
 	}
 }

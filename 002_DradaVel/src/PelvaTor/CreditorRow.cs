@@ -35,56 +35,56 @@ namespace PelvaTor
 
 		public int PartyFID 
 		{
-			get { return this[ TzCreditorFilter.PartyFID ].IntValue; }
+			get { return this[ TzCreditorFilter.partyFID ].IntValue; }
 			// The setter also copies the key into the owned person, so both point at the same
 			// party; writing the column directly would skip this.
 			set 
 			{ 
-				this[ TzCreditorFilter.PartyFID ].Value = value;
+				this[ TzCreditorFilter.partyFID ].Value = value;
 				person.PartyFID = value;
 			}
 		}
 
 		public int AccountFID 
 		{
-			get { return this[ TzCreditorFilter.AccountFID ].IntValue; }
-			set { this[ TzCreditorFilter.AccountFID ].Value = value; }
+			get { return this[ TzCreditorFilter.accountFID ].IntValue; }
+			set { this[ TzCreditorFilter.accountFID ].Value = value; }
 		}
 
 		public int PayMethodFID 
 		{
-			get { return this[ TzCreditorFilter.PayMethodFID ].IntValue; }
-			set { this[ TzCreditorFilter.PayMethodFID ].Value = value; }
+			get { return this[ TzCreditorFilter.payMethodFID ].IntValue; }
+			set { this[ TzCreditorFilter.payMethodFID ].Value = value; }
 		}
 
 		public int PayTermFID 
 		{
-			get { return this[ TzCreditorFilter.PayTermFID ].IntValue; }
-			set { this[ TzCreditorFilter.PayTermFID ].Value = value; }
+			get { return this[ TzCreditorFilter.payTermFID ].IntValue; }
+			set { this[ TzCreditorFilter.payTermFID ].Value = value; }
 		}
 
 		public string FreeCode 
 		{
-			get { return this[ TzCreditorFilter.FreeCode ].StringValue; }
-			set { this[ TzCreditorFilter.FreeCode ].Value = value; }
+			get { return this[ TzCreditorFilter.freeCode ].StringValue; }
+			set { this[ TzCreditorFilter.freeCode ].Value = value; }
 		}
 
 		public string OurCustomerNum 
 		{
-			get { return this[ TzCreditorFilter.OurCustomerNum ].StringValue; }
-			set { this[ TzCreditorFilter.OurCustomerNum ].Value = value; }
+			get { return this[ TzCreditorFilter.ourCustomerNum ].StringValue; }
+			set { this[ TzCreditorFilter.ourCustomerNum ].Value = value; }
 		}
 
 		public bool IsInactiv 
 		{
-			get { return this[ TzCreditorFilter.IsInactiv ].BooleanValue; }
-			set { this[ TzCreditorFilter.IsInactiv ].Value = value; }
+			get { return this[ TzCreditorFilter.isInactiv ].BooleanValue; }
+			set { this[ TzCreditorFilter.isInactiv ].Value = value; }
 		}
 
 		public decimal CreditLine 
 		{
-			get { return this[ TzCreditorFilter.CreditLine ].DecimalValue; }
-			set { this[ TzCreditorFilter.CreditLine ].Value = value; }
+			get { return this[ TzCreditorFilter.creditLine ].DecimalValue; }
+			set { this[ TzCreditorFilter.creditLine ].Value = value; }
 		}
 
 		public PersonRow Person

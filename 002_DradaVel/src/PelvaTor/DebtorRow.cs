@@ -39,62 +39,62 @@ namespace PelvaTor
 
 		public int PartyFID 
 		{
-			get { return this[ TzDebtorFilter.PartyFID ].IntValue; }
+			get { return this[ TzDebtorFilter.partyFID ].IntValue; }
 			// The setter also copies the key into the owned person, so both stay tied to the same
 			// party; writing the column directly would skip this.
 			set 
 			{ 
-				this[ TzDebtorFilter.PartyFID ].Value = value;
+				this[ TzDebtorFilter.partyFID ].Value = value;
 				person.PartyFID = value;
 			}
 		}
 
 		public int AccountFID 
 		{
-			get { return this[ TzDebtorFilter.AccountFID ].IntValue; }
-			set { this[ TzDebtorFilter.AccountFID ].Value = value; }
+			get { return this[ TzDebtorFilter.accountFID ].IntValue; }
+			set { this[ TzDebtorFilter.accountFID ].Value = value; }
 		}
 
 		public int PayMethodFID 
 		{
-			get { return this[ TzDebtorFilter.PayMethodFID ].IntValue; }
-			set { this[ TzDebtorFilter.PayMethodFID ].Value = value; }
+			get { return this[ TzDebtorFilter.payMethodFID ].IntValue; }
+			set { this[ TzDebtorFilter.payMethodFID ].Value = value; }
 		}
 
 		public int PayTermFID 
 		{
-			get { return this[ TzDebtorFilter.PayTermFID ].IntValue; }
-			set { this[ TzDebtorFilter.PayTermFID ].Value = value; }
+			get { return this[ TzDebtorFilter.payTermFID ].IntValue; }
+			set { this[ TzDebtorFilter.payTermFID ].Value = value; }
 		}
 
 		public string FreeCode 
 		{
-			get { return this[ TzDebtorFilter.FreeCode ].StringValue; }
-			set { this[ TzDebtorFilter.FreeCode ].Value = value; }
+			get { return this[ TzDebtorFilter.freeCode ].StringValue; }
+			set { this[ TzDebtorFilter.freeCode ].Value = value; }
 		}
 
 		public bool IsInactiv 
 		{
-			get { return this[ TzDebtorFilter.IsInactiv ].BooleanValue; }
-			set { this[ TzDebtorFilter.IsInactiv ].Value = value; }
+			get { return this[ TzDebtorFilter.isInactiv ].BooleanValue; }
+			set { this[ TzDebtorFilter.isInactiv ].Value = value; }
 		}
 
 		public bool NoReminders 
 		{
-			get { return this[ TzDebtorFilter.NoReminders ].BooleanValue; }
-			set { this[ TzDebtorFilter.NoReminders ].Value = value; }
+			get { return this[ TzDebtorFilter.noReminders ].BooleanValue; }
+			set { this[ TzDebtorFilter.noReminders ].Value = value; }
 		}
 
 		public bool NoRemindersFee 
 		{
-			get { return this[ TzDebtorFilter.NoRemindersFee ].BooleanValue; }
-			set { this[ TzDebtorFilter.NoRemindersFee ].Value = value; }
+			get { return this[ TzDebtorFilter.noRemindersFee ].BooleanValue; }
+			set { this[ TzDebtorFilter.noRemindersFee ].Value = value; }
 		}
 
 		public decimal CreditLine 
 		{
-			get { return this[ TzDebtorFilter.CreditLine ].DecimalValue; }
-			set { this[ TzDebtorFilter.CreditLine ].Value = value; }
+			get { return this[ TzDebtorFilter.creditLine ].DecimalValue; }
+			set { this[ TzDebtorFilter.creditLine ].Value = value; }
 		}
 
 		public PersonRow Person

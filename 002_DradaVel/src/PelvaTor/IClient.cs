@@ -1,7 +1,7 @@
-using Obbenix.Utilities;
 using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using DradaVel;
 
 namespace PelvaTor
 {

@@ -22,26 +22,26 @@ namespace PelvaTor
 
 		public string Code 
 		{
-			get { return this[ TzNumRangeFilter.Code ].StringValue; }
-			set { this[ TzNumRangeFilter.Code ].Value = value; }
+			get { return this[ TzNumRangeFilter.code ].StringValue; }
+			set { this[ TzNumRangeFilter.code ].Value = value; }
 		}
 
 		public string Name
 		{
-			get { return this[ TzNumRangeFilter.Name ].StringValue; }
-			set { this[ TzNumRangeFilter.Name ].Value = value; }
+			get { return this[ TzNumRangeFilter.name ].StringValue; }
+			set { this[ TzNumRangeFilter.name ].Value = value; }
 		}
 
 		public int FiscalYearFID
 		{
-			get { return this[ TzNumRangeFilter.FiscalYearFID ].IntValue; }
-			set { this[ TzNumRangeFilter.FiscalYearFID ].Value = value; }
+			get { return this[ TzNumRangeFilter.fiscalYearFID ].IntValue; }
+			set { this[ TzNumRangeFilter.fiscalYearFID ].Value = value; }
 		}
 
 		public int StartNum
 		{
-			get { return this[ TzNumRangeFilter.StartNum ].IntValue; }
-			set { this[ TzNumRangeFilter.StartNum ].Value = value; }
+			get { return this[ TzNumRangeFilter.startNum ].IntValue; }
+			set { this[ TzNumRangeFilter.startNum ].Value = value; }
 		}
 		
 		/// <summary>
@@ -49,8 +49,8 @@ namespace PelvaTor
 		/// </summary>
 		public int CurrNum
 		{
-			get { return this[ TzNumRangeFilter.CurrNum ].IntValue; }
-			set { this[ TzNumRangeFilter.CurrNum ].Value = value; }
+			get { return this[ TzNumRangeFilter.currNum ].IntValue; }
+			set { this[ TzNumRangeFilter.currNum ].Value = value; }
 		}
 
 	}

@@ -23,50 +23,50 @@ namespace PelvaTor
 		/// </summary>
 		public int PartyFID 
 		{
-			get { return this[ TzPayMethodFilter.PartyFID ].IntValue; }
-			set { this[ TzPayMethodFilter.PartyFID ].Value = value; }
+			get { return this[ TzPayMethodFilter.partyFID ].IntValue; }
+			set { this[ TzPayMethodFilter.partyFID ].Value = value; }
 		}
 
 		public int AccountFID 
 		{
-			get { return this[ TzPayMethodFilter.AccountFID ].IntValue; }
-			set { this[ TzPayMethodFilter.AccountFID ].Value = value; }
+			get { return this[ TzPayMethodFilter.accountFID ].IntValue; }
+			set { this[ TzPayMethodFilter.accountFID ].Value = value; }
 		}
 
 		public int BankAccountFID 
 		{
-			get { return this[ TzPayMethodFilter.BankAccountFID ].IntValue; }
-			set { this[ TzPayMethodFilter.BankAccountFID ].Value = value; }
+			get { return this[ TzPayMethodFilter.bankAccountFID ].IntValue; }
+			set { this[ TzPayMethodFilter.bankAccountFID ].Value = value; }
 		}
 
 		public int BankFID 
 		{
-			get { return this[ TzPayMethodFilter.BankFID ].IntValue; }
-			set { this[ TzPayMethodFilter.BankFID ].Value = value; }
+			get { return this[ TzPayMethodFilter.bankFID ].IntValue; }
+			set { this[ TzPayMethodFilter.bankFID ].Value = value; }
 		}
 
 		public int PayTypeFID 
 		{
-			get { return this[ TzPayMethodFilter.PayTypeFID ].IntValue; }
-			set { this[ TzPayMethodFilter.PayTypeFID ].Value = value; }
+			get { return this[ TzPayMethodFilter.payTypeFID ].IntValue; }
+			set { this[ TzPayMethodFilter.payTypeFID ].Value = value; }
 		}
 
 		public string AccountNum 
 		{
-			get { return this[ TzPayMethodFilter.AccountNum ].StringValue; }
-			set { this[ TzPayMethodFilter.AccountNum ].Value = value; }
+			get { return this[ TzPayMethodFilter.accountNum ].StringValue; }
+			set { this[ TzPayMethodFilter.accountNum ].Value = value; }
 		}
 
 		public string Name 
 		{
-			get { return this[ TzPayMethodFilter.Name ].StringValue; }
-			set { this[ TzPayMethodFilter.Name ].Value = value; }
+			get { return this[ TzPayMethodFilter.name ].StringValue; }
+			set { this[ TzPayMethodFilter.name ].Value = value; }
 		}
 
 		public string PayslipCode 
 		{
-			get { return this[ TzPayMethodFilter.PayslipCode ].StringValue; }
-			set { this[ TzPayMethodFilter.PayslipCode ].Value = value; }
+			get { return this[ TzPayMethodFilter.payslipCode ].StringValue; }
+			set { this[ TzPayMethodFilter.payslipCode ].Value = value; }
 		}
 
 		/// <summary>
@@ -74,8 +74,8 @@ namespace PelvaTor
 		/// </summary>
 		public int PersonRoleFID 
 		{
-			get { return this[ TzPayMethodFilter.PersonRoleFID ].IntValue; }
-			set { this[ TzPayMethodFilter.PersonRoleFID ].Value = value; }
+			get { return this[ TzPayMethodFilter.personRole ].IntValue; }
+			set { this[ TzPayMethodFilter.personRole ].Value = value; }
 		}
 	}
 }

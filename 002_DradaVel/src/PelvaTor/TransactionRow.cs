@@ -22,7 +22,7 @@ namespace PelvaTor
 		/// </summary>
 		public TransactionRow() : base( TzTable.Transaction )
 		{
-			this.TransactionType = TzTransactionType.Unposted;
+			this.TransactionType = TzTransactionType.None;
 		}
 
 		/// <summary>
@@ -55,32 +55,32 @@ namespace PelvaTor
 
 		public int FiscalYearFID 
 		{
-			get { return this[ TzTransactionFilter.FiscalYearFID ].IntValue; }
-			set { this[ TzTransactionFilter.FiscalYearFID ].Value = value; }
+			get { return this[ TzTransactionFilter.fiscalYearFID ].IntValue; }
+			set { this[ TzTransactionFilter.fiscalYearFID ].Value = value; }
 		}
 
 		public int UserFID
 		{
-			get { return this[ TzTransactionFilter.UserFID ].IntValue; }
-			set { this[ TzTransactionFilter.UserFID ].Value = value; }
+			get { return this[ TzTransactionFilter.userFID ].IntValue; }
+			set { this[ TzTransactionFilter.userFID ].Value = value; }
 		}
 
 		public TzTransactionType TransactionType
 		{
-			get { return (TzTransactionType) this[ TzTransactionFilter.TransactionType ].IntValue; }
-			set { this[ TzTransactionFilter.TransactionType ].Value = (int) value; }
+			get { return (TzTransactionType) this[ TzTransactionFilter.transactionTypeFID ].IntValue; }
+			set { this[ TzTransactionFilter.transactionTypeFID ].Value = (int) value; }
 		}
 
 		public string DocType 	
 		{
-			get { return this[ TzTransactionFilter.DocType ].StringValue; }
-			set { this[ TzTransactionFilter.DocType ].Value = value; }
+			get { return this[ TzTransactionFilter.docType ].StringValue; }
+			set { this[ TzTransactionFilter.docType ].Value = value; }
 		}
 
 		public int DocNum 	
 		{
-			get { return this[ TzTransactionFilter.DocNum ].IntValue; }
-			set { this[ TzTransactionFilter.DocNum ].Value = value; }
+			get { return this[ TzTransactionFilter.docNum ].IntValue; }
+			set { this[ TzTransactionFilter.docNum ].Value = value; }
 		}
 
 		/// <summary>
@@ -89,20 +89,20 @@ namespace PelvaTor
 		/// </summary>
 		public DateTime DocDate
 		{
-			get { return this[ TzTransactionFilter.DocDate ].DateValue; }
-			set { this[ TzTransactionFilter.DocDate ].Value = value; }
+			get { return this[ TzTransactionFilter.docDate ].DateValue; }
+			set { this[ TzTransactionFilter.docDate ].Value = value; }
 		}
 
 		public DateTime ModifyDate 
 		{
-			get { return this[ TzTransactionFilter.ModifyDate ].DateTimeValue; }
-			set { this[ TzTransactionFilter.ModifyDate ].Value = value; }
+			get { return this[ TzTransactionFilter.modifyDate ].DateTimeValue; }
+			set { this[ TzTransactionFilter.modifyDate ].Value = value; }
 		}
 
 		public bool IsConfirmed
 		{
-			get { return this[ TzTransactionFilter.IsConfirmed ].BooleanValue; }
-			set { this[ TzTransactionFilter.IsConfirmed ].Value = value; }
+			get { return this[ TzTransactionFilter.isConfirmed ].BooleanValue; }
+			set { this[ TzTransactionFilter.isConfirmed ].Value = value; }
 		}
 
 		public List<PostingRow> Postings 
@@ -116,8 +116,8 @@ namespace PelvaTor
 		/// </summary>
 		public int NumRangeFID 
 		{
-			get { return this[ TzTransactionFrnFilter.NumRangeFID ].IntValue; }
-			set { this[ TzTransactionFrnFilter.NumRangeFID ].Value = value; }
+			get { return this[ TzTransactionFrnFilter.numRangeFID ].IntValue; }
+			set { this[ TzTransactionFrnFilter.numRangeFID ].Value = value; }
 		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Collections.Generic;
 using IxtaVik;
+using DradaVel;
 
 namespace PelvaTor
 {
@@ -12,13 +13,13 @@ namespace PelvaTor
     /// periods are held as plain lists on the object.
     /// </summary>
     [ComVisible(false)]
-    public class ClientRow : TzDataRow
+    public class ClientRow : TzDataRow, IClient
     {
         #region Variables
 
-        private List<FiscalYearRow> fiscalYears = new List<FiscalYearRow>();
+        internal DataList<FiscalYearRow> fiscalYears = new DataList<FiscalYearRow>();
 
-        private List<VATPeriodRow> vatPeriods = new List<VATPeriodRow>();
+        internal DataList<VATPeriodRow> vatPeriods = new DataList<VATPeriodRow>();
 
         #endregion
 
@@ -55,134 +56,134 @@ namespace PelvaTor
         // Code
         public string Code
         {
-            get { return this[TzClientFilter.Code].StringValue; }
-            set { this[TzClientFilter.Code].Value = value; }
+            get { return this[TzClientFilter.code].StringValue; }
+            set { this[TzClientFilter.code].Value = value; }
         }
 
         // Name
         public string Name
         {
-            get { return this[TzClientFilter.Name].StringValue; }
-            set { this[TzClientFilter.Name].Value = value; }
+            get { return this[TzClientFilter.name].StringValue; }
+            set { this[TzClientFilter.name].Value = value; }
         }
 
         // Person
         public string Person
         {
-            get { return this[TzClientFilter.Person].StringValue; }
-            set { this[TzClientFilter.Person].Value = value; }
+            get { return this[TzClientFilter.person].StringValue; }
+            set { this[TzClientFilter.person].Value = value; }
         }
 
         // City
         public string City
         {
-            get { return this[TzClientFilter.City].StringValue; }
-            set { this[TzClientFilter.City].Value = value; }
+            get { return this[TzClientFilter.city].StringValue; }
+            set { this[TzClientFilter.city].Value = value; }
         }
 
         // Street
         public string Street
         {
-            get { return this[TzClientFilter.Street].StringValue; }
-            set { this[TzClientFilter.Street].Value = value; }
+            get { return this[TzClientFilter.street].StringValue; }
+            set { this[TzClientFilter.street].Value = value; }
         }
 
         // Remarks
         public string Remarks
         {
-            get { return this[TzClientFilter.Remarks].StringValue; }
-            set { this[TzClientFilter.Remarks].Value = value; }
+            get { return this[TzClientFilter.remarks].StringValue; }
+            set { this[TzClientFilter.remarks].Value = value; }
         }
 
         // Phone
         public string Telephone
         {
-            get { return this[TzClientFilter.Telephone].StringValue; }
-            set { this[TzClientFilter.Telephone].Value = value; }
+            get { return this[TzClientFilter.telephone].StringValue; }
+            set { this[TzClientFilter.telephone].Value = value; }
         }
 
         // Zip
         public string Zip
         {
-            get { return this[TzClientFilter.Zip].StringValue; }
-            set { this[TzClientFilter.Zip].Value = value; }
+            get { return this[TzClientFilter.zip].StringValue; }
+            set { this[TzClientFilter.zip].Value = value; }
         }
 
         // VatNumber
         public string VatNumber
         {
-            get { return this[TzClientFilter.VatNumber].StringValue; }
-            set { this[TzClientFilter.VatNumber].Value = value; }
+            get { return this[TzClientFilter.vatNumber].StringValue; }
+            set { this[TzClientFilter.vatNumber].Value = value; }
         }
 
         // BackupTS
         public System.DateTime BackupTS
         {
-            get { return this[TzClientFilter.BackupTS].DateTimeValue; }
-            set { this[TzClientFilter.BackupTS].Value = value; }
+            get { return this[TzClientFilter.backupTS].DateTimeValue; }
+            set { this[TzClientFilter.backupTS].Value = value; }
         }
 
         // LastTimestamp
         public System.DateTime LastTimestamp
         {
-            get { return this[TzClientFilter.LastTimestamp].DateTimeValue; }
-            set { this[TzClientFilter.LastTimestamp].Value = value; }
+            get { return this[TzClientFilter.lastTimestamp].DateTimeValue; }
+            set { this[TzClientFilter.lastTimestamp].Value = value; }
         }
 
         // IsDiscountSwissRounded
         public bool IsDiscountSwissRounded
         {
-            get { return this[TzClientFilter.IsDiscountSwissRounded].BooleanValue; }
-            set { this[TzClientFilter.IsDiscountSwissRounded].Value = value; }
+            get { return this[TzClientFilter.isDiscountSwissRounded].BooleanValue; }
+            set { this[TzClientFilter.isDiscountSwissRounded].Value = value; }
         }
 
         // IsKCSwissRounded
         public bool IsKCSwissRounded
         {
-            get { return this[TzClientFilter.IsKCSwissRounded].BooleanValue; }
-            set { this[TzClientFilter.IsKCSwissRounded].Value = value; }
+            get { return this[TzClientFilter.isKCSwissRounded].BooleanValue; }
+            set { this[TzClientFilter.isKCSwissRounded].Value = value; }
         }
 
         // IsTemplate
         public bool IsTemplate
         {
-            get { return this[TzClientFilter.IsTemplate].BooleanValue; }
-            set { this[TzClientFilter.IsTemplate].Value = value; }
+            get { return this[TzClientFilter.isTemplate].BooleanValue; }
+            set { this[TzClientFilter.isTemplate].Value = value; }
         }
 
         // IsVATSwissRounded
         public bool IsVATSwissRounded
         {
-            get { return this[TzClientFilter.IsVATSwissRounded].BooleanValue; }
-            set { this[TzClientFilter.IsVATSwissRounded].Value = value; }
+            get { return this[TzClientFilter.isVATSwissRounded].BooleanValue; }
+            set { this[TzClientFilter.isVATSwissRounded].Value = value; }
         }
 
         // VatAgreed
         public bool VatAgreed
         {
-            get { return this[TzClientFilter.VatAgreed].BooleanValue; }
-            set { this[TzClientFilter.VatAgreed].Value = value; }
+            get { return this[TzClientFilter.vatAgreed].BooleanValue; }
+            set { this[TzClientFilter.vatAgreed].Value = value; }
         }
 
         // VatPaymentBased
         public bool VatPaymentBased
         {
-            get { return this[TzClientFilter.VatPaymentBased].BooleanValue; }
-            set { this[TzClientFilter.VatPaymentBased].Value = value; }
+            get { return this[TzClientFilter.vatPaymentBased].BooleanValue; }
+            set { this[TzClientFilter.vatPaymentBased].Value = value; }
         }
 
         // VatRequired
         public bool VatRequired
         {
-            get { return this[TzClientFilter.VatRequired].BooleanValue; }
-            set { this[TzClientFilter.VatRequired].Value = value; }
+            get { return this[TzClientFilter.vatRequired].BooleanValue; }
+            set { this[TzClientFilter.vatRequired].Value = value; }
         }
 
         // VatSimplefied
         public bool VatSimplefied
         {
-            get { return this[TzClientFilter.VatSimplefied].BooleanValue; }
-            set { this[TzClientFilter.VatSimplefied].Value = value; }
+            get { return this[TzClientFilter.vatSimplefied].BooleanValue; }
+            set { this[TzClientFilter.vatSimplefied].Value = value; }
         }
 
         // FiscalYears
@@ -197,22 +198,32 @@ namespace PelvaTor
             get { return vatPeriods; }
         }
 
+        IData IClient.FiscalYears
+        {
+            get { return fiscalYears; }
+        }
+
+        IData IClient.VatPeriods
+        {
+            get { return vatPeriods; }
+        }
+
         // LanguageFID
         public int LanguageFID
         {
-            get { return this[TzClientFrnFilter.LanguageFID].IntValue; }
+            get { return this[TzClientFrnFilter.defLanguageFID].IntValue; }
         }
 
         // CountryFID
         public int CountryFID
         {
-            get { return this[TzClientFrnFilter.CountryFID].IntValue; }
+            get { return this[TzClientFrnFilter.defCountryFID].IntValue; }
         }
 
         // CurrencyFID
         public int CurrencyFID
         {
-            get { return this[TzClientFrnFilter.CurrencyFID].IntValue; }
+            get { return this[TzClientFrnFilter.defCurrencyFID].IntValue; }
         }
         #endregion
     }
@@ -225,7 +236,7 @@ namespace PelvaTor
     /// A fiscal year of a client. Posting dates and document dates each have their own range.
     /// </summary>
     [ComVisible(false)]
-    public class FiscalYearRow : TzDataRow
+    public class FiscalYearRow : TzDataRow, IFiscalYear
     {
         #region Constructor & Initializator
 
@@ -247,8 +258,8 @@ namespace PelvaTor
         // Name
         public string Name
         {
-            get { return this[TzFiscalYearFilter.Name].StringValue; }
-            set { this[TzFiscalYearFilter.Name].Value = value; }
+            get { return this[TzFiscalYearFilter.name].StringValue; }
+            set { this[TzFiscalYearFilter.name].Value = value; }
         }
 
         // DateFrom
@@ -256,36 +267,36 @@ namespace PelvaTor
         {
             // The getters read through `DateValue`, whereas `ClientRow` timestamps use
             // `DateTimeValue`.
-            get { return this[TzFiscalYearFilter.DateFrom].DateValue; }
-            set { this[TzFiscalYearFilter.DateFrom].Value = value; }
+            get { return this[TzFiscalYearFilter.dateFrom].DateValue; }
+            set { this[TzFiscalYearFilter.dateFrom].Value = value; }
         }
 
         // DateUntil
         public DateTime DateUntil
         {
-            get { return this[TzFiscalYearFilter.DateUntil].DateValue; }
-            set { this[TzFiscalYearFilter.DateUntil].Value = value; }
+            get { return this[TzFiscalYearFilter.dateUntil].DateValue; }
+            set { this[TzFiscalYearFilter.dateUntil].Value = value; }
         }
 
         // DocDateFrom
         public DateTime DocDateFrom
         {
-            get { return this[TzFiscalYearFilter.DocDateFrom].DateValue; }
-            set { this[TzFiscalYearFilter.DocDateFrom].Value = value; }
+            get { return this[TzFiscalYearFilter.docdateFrom].DateValue; }
+            set { this[TzFiscalYearFilter.docdateFrom].Value = value; }
         }
 
         // DocDateUntil
         public DateTime DocDateUntil
         {
-            get { return this[TzFiscalYearFilter.DocDateUntil].DateValue; }
-            set { this[TzFiscalYearFilter.DocDateUntil].Value = value; }
+            get { return this[TzFiscalYearFilter.docdateUntil].DateValue; }
+            set { this[TzFiscalYearFilter.docdateUntil].Value = value; }
         }
 
         // IsClosed
         public bool Closed
         {
-            get { return this[TzFiscalYearFilter.Closed].BooleanValue; }
-            set { this[TzFiscalYearFilter.Closed].Value = value; }
+            get { return this[TzFiscalYearFilter.closedFlag].BooleanValue; }
+            set { this[TzFiscalYearFilter.closedFlag].Value = value; }
         }
 
         #endregion
@@ -299,7 +310,7 @@ namespace PelvaTor
     /// A VAT period, identified here only by its start date.
     /// </summary>
     [ComVisible(false)]
-    public class VATPeriodRow : TzDataRow
+    public class VATPeriodRow : TzDataRow, IVATPeriod
     {
         #region Constructor & Initializator
 
@@ -325,8 +336,8 @@ namespace PelvaTor
         // DateFrom
         public DateTime DateFrom
         {
-            get { return this[TzVATPeriodFilter.DateFrom].DateValue; }
-            set { this[TzVATPeriodFilter.DateFrom].Value = value; }
+            get { return this[TzVATPeriodFilter.dateFrom].DateValue; }
+            set { this[TzVATPeriodFilter.dateFrom].Value = value; }
         }
         #endregion
     }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using IxtaVik;
+using DradaVel;
 
 namespace PelvaTor
 {
@@ -10,7 +11,7 @@ namespace PelvaTor
     /// A cost centre. A method-type centre also carries a list of child rows with percentages.
     /// </summary>
     [ComVisible(false)]
-    public class CostCenterRow : TzDataRow
+    public class CostCenterRow : TzDataRow, ICostCenter
     {
         /// <summary>
         /// These helpers are intended for `ToStringMethod`. Passing any row that is not a
@@ -28,7 +29,7 @@ namespace PelvaTor
 
         #region Variables
 
-        private List<CostCenterMethodRow> methodList = new List<CostCenterMethodRow>();
+        private DataList<CostCenterMethodRow> methodList = new DataList<CostCenterMethodRow>();
 
         #endregion
 
@@ -73,33 +74,38 @@ namespace PelvaTor
         // Code
         public string Code
         {
-            get { return this[TzCostCenterFilter.Code].StringValue; }
-            set { this[TzCostCenterFilter.Code].Value = value; }
+            get { return this[TzCostCenterFilter.code].StringValue; }
+            set { this[TzCostCenterFilter.code].Value = value; }
         }
 
         // Name
         public string Name
         {
-            get { return this[TzCostCenterFilter.Name].StringValue; }
-            set { this[TzCostCenterFilter.Name].Value = value; }
+            get { return this[TzCostCenterFilter.name].StringValue; }
+            set { this[TzCostCenterFilter.name].Value = value; }
         }
 
         // Comment
         public string Comment
         {
-            get { return this[TzCostCenterFilter.Comment].StringValue; }
-            set { this[TzCostCenterFilter.Comment].Value = value; }
+            get { return this[TzCostCenterFilter.comment].StringValue; }
+            set { this[TzCostCenterFilter.comment].Value = value; }
         }
 
         // IsMethod
         public bool IsMethod
         {
-            get { return this[TzCostCenterFrnFilter.IsMethod].BooleanValue; }
-            set { this[TzCostCenterFrnFilter.IsMethod].Value = value; }
+            get { return this[TzCostCenterFrnFilter.isMethod].BooleanValue; }
+            set { this[TzCostCenterFrnFilter.isMethod].Value = value; }
         }
 
         // Methods
         public List<CostCenterMethodRow> Methods
+        {
+            get { return methodList; }
+        }
+
+        IData ICostCenter.Methods
         {
             get { return methodList; }
         }
@@ -116,7 +122,7 @@ namespace PelvaTor
     /// `ChildFID` to the receiving one.
     /// </summary>
     [ComVisible(false)]
-    public class CostCenterMethodRow : TzDataRow
+    public class CostCenterMethodRow : TzDataRow, ICostCenterMethod
     {
         #region Constructor & Initializator
 
@@ -140,36 +146,36 @@ namespace PelvaTor
         // MasterFID
         public int MasterFID
         {
-            get { return this[TzCostCenterMethodFilter.MasterFID].IntValue; }
-            set { this[TzCostCenterMethodFilter.MasterFID].Value = value; }
+            get { return this[TzCostCenterMethodFilter.costCenterMasterFID].IntValue; }
+            set { this[TzCostCenterMethodFilter.costCenterMasterFID].Value = value; }
         }
 
         // ChildFID
         public int ChildFID
         {
-            get { return this[TzCostCenterMethodFilter.ChildFID].IntValue; }
-            set { this[TzCostCenterMethodFilter.ChildFID].Value = value; }
+            get { return this[TzCostCenterMethodFilter.costCenterChildFID].IntValue; }
+            set { this[TzCostCenterMethodFilter.costCenterChildFID].Value = value; }
         }
 
         // Percentage
         public decimal Percentage
         {
-            get { return this[TzCostCenterMethodFilter.Percentage].DecimalValue; }
-            set { this[TzCostCenterMethodFilter.Percentage].Value = value; }
+            get { return this[TzCostCenterMethodFilter.percentage].DecimalValue; }
+            set { this[TzCostCenterMethodFilter.percentage].Value = value; }
         }
 
         // ChildCode
         public string ChildCode
         {
-            get { return this[TzCostCenterMethodFrnFilter.ChildCode].StringValue; }
-            set { this[TzCostCenterMethodFrnFilter.ChildCode].Value = value; }
+            get { return this[TzCostCenterMethodFrnFilter.costCenterChildCode].StringValue; }
+            set { this[TzCostCenterMethodFrnFilter.costCenterChildCode].Value = value; }
         }
 
         // ChildName
         public string ChildName
         {
-            get { return this[TzCostCenterMethodFrnFilter.ChildName].StringValue; }
-            set { this[TzCostCenterMethodFrnFilter.ChildName].Value = value; }
+            get { return this[TzCostCenterMethodFrnFilter.costCenterChildName].StringValue; }
+            set { this[TzCostCenterMethodFrnFilter.costCenterChildName].Value = value; }
         }
 
         #endregion

@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using IxtaVik;
+using DradaVel;
 
 namespace PelvaTor
 {
@@ -9,7 +10,7 @@ namespace PelvaTor
     /// A country, shown in lists as "code - name".
     /// </summary>
     [ComVisible(false)]
-    public class CountryRow : TzDataRow
+    public class CountryRow : TzDataRow, ICountry
     {
         #region Constructor & Initializator
 
@@ -31,15 +32,15 @@ namespace PelvaTor
         // Code
         public string Code
         {
-            get { return this[TzCountryFilter.Code].StringValue; }
-            set { this[TzCountryFilter.Code].Value = value; }
+            get { return this[TzCountryFilter.code].StringValue; }
+            set { this[TzCountryFilter.code].Value = value; }
         }
 
         // Name
         public string Name
         {
-            get { return this[TzCountryFilter.Name].StringValue; }
-            set { this[TzCountryFilter.Name].Value = value; }
+            get { return this[TzCountryFilter.name].StringValue; }
+            set { this[TzCountryFilter.name].Value = value; }
         }
 
         #endregion
@@ -53,7 +54,7 @@ namespace PelvaTor
     /// A language, shown in lists as "code - name".
     /// </summary>
     [ComVisible(false)]
-    public class LanguageRow : TzDataRow
+    public class LanguageRow : TzDataRow, ILanguage
     {
         #region Constructor & Initializator
 
@@ -75,15 +76,15 @@ namespace PelvaTor
         // Code
         public string Code
         {
-            get { return this[TzLanguageFilter.Code].StringValue; }
-            set { this[TzLanguageFilter.Code].Value = value; }
+            get { return this[TzLanguageFilter.code].StringValue; }
+            set { this[TzLanguageFilter.code].Value = value; }
         }
 
         // Name
         public string Name
         {
-            get { return this[TzLanguageFilter.Name].StringValue; }
-            set { this[TzLanguageFilter.Name].Value = value; }
+            get { return this[TzLanguageFilter.name].StringValue; }
+            set { this[TzLanguageFilter.name].Value = value; }
         }
 
         #endregion
@@ -97,7 +98,7 @@ namespace PelvaTor
     /// A currency with its exchange data and the account it is linked to.
     /// </summary>
     [ComVisible(false)]
-    public class CurrencyRow : TzDataRow
+    public class CurrencyRow : TzDataRow, ICurrency
     {
         #region Constructor & Initializator
 
@@ -120,49 +121,49 @@ namespace PelvaTor
         // AccountFID
         public int AccountFID
         {
-            get { return this[TzCurrencyFilter.AccountFID].IntValue; }
-            set { this[TzCurrencyFilter.AccountFID].Value = value; }
+            get { return this[TzCurrencyFilter.accountFID].IntValue; }
+            set { this[TzCurrencyFilter.accountFID].Value = value; }
         }
 
         // ISOCode
         public string IsoCode
         {
-            get { return this[TzCurrencyFilter.IsoCode].StringValue; }
-            set { this[TzCurrencyFilter.IsoCode].Value = value; }
+            get { return this[TzCurrencyFilter.isoCode].StringValue; }
+            set { this[TzCurrencyFilter.isoCode].Value = value; }
         }
 
         // Name
         public string Name
         {
-            get { return this[TzCurrencyFilter.Name].StringValue; }
-            set { this[TzCurrencyFilter.Name].Value = value; }
+            get { return this[TzCurrencyFilter.name].StringValue; }
+            set { this[TzCurrencyFilter.name].Value = value; }
         }
 
         // Symbol
         public string Symbol
         {
-            get { return this[TzCurrencyFilter.Symbol].StringValue; }
-            set { this[TzCurrencyFilter.Symbol].Value = value; }
+            get { return this[TzCurrencyFilter.symbol].StringValue; }
+            set { this[TzCurrencyFilter.symbol].Value = value; }
         }
 
         // Rate
         public decimal Rate
         {
-            get { return this[TzCurrencyFilter.Rate].DecimalValue; }
-            set { this[TzCurrencyFilter.Rate].Value = value; }
+            get { return this[TzCurrencyFilter.rate].DecimalValue; }
+            set { this[TzCurrencyFilter.rate].Value = value; }
         }
 
         // Unit
         public decimal Unit
         {
-            get { return this[TzCurrencyFilter.Unit].DecimalValue; }
-            set { this[TzCurrencyFilter.Unit].Value = value; }
+            get { return this[TzCurrencyFilter.unit].DecimalValue; }
+            set { this[TzCurrencyFilter.unit].Value = value; }
         }
 
         // AccountCode
         public string AccountCode
         {
-            get { return this[TzCurrencyFrnFilter.AccountCode].StringValue; }
+            get { return this[TzCurrencyFrnFilter.accountCode].StringValue; }
         }
 
         #endregion
@@ -176,7 +177,7 @@ namespace PelvaTor
     /// A bank with its address and SWIFT data, shown as "code - name".
     /// </summary>
     [ComVisible(false)]
-    public class BankRow : TzDataRow
+    public class BankRow : TzDataRow, IBank
     {
         #region Constructor & Initializator
 
@@ -198,57 +199,57 @@ namespace PelvaTor
         // Code
         public string Code
         {
-            get { return this[TzBankFilter.Code].StringValue; }
-            set { this[TzBankFilter.Code].Value = value; }
+            get { return this[TzBankFilter.code].StringValue; }
+            set { this[TzBankFilter.code].Value = value; }
         }
 
         // Name
         public string Name
         {
-            get { return this[TzBankFilter.Name].StringValue; }
-            set { this[TzBankFilter.Name].Value = value; }
+            get { return this[TzBankFilter.name].StringValue; }
+            set { this[TzBankFilter.name].Value = value; }
         }
 
         // Address
         public string Address
         {
-            get { return this[TzBankFilter.Address].StringValue; }
-            set { this[TzBankFilter.Address].Value = value; }
+            get { return this[TzBankFilter.address].StringValue; }
+            set { this[TzBankFilter.address].Value = value; }
         }
 
         // BankPC
         public string BankPC
         {
-            get { return this[TzBankFilter.BankPC].StringValue; }
-            set { this[TzBankFilter.BankPC].Value = value; }
+            get { return this[TzBankFilter.bankPC].StringValue; }
+            set { this[TzBankFilter.bankPC].Value = value; }
         }
 
         // City
         public string City
         {
-            get { return this[TzBankFilter.City].StringValue; }
-            set { this[TzBankFilter.City].Value = value; }
+            get { return this[TzBankFilter.city].StringValue; }
+            set { this[TzBankFilter.city].Value = value; }
         }
 
         // PostAddress
         public string PostAddress
         {
-            get { return this[TzBankFilter.PostAddress].StringValue; }
-            set { this[TzBankFilter.PostAddress].Value = value; }
+            get { return this[TzBankFilter.postAddress].StringValue; }
+            set { this[TzBankFilter.postAddress].Value = value; }
         }
 
         // Swift
         public string Swift
         {
-            get { return this[TzBankFilter.Swift].StringValue; }
-            set { this[TzBankFilter.Swift].Value = value; }
+            get { return this[TzBankFilter.swift].StringValue; }
+            set { this[TzBankFilter.swift].Value = value; }
         }
 
         // ZipCode
         public string ZipCode
         {
-            get { return this[TzBankFilter.ZipCode].StringValue; }
-            set { this[TzBankFilter.ZipCode].Value = value; }
+            get { return this[TzBankFilter.zipCode].StringValue; }
+            set { this[TzBankFilter.zipCode].Value = value; }
         }
 
         #endregion

@@ -3,7 +3,6 @@ using System.Data.OleDb;
 using System.EnterpriseServices;
 using System.Windows.Forms;
 using IxtaVik;
-using ObbenixSLib;
 
 namespace PelvaTor
 {

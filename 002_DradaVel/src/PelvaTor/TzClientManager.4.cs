@@ -51,103 +51,106 @@ namespace PelvaTor
         /// </summary>
         private Hashtable dataQueries = new Hashtable();
 
+        private QueryEventHandler onSaveDataView, onDeleteDataView, onSystemMessage, onSystemSarUpdated, onSystemLicenseUpdated, onSystemGlobalClientsUpdated,
+            onImporterStarted, onImporterProcessing, onImporterStoped, onSaveTemplate, onDeleteTemplate, onGetTemplate;
+
         // События, сообщения о которых поступили с сервера
         public event QueryEventHandler OnSaveDataView
         {
             // Synchronized accessors lock on this instance, so adding and removing handlers is
             // serialised with any other lock on this.
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { gz += value; }
+            add { onSaveDataView += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { gz -= value; }
+            remove { onSaveDataView -= value; }
         }
 
         public event QueryEventHandler OnDeleteDataView
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { ha += value; }
+            add { onDeleteDataView += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { ha -= value; }
+            remove { onDeleteDataView -= value; }
         }
 
         public event QueryEventHandler OnSystemMessage
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { hb += value; }
+            add { onSystemMessage += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { hb -= value; }
+            remove { onSystemMessage -= value; }
         }
 
         public event QueryEventHandler OnSystemSarUpdated
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { hc += value; }
+            add { onSystemSarUpdated += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { hc -= value; }
+            remove { onSystemSarUpdated -= value; }
         }
 
         public event QueryEventHandler OnSystemLicenseUpdated
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { hd += value; }
+            add { onSystemLicenseUpdated += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { hd -= value; }
+            remove { onSystemLicenseUpdated -= value; }
         }
 
         public event QueryEventHandler OnSystemGlobalClientsUpdated
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { he += value; }
+            add { onSystemGlobalClientsUpdated += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { he -= value; }
+            remove { onSystemGlobalClientsUpdated -= value; }
         }
 
         public event QueryEventHandler OnImporterStarted
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { hf += value; }
+            add { onImporterStarted += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { hf -= value; }
+            remove { onImporterStarted -= value; }
         }
 
         public event QueryEventHandler OnImporterProcessing
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { hg += value; }
+            add { onImporterProcessing += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { hg -= value; }
+            remove { onImporterProcessing -= value; }
         }
 
         public event QueryEventHandler OnImporterStoped
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { hh += value; }
+            add { onImporterStoped += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { hh -= value; }
+            remove { onImporterStoped -= value; }
         }
 
         public event QueryEventHandler OnSaveTemplate
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { hi += value; }
+            add { onSaveTemplate += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { hi -= value; }
+            remove { onSaveTemplate -= value; }
         }
 
         public event QueryEventHandler OnDeleteTemplate
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { hj += value; }
+            add { onDeleteTemplate += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { hj -= value; }
+            remove { onDeleteTemplate -= value; }
         }
 
         public event QueryEventHandler OnGetTemplate
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
-            add { hk += value; }
+            add { onGetTemplate += value; }
             [MethodImpl(MethodImplOptions.Synchronized)]
-            remove { hk -= value; }
+            remove { onGetTemplate -= value; }
         }
 
         private bool isStandaloneAllow = true;
@@ -1034,7 +1037,6 @@ namespace PelvaTor
             switch (query.QueryType)
             {
                 case TzQueryType.Data:
-                case TzQueryType.Document:
                     if (dataQueries != null)
                     {
                         lock (dataQueries.SyncRoot)
@@ -1049,7 +1051,7 @@ namespace PelvaTor
                                 // запрос не привязан к GUID-ключу (за исключением sendQueryGuid)
                                 // - пытаемся получить данные запроса (если есть)
                                 query.CmdGUID = sendQueryGuid;
-                                query.Result = TzCommandError.CorruptedDataStream;
+                                query.Result = TzCommandError.FAULT;
                                 TzQueryData dataQry = (TzQueryData)dataQueries[sendQueryGuid];
                                 if (dataQry != null)
                                 {
@@ -1181,7 +1183,7 @@ namespace PelvaTor
                             // rather than leaving them waiting.
                             bCorrectRead = true;
                             query.CmdGUID = Guid.Empty;
-                            query.Result = TzCommandError.CorruptedDataStream;
+                            query.Result = TzCommandError.FAULT;
                             this.OnExceptionCatched(ex);
                         }
                         if (bCorrectRead)
@@ -1304,8 +1306,8 @@ namespace PelvaTor
         private void OnDisconnectRequired()
         {
             isDisconnectRequired = true;
-            // When GenerateEvent returns false for f, the client disconnects on its own.
-            if (!TzDelegateProvider.GenerateEvent(f))
+            // When GenerateEvent returns false for DisconnectRequired, the client disconnects on its own.
+            if (!TzDelegateProvider.GenerateEvent(DisconnectRequired))
             {
                 this.Disconnect();
             }
@@ -1324,7 +1326,7 @@ namespace PelvaTor
                 // a pending read. It is not treated as a lost connection.
                 if (sex.ErrorCode != 10004) // Blocking call was cancelled
                 {
-                    TzDelegateProvider.GenerateEvent(h, ex);
+                    TzDelegateProvider.GenerateEvent(OnException, ex);
                     // isConnected is cleared before OnDisconnectRequired, so the receive loop
                     // stops at its next check.
                     this.isConnected = false;
@@ -1333,7 +1335,7 @@ namespace PelvaTor
             }
             else
             {
-                TzDelegateProvider.GenerateEvent(h, ex);
+                TzDelegateProvider.GenerateEvent(OnException, ex);
             }
         }
         #endregion

@@ -34,7 +34,7 @@ namespace PelvaTor
                 {
                     query = new TzQuery();
                     query.Copy(sendQuery);
-                    query.Result = TzCommandError.SessionSpooling;
+                    query.Result = TzCommandError.DISCONNECT_REQUIRED;
                     return query;
                 }
 
@@ -117,7 +117,7 @@ namespace PelvaTor
 
                         // The start time and this event come after SendQuery returns, so the
                         // reported elapsed time does not include the send itself.
-                        TzDelegateProvider.GenerateEvent(k, sendQuery);
+                        TzDelegateProvider.GenerateEvent(OnSendData, sendQuery);
 
                         if (sended)
                         { // Ожидание выполнения команды
@@ -132,7 +132,7 @@ namespace PelvaTor
                                 // Elapsed time is reported on every slice. For example, with a
                                 // delay of 100 ms, a reply after 1 s gives about ten progress
                                 // events.
-                                TzDelegateProvider.GenerateEvent(l, new TimeSpanEventArgs(span));
+                                TzDelegateProvider.GenerateEvent(OnWaitData, new TimeSpanEventArgs(span));
 
                                 if (useAppDoEvents)
                                 {
@@ -152,7 +152,7 @@ namespace PelvaTor
                                     sended = false;
                                     query = new TzQuery();
                                     query.Copy(sendQuery);
-                                    query.Result = TzCommandError.Connection;
+                                    query.Result = TzCommandError.DISCONNECT;
                                     break;
                                 }
 
@@ -165,7 +165,7 @@ namespace PelvaTor
                                     isInterruptProcessing = false;
                                     query = new TzQuery();
                                     query.Copy(sendQuery);
-                                    query.Result = TzCommandError.Interrupt;
+                                    query.Result = TzCommandError.INTERRUPTION;
                                     break;
                                 }
                             }
@@ -196,7 +196,7 @@ namespace PelvaTor
                         {
                             query = new TzQuery();
                             query.Copy(sendQuery);
-                            query.Result = TzCommandError.PipeFill;
+                            query.Result = TzCommandError.IN_PROGRESS;
                         }
 
                         // On the PipeFill path this measures only the time spent raising the start
@@ -204,9 +204,9 @@ namespace PelvaTor
                         DateTime endTime = DateTime.Now;
                         TimeSpan span2 = endTime.Subtract(beginTime);
 
-                        TzDelegateProvider.GenerateEvent(l, new TimeSpanEventArgs(span2));
+                        TzDelegateProvider.GenerateEvent(OnWaitData, new TimeSpanEventArgs(span2));
 
-                        TzDelegateProvider.GenerateEvent(j, query);
+                        TzDelegateProvider.GenerateEvent(OnReadData, query);
                         if (handler != null)
                         {
                             handler();
@@ -251,14 +251,14 @@ namespace PelvaTor
                 {
                     query = new TzQuery();
                     query.Copy(sendQuery);
-                    query.Result = TzCommandError.Connection;
+                    query.Result = TzCommandError.DISCONNECT;
                 }
             }
             catch (Exception)
             {
                 query = new TzQuery();
                 query.Copy(sendQuery);
-                query.Result = TzCommandError.Exception;
+                query.Result = TzCommandError.INTERNAL_API_EXCEPTION;
             }
             finally
             {

@@ -16,17 +16,17 @@ namespace PelvaTor
             // Raised first and for every query, whatever its result or type, so listeners on this
             // notice see failures as well as successes. Keep it before the result check, or failed
             // queries would no longer reach it.
-            TzDelegateProvider.GenerateEvent(CommandSuccess, query);
+            TzDelegateProvider.GenerateEvent(QueryProcessed, query);
 
-            // Any result other than NONE counts as a failure. Failed queries go only to the Query
+            // Any result other than OK counts as a failure. Failed queries go only to the OnError
             // notice and never reach the per-command or plugin dispatch below.
-            if (query.Result != TzCommandError.NONE) 
+            if (query.Result != TzCommandError.OK) 
             {
-                // Query has no subscribers until a listener attaches, so it is checked for null
+                // OnError has no subscribers until a listener attaches, so it is checked for null
                 // before being raised. Unlike the other notices, it is invoked directly here
                 // rather than through TzDelegateProvider.
-                if(Query != null)
-                    Query(query);
+                if(OnError != null)
+                    OnError(query);
                 // Returning here is what keeps per-command notices limited to successful queries.
                 // Without it, a listener for a command would also be called for that command's
                 // failures.
@@ -35,45 +35,45 @@ namespace PelvaTor
             // Only filled in by the PLUGIN case. It is declared outside the switch because C# case
             // sections share one scope.
             TzPluginCommand pluginInfo;
-            // Only REQUEST and INITIALIZE queries raise a per-command notice. Every other query
+            // Only Data and System queries raise a per-command notice. Every other query
             // type has already raised the general notice above and stops there.
             switch(query.QueryType)
             {
-                // INITIALIZE queries are dispatched exactly like REQUEST queries, so a command
-                // listener cannot tell the two apart from which notice fired. It has to read the
-                // query itself if it needs to know.
-                case TzQueryType.REQUEST: case TzQueryType.INITIALIZE:
+                // System queries (server pushes) are dispatched exactly like Data queries, so a
+                // command listener cannot tell the two apart from which notice fired. It has to
+                // read the query itself if it needs to know.
+                case TzQueryType.Data: case TzQueryType.System:
 
-                    // Each command maps to the notice of the same name. Some notices receive the
+                    // Each command maps to the notice of its name. Some notices receive the
                     // whole query and others only query.DS, so a listener's handler must match the
                     // argument its notice is given. Changing which one is passed changes what
                     // every subscriber of that notice receives.
                     switch(query.Cmd)
                     {
-                        case TzCommand.RESET:
-                            TzDelegateProvider.GenerateEvent(RESET, query);
+                        case TzCommand.CMD_SYSTEM_MESSAGE:
+                            TzDelegateProvider.GenerateEvent(onSystemMessage, query);
                             break;
-                        case TzCommand.HALT:
-                            TzDelegateProvider.GenerateEvent(HALT, query);
+                        case TzCommand.CMD_SYSTEM_SAR_UPDATED:
+                            TzDelegateProvider.GenerateEvent(onSystemSarUpdated, query);
                             break;
-                        case TzCommand.VERSION:
-                            TzDelegateProvider.GenerateEvent(VERSION, query);
+                        case TzCommand.CMD_SYSTEM_LICENSE_UPDATED:
+                            TzDelegateProvider.GenerateEvent(onSystemLicenseUpdated, query);
                             break;
-                        // STATUS and IS_BUSY raise their notices with no argument. Listeners on
-                        // these two get nothing from the query and must fetch any state they need
-                        // elsewhere.
-                        case TzCommand.STATUS:
-                            TzDelegateProvider.GenerateEvent(STATUS);
+                        // CMD_SYSTEM_SERVER_STARTED and CMD_SYSTEM_SERVER_STOPED raise their notices
+                        // with no argument. Listeners on these two get nothing from the query and
+                        // must fetch any state they need elsewhere.
+                        case TzCommand.CMD_SYSTEM_SERVER_STARTED:
+                            TzDelegateProvider.GenerateEvent(ServerStarted);
                             break;
-                        case TzCommand.IS_BUSY:
-                            TzDelegateProvider.GenerateEvent(IS_BUSY);
+                        case TzCommand.CMD_SYSTEM_SERVER_STOPED:
+                            TzDelegateProvider.GenerateEvent(ServerStoped);
                             break;
-                        case TzCommand.PRINT:
-                            TzDelegateProvider.GenerateEvent(PRINT, query);
+                        case TzCommand.CMD_SYSTEM_GLOBAL_CLIENTS_UPDATED:
+                            TzDelegateProvider.GenerateEvent(onSystemGlobalClientsUpdated, query);
                             break;
                         // Plugin commands are not raised on this manager. They are handed to the
                         // plugin whose name matches the one carried in the query data.
-                        case TzCommand.PLUGIN:
+                        case TzCommand.CMD_PLUGIN:
                             // The plugin name is parsed out of query.DS. If parsing does not
                             // succeed, the query goes to no plugin and no notice is raised for it
                             // beyond the general one.
@@ -99,601 +99,591 @@ namespace PelvaTor
                                 }
                             }
                             break;
-                        case TzCommand.START_PERIPHERAL:
-                            TzDelegateProvider.GenerateEvent(START_PERIPHERAL, query);
+                        case TzCommand.CMD_GLOBAL_LOGIN:
+                            TzDelegateProvider.GenerateEvent(OnGlobalLogin, query);
                             break;
-                        case TzCommand.DUMP_AUDIT_LOG:
+                        case TzCommand.CMD_GLOBAL_LOGOUT:
                             // From here on, cases that pass query.DS give listeners only the
                             // query's data, not its command, type or result. Those listeners can
-                            // rely only on the result having been NONE, since failures returned
+                            // rely only on the result having been OK, since failures returned
                             // earlier.
-                            TzDelegateProvider.GenerateEvent(DUMP_AUDIT_LOG, query.DS);
+                            TzDelegateProvider.GenerateEvent(OnGlobalSaveConfig, query.DS);
                             break;
-                        case TzCommand.STOP_PERIPHERAL:
-                            TzDelegateProvider.GenerateEvent(STOP_PERIPHERAL, query);
+                        case TzCommand.CMD_GLOBAL_CLIENTS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGlobalGetClients, query);
                             break;
-                        case TzCommand.MODIFY_PERIPHERAL:
-                            TzDelegateProvider.GenerateEvent(MODIFY_PERIPHERAL, query.DS);
+                        case TzCommand.CMD_GLOBAL_CLIENT_SET:
+                            TzDelegateProvider.GenerateEvent(OnGlobalSetClient, query.DS);
                             break;
-                        case TzCommand.PROCESS_OFFLINE:
-                            TzDelegateProvider.GenerateEvent(PROCESS_OFFLINE, query.DS);
+                        case TzCommand.CMD_GLOBAL_FISCALYEAR_SET:
+                            TzDelegateProvider.GenerateEvent(OnGlobalSetFiscalYear, query.DS);
                             break;
-                        case TzCommand.IS_ONLINE:
-                            TzDelegateProvider.GenerateEvent(IS_ONLINE, query.DS);
+                        case TzCommand.CMD_GLOBAL_VATPERIOD_SET:
+                            TzDelegateProvider.GenerateEvent(OnGlobalSetVATPeriod, query.DS);
                             break;
-                        case TzCommand.SET_VARIABLE:
-                            TzDelegateProvider.GenerateEvent(SET_VARIABLE, query);
+                        case TzCommand.CMD_LOCALIZATION_TREEVIEW_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetLocalizationTreeView, query);
                             break;
-                        case TzCommand.GET_VARIABLE:
-                            TzDelegateProvider.GenerateEvent(GET_VARIABLE, query);
+                        case TzCommand.CMD_LOCALIZATION_TREEITEM_WIZARD:
+                            TzDelegateProvider.GenerateEvent(OnWizardLocalizationTreeItem, query);
                             break;
-                        case TzCommand.INCREMENT_VARIABLE:
-                            TzDelegateProvider.GenerateEvent(INCREMENT_VARIABLE, query);
+                        case TzCommand.CMD_LOCALIZATION_TYPES_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetLocalizationTypes, query);
                             break;
-                        case TzCommand.ADD_VARIABLE:
-                            TzDelegateProvider.GenerateEvent(ADD_VARIABLE, query);
+                        case TzCommand.CMD_LOCALIZATION_TYPE_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveLocalizationType, query);
                             break;
-                        case TzCommand.CALCULATE_VARIABLE:
-                            TzDelegateProvider.GenerateEvent(CALCULATE_VARIABLE, query);
+                        case TzCommand.CMD_LOCALIZATION_TYPE_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteLocalizationType, query);
                             break;
-                        case TzCommand.ERASE_VARIABLE:
-                            TzDelegateProvider.GenerateEvent(ERASE_VARIABLE, query);
+                        case TzCommand.CMD_LOCALIZATION_STRINGS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetLocalizationStrings, query);
                             break;
-                        case TzCommand.GET_VARIABLES:
-                            TzDelegateProvider.GenerateEvent(GET_VARIABLES, query.DS);
+                        case TzCommand.CMD_LOCALIZATION_STRING_UPDATE:
+                            TzDelegateProvider.GenerateEvent(OnUpdateLocalizationString, query.DS);
                             break;
-                        case TzCommand.GET_NICKNAMES:
-                            TzDelegateProvider.GenerateEvent(GET_NICKNAMES, query);
+                        case TzCommand.CMD_LOCALIZATION_GROUP_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetLocalizationGroup, query);
                             break;
-                        case TzCommand.IS_VALID_NICKNAME:
-                            TzDelegateProvider.GenerateEvent(IS_VALID_NICKNAME, query);
+                        case TzCommand.CMD_LOCALIZATION_GROUP_NEW:
+                            TzDelegateProvider.GenerateEvent(OnNewLocalizationGroup, query);
                             break;
-                        case TzCommand.IS_VALID_VARIABLE:
-                            TzDelegateProvider.GenerateEvent(IS_VALID_VARIABLE, query);
+                        case TzCommand.CMD_LOCALIZATION_GROUP_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveLocalizationGroup, query);
                             break;
-                        case TzCommand.REMOVE_NICKNAME:
-                            TzDelegateProvider.GenerateEvent(REMOVE_NICKNAME, query);
+                        case TzCommand.CMD_LOCALIZATION_ITEM_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetLocalizationItem, query);
                             break;
-                        case TzCommand.ADD_NICKNAME:
-                            TzDelegateProvider.GenerateEvent(ADD_NICKNAME, query);
+                        case TzCommand.CMD_LOCALIZATION_ITEM_NEW:
+                            TzDelegateProvider.GenerateEvent(OnNewLocalizationItem, query);
                             break;
-                        case TzCommand.CLEAR_ALL_VARIABLES:
-                            TzDelegateProvider.GenerateEvent(CLEAR_ALL_VARIABLES, query);
+                        case TzCommand.CMD_LOCALIZATION_ITEM_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveLocalizationItem, query);
                             break;
-                        case TzCommand.GET_CONFIGURATION:
-                            TzDelegateProvider.GenerateEvent(GET_CONFIGURATION, query);
+                        case TzCommand.CMD_LOCALIZATION_LANGUAGES_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetLocalizationLanguages, query);
                             break;
-                        case TzCommand.ASCII_TO_BINARY:
-                            TzDelegateProvider.GenerateEvent(ASCII_TO_BINARY, query.DS);
+                        case TzCommand.CMD_LOCALIZATION_LANGUAGE_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveLocalizationLanguage, query.DS);
                             break;
-                        case TzCommand.BINARY_TO_ASCII:
-                            TzDelegateProvider.GenerateEvent(BINARY_TO_ASCII, query.DS);
+                        case TzCommand.CMD_LOCALIZATION_LANGUAGE_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteLocalizationLanguage, query.DS);
                             break;
-                        case TzCommand.UNPACK_PARAMETERS:
-                            TzDelegateProvider.GenerateEvent(UNPACK_PARAMETERS, query.DS);
+                        case TzCommand.CMD_LOCALIZATION_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetLocalization, query.DS);
                             break;
-                        case TzCommand.PACK_PARAMETERS:
-                            TzDelegateProvider.GenerateEvent(PACK_PARAMETERS, query.DS);
+                        case TzCommand.CMD_LOCALIZATION_SET:
+                            TzDelegateProvider.GenerateEvent(OnSetLocalization, query.DS);
                             break;
-                        case TzCommand.NEW_INTEGER_PARAMETER:
-                            TzDelegateProvider.GenerateEvent(NEW_INTEGER_PARAMETER, query.DS);
+                        case TzCommand.CMD_LOCALIZATION_IMPORT:
+                            TzDelegateProvider.GenerateEvent(OnImportLocalization, query.DS);
                             break;
-                        case TzCommand.NEW_PARAMETERS:
-                            TzDelegateProvider.GenerateEvent(NEW_PARAMETERS, query.DS);
+                        case TzCommand.CMD_LOCALIZATION_EXPORT:
+                            TzDelegateProvider.GenerateEvent(OnExportLocalization, query.DS);
                             break;
-                        case TzCommand.START_AUDIT:
-                            TzDelegateProvider.GenerateEvent(START_AUDIT, query);
+                        case TzCommand.CMD_IMPORT_IMPORTER_START:
+                            TzDelegateProvider.GenerateEvent(onImporterStarted, query);
                             break;
-                        case TzCommand.STOP_AUDIT:
-                            TzDelegateProvider.GenerateEvent(STOP_AUDIT, query);
+                        case TzCommand.CMD_IMPORT_IMPORTER_PROCESS:
+                            TzDelegateProvider.GenerateEvent(onImporterProcessing, query);
                             break;
-                        case TzCommand.GET_AUDIT_PATH:
-                            TzDelegateProvider.GenerateEvent(GET_AUDIT_PATH, query);
+                        case TzCommand.CMD_IMPORT_IMPORTER_STOP:
+                            TzDelegateProvider.GenerateEvent(onImporterStoped, query);
                             break;
-                        case TzCommand.SET_AUDIT_PATH:
-                            TzDelegateProvider.GenerateEvent(SET_AUDIT_PATH, query.DS);
+                        case TzCommand.CMD_IMPORT_GET_MODES:
+                            TzDelegateProvider.GenerateEvent(OnGetImportModes, query.DS);
                             break;
-                        case TzCommand.SET_AUDIT_TYPE:
-                            TzDelegateProvider.GenerateEvent(SET_AUDIT_TYPE, query.DS);
+                        case TzCommand.CMD_IMPORT_SAVE_MODES:
+                            TzDelegateProvider.GenerateEvent(OnSaveImportModes, query.DS);
                             break;
-                        case TzCommand.SQL_QUERY:
-                            TzDelegateProvider.GenerateEvent(SQL_QUERY, query.DS);
+                        case TzCommand.CMD_USERS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetUsers, query.DS);
                             break;
-                        case TzCommand.SQL_INSERT:
-                            TzDelegateProvider.GenerateEvent(SQL_INSERT, query.DS);
+                        case TzCommand.CMD_USER_GET_USED_CLIENTS:
+                            TzDelegateProvider.GenerateEvent(OnGetUserClients, query.DS);
                             break;
-                        case TzCommand.SQL_UPDATE:
-                            TzDelegateProvider.GenerateEvent(SQL_UPDATE, query.DS);
+                        case TzCommand.CMD_USER_SET_USED_CLIENT:
+                            TzDelegateProvider.GenerateEvent(OnSetUserClient, query.DS);
                             break;
-                        case TzCommand.SQL_UPDATE_BATCH:
-                            TzDelegateProvider.GenerateEvent(SQL_UPDATE_BATCH, query.DS);
+                        case TzCommand.CMD_USER_ACCOUNT_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveUserAccount, query.DS);
                             break;
-                        case TzCommand.SQL_DELETE:
-                            TzDelegateProvider.GenerateEvent(SQL_DELETE, query.DS);
+                        case TzCommand.CMD_USER_ACCOUNT_CHANGE_PASSWORD:
+                            TzDelegateProvider.GenerateEvent(OnChangeUserAccountPassword, query.DS);
                             break;
-                        case TzCommand.SQL_CLOSE:
-                            TzDelegateProvider.GenerateEvent(SQL_CLOSE, query.DS);
+                        case TzCommand.CMD_USER_ACCOUNT_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteUserAccount, query.DS);
                             break;
-                        case TzCommand.SQL_REQUERY:
-                            TzDelegateProvider.GenerateEvent(SQL_REQUERY, query.DS);
+                        case TzCommand.CMD_USER_GROUP_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveUserGroup, query.DS);
                             break;
-                        case TzCommand.FILTER:
-                            TzDelegateProvider.GenerateEvent(FILTER, query.DS);
+                        case TzCommand.CMD_USER_GROUP_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteUserGroup, query.DS);
                             break;
-                        // This case raises the SQL_UPDATE_BATCH notice, so listeners on that
-                        // notice are called for both SQL_UPDATE_BATCH and SQL_INSERT_BATCH
-                        // commands.
-                        case TzCommand.SQL_INSERT_BATCH:
-                            TzDelegateProvider.GenerateEvent(SQL_UPDATE_BATCH, query.DS);
+                        case TzCommand.CMD_DATABASE_BACKUP:
+                            TzDelegateProvider.GenerateEvent(OnDatabaseBackup, query.DS);
                             break;
-                        case TzCommand.SEND:
-                            TzDelegateProvider.GenerateEvent(SEND, query.DS);
+                        case TzCommand.CMD_DATABASE_RESTORE:
+                            TzDelegateProvider.GenerateEvent(OnDatabaseRestore, query.DS);
                             break;
-                        case TzCommand.RECEIVE:
-                            TzDelegateProvider.GenerateEvent(RECEIVE, query.DS);
+                        case TzCommand.CMD_BUDGETS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetBudgets, query.DS);
                             break;
-                        case TzCommand.DOWNLOAD_PARAMS:
-                            TzDelegateProvider.GenerateEvent(DOWNLOAD_PARAMS, query.DS);
+                        case TzCommand.CMD_BUDGET_SET:
+                            TzDelegateProvider.GenerateEvent(OnSaveBudget, query.DS);
                             break;
-                        case TzCommand.UPLOAD_PARAMS:
-                            TzDelegateProvider.GenerateEvent(UPLOAD_PARAMS, query.DS);
+                        case TzCommand.CMD_BUDGET_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteBudget, query.DS);
                             break;
-                        case TzCommand.DOWNLOAD:
-                            TzDelegateProvider.GenerateEvent(DOWNLOAD, query.DS);
+                        case TzCommand.CMD_BUDGET_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetBudget, query.DS);
                             break;
-                        case TzCommand.UPLOAD:
-                            TzDelegateProvider.GenerateEvent(UPLOAD, query.DS);
+                        case TzCommand.CMD_BUDGET_AMOUNT_SET:
+                            TzDelegateProvider.GenerateEvent(OnSaveBudgetAmount, query.DS);
                             break;
-                        case TzCommand.SERVICE_DOWNLOADS:
-                            TzDelegateProvider.GenerateEvent(SERVICE_DOWNLOADS, query.DS);
+                        case TzCommand.CMD_BUDGET_PROPERTIES_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetBudgetProperties, query.DS);
                             break;
-                        case TzCommand.SERVICE_UPLOADS:
-                            TzDelegateProvider.GenerateEvent(SERVICE_UPLOADS, query.DS);
+                        case TzCommand.CMD_BUDGET_ACCOUNT_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteBudgetAccount, query.DS);
                             break;
-                        case TzCommand.DOWNLOAD_PARAM:
-                            TzDelegateProvider.GenerateEvent(DOWNLOAD_PARAM, query.DS);
+                        case TzCommand.CMD_BUDGET_ACCOUNTS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetBudgetAccounts, query.DS);
                             break;
-                        case TzCommand.UPLOAD_PARAM:
-                            TzDelegateProvider.GenerateEvent(UPLOAD_PARAM, query.DS);
+                        case TzCommand.CMD_ACCOUNTS_BUDGETS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetAccountBudgets, query.DS);
                             break;
-                        case TzCommand.REQUEST:
-                            TzDelegateProvider.GenerateEvent(REQUEST, query.DS);
+                        case TzCommand.CMD_CLIENTS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetClients, query);
                             break;
-                        case TzCommand.READ_FILE:
-                            TzDelegateProvider.GenerateEvent(READ_FILE, query);
+                        case TzCommand.CMD_CLIENT_WIZARD:
+                            TzDelegateProvider.GenerateEvent(OnWizardClient, query);
                             break;
-                        case TzCommand.WRITE_FILE:
-                            TzDelegateProvider.GenerateEvent(WRITE_FILE, query);
+                        case TzCommand.CMD_CLIENT_NEW:
+                            TzDelegateProvider.GenerateEvent(OnNewClient, query);
                             break;
-                        case TzCommand.FILE_EXISTS:
-                            TzDelegateProvider.GenerateEvent(FILE_EXISTS, query);
+                        case TzCommand.CMD_CLIENT_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetClient, query);
                             break;
-                        case TzCommand.DELETE_FILE:
-                            TzDelegateProvider.GenerateEvent(DELETE_FILE, query);
+                        case TzCommand.CMD_CLIENT_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveClient, query);
                             break;
-                        case TzCommand.GET_FILE_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_FILE_LIST, query);
+                        case TzCommand.CMD_CLIENT_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteClient, query);
                             break;
-                        case TzCommand.GET_FILE_INFO:
-                            TzDelegateProvider.GenerateEvent(GET_FILE_INFO, query);
+                        case TzCommand.CMD_CLIENT_IMPORT:
+                            TzDelegateProvider.GenerateEvent(OnClientImport, query);
                             break;
-                        case TzCommand.COPY_FILE:
-                            TzDelegateProvider.GenerateEvent(COPY_FILE, query);
+                        case TzCommand.CMD_CLIENT_EXPORT:
+                            TzDelegateProvider.GenerateEvent(OnClientExport, query.DS);
                             break;
-                        case TzCommand.STORE:
-                            TzDelegateProvider.GenerateEvent(STORE, query.DS);
+                        case TzCommand.CMD_CLIENT_EXPORT_PREPARE:
+                            TzDelegateProvider.GenerateEvent(OnClientExportPrepare, query.DS);
                             break;
-                        case TzCommand.RECALL:
-                            TzDelegateProvider.GenerateEvent(RECALL, query.DS);
+                        case TzCommand.CMD_FISCALYEARS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetFiscalYears, query);
                             break;
-                        case TzCommand.SET_FTP_HOST:
-                            TzDelegateProvider.GenerateEvent(SET_FTP_HOST, query);
+                        case TzCommand.CMD_FISCALYEAR_WIZARD:
+                            TzDelegateProvider.GenerateEvent(OnWizardFiscalYear, query);
                             break;
-                        case TzCommand.GET_FTP_HOST:
-                            TzDelegateProvider.GenerateEvent(GET_FTP_HOST, query);
+                        case TzCommand.CMD_FISCALYEAR_NEW:
+                            TzDelegateProvider.GenerateEvent(OnNewFiscalYear, query);
                             break;
-                        case TzCommand.GET_FTP_LOCATION:
-                            TzDelegateProvider.GenerateEvent(GET_FTP_LOCATION, query);
+                        case TzCommand.CMD_FISCALYEAR_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveFiscalYear, query);
                             break;
-                        case TzCommand.DOWNLOAD_FTP_FILE:
-                            TzDelegateProvider.GenerateEvent(DOWNLOAD_FTP_FILE, query);
+                        case TzCommand.CMD_FISCALYEAR_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteFiscalYear, query);
                             break;
-                        case TzCommand.UPLOAD_FTP_FILE:
-                            TzDelegateProvider.GenerateEvent(UPLOAD_FTP_FILE, query);
+                        case TzCommand.CMD_FISCALYEAR_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetFiscalYear, query);
                             break;
-                        case TzCommand.GET_FTP_FILE_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_FTP_FILE_LIST, query);
+                        case TzCommand.CMD_MD_DEFAULT_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSetClientDefaultData, query.DS);
                             break;
-                        case TzCommand.REMOVE:
-                            TzDelegateProvider.GenerateEvent(REMOVE, query.DS);
+                        case TzCommand.CMD_MD_BANKS_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetBanks, query);
                             break;
-                        case TzCommand.EMAIL:
-                            TzDelegateProvider.GenerateEvent(EMAIL, query);
+                        case TzCommand.CMD_MD_BANK_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSaveBank, query);
                             break;
-                        case TzCommand.MAIL_TEXT:
-                            TzDelegateProvider.GenerateEvent(MAIL_TEXT, query);
+                        case TzCommand.CMD_MD_BANK_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeleteBank, query);
                             break;
-                        case TzCommand.MAIL_ATTACH:
-                            TzDelegateProvider.GenerateEvent(MAIL_ATTACH, query);
+                        case TzCommand.CMD_MD_BANKACCOUNTS_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetBankAccounts, query);
                             break;
-                        case TzCommand.SET_MAIL_FROM:
-                            TzDelegateProvider.GenerateEvent(SET_MAIL_FROM, query);
+                        case TzCommand.CMD_MD_BANKACCOUNT_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSaveBankAccount, query);
                             break;
-                        case TzCommand.GET_MAIL_FROM:
-                            TzDelegateProvider.GenerateEvent(GET_MAIL_FROM, query);
+                        case TzCommand.CMD_MD_BANKACCOUNT_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeleteBankAccount, query);
                             break;
-                        case TzCommand.RESET_MAIL_FROM:
-                            TzDelegateProvider.GenerateEvent(RESET_MAIL_FROM, query);
+                        case TzCommand.CMD_MD_COUNTRIES_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetCountries, query);
                             break;
-                        case TzCommand.SET_MAIL_SERVER:
-                            TzDelegateProvider.GenerateEvent(SET_MAIL_SERVER, query);
+                        case TzCommand.CMD_MD_COUNTRY_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSaveCountry, query);
                             break;
-                        case TzCommand.GET_MAIL_SERVER:
-                            TzDelegateProvider.GenerateEvent(GET_MAIL_SERVER, query);
+                        case TzCommand.CMD_MD_COUNTRY_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeleteCountry, query);
                             break;
-                        case TzCommand.RESET_MAIL_SERVER:
-                            TzDelegateProvider.GenerateEvent(RESET_MAIL_SERVER, query);
+                        case TzCommand.CMD_MD_CURRENCIES_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetCurrencies, query);
                             break;
-                        case TzCommand.BINARY_FILE_TO_DATA:
-                            TzDelegateProvider.GenerateEvent(BINARY_FILE_TO_DATA, query);
+                        case TzCommand.CMD_MD_CURRENCY_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSaveCurrency, query);
                             break;
-                        case TzCommand.BINARY_STRING_TO_DATA:
-                            TzDelegateProvider.GenerateEvent(BINARY_STRING_TO_DATA, query);
+                        case TzCommand.CMD_MD_CURRENCY_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeleteCurrency, query);
                             break;
-                        case TzCommand.ASCII_FILE_TO_DATA:
-                            TzDelegateProvider.GenerateEvent(ASCII_FILE_TO_DATA, query);
+                        case TzCommand.CMD_MD_DEPRECIATIONS_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetDepreciations, query);
                             break;
-                        case TzCommand.BINARY_TEXT_FILE_TO_DATA:
-                            TzDelegateProvider.GenerateEvent(BINARY_TEXT_FILE_TO_DATA, query);
+                        case TzCommand.CMD_MD_DEPRECIATION_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSaveDepreciation, query);
                             break;
-                        case TzCommand.BINARY_PERIOD_TO_DATA:
-                            TzDelegateProvider.GenerateEvent(BINARY_PERIOD_TO_DATA, query);
+                        case TzCommand.CMD_MD_DEPRECIATION_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeleteDepreciation, query);
                             break;
-                        // RXTX passes the whole query, unlike SEND and RECEIVE, which pass only
-                        // query.DS.
-                        case TzCommand.RXTX:
-                            TzDelegateProvider.GenerateEvent(RXTX, query);
+                        case TzCommand.CMD_MD_INTERESTS_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetInterests, query.DS);
                             break;
-                        case TzCommand.SMTP_EMAIL:
-                            TzDelegateProvider.GenerateEvent(SMTP_EMAIL, query.DS);
+                        case TzCommand.CMD_MD_INTEREST_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSaveInterest, query.DS);
                             break;
-                        case TzCommand.REPLY_EMAIL:
-                            TzDelegateProvider.GenerateEvent(REPLY_EMAIL, query.DS);
+                        case TzCommand.CMD_MD_INTEREST_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeleteInterest, query.DS);
                             break;
-                        case TzCommand.GET_EMAIL_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_EMAIL_LIST, query.DS);
+                        case TzCommand.CMD_MD_INTERESTRATES_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetInterestRates, query.DS);
                             break;
-                        case TzCommand.GET_EMAIL_ATTACHMENT:
-                            TzDelegateProvider.GenerateEvent(GET_EMAIL_ATTACHMENT, query.DS);
+                        case TzCommand.CMD_MD_INTERESTRATE_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSaveInterestRate, query.DS);
                             break;
-                        case TzCommand.DELETE_EMAIL:
-                            TzDelegateProvider.GenerateEvent(DELETE_EMAIL, query.DS);
+                        case TzCommand.CMD_MD_INTERESTRATE_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeleteInterestRate, query.DS);
                             break;
-                        case TzCommand.CONNECT:
-                            TzDelegateProvider.GenerateEvent(CONNECT, query.DS);
+                        case TzCommand.CMD_MD_LANGUAGES_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetLanguages, query);
                             break;
-                        case TzCommand.NEW_USER:
-                            TzDelegateProvider.GenerateEvent(NEW_USER, query);
+                        case TzCommand.CMD_MD_LANGUAGE_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSaveLanguage, query);
                             break;
-                        case TzCommand.GET_USER:
-                            TzDelegateProvider.GenerateEvent(GET_USER, query);
+                        case TzCommand.CMD_MD_LANGUAGE_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeleteLanguage, query);
                             break;
-                        case TzCommand.GET_ACTIVE_USER:
-                            TzDelegateProvider.GenerateEvent(GET_ACTIVE_USER, query);
+                        case TzCommand.CMD_MD_NUMRANGES_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetNumRanges, query);
                             break;
-                        case TzCommand.SET_USER_ID:
-                            TzDelegateProvider.GenerateEvent(SET_USER_ID, query);
+                        case TzCommand.CMD_MD_NUMRANGE_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSaveNumRange, query);
                             break;
-                        case TzCommand.GET_USER_ID:
-                            TzDelegateProvider.GenerateEvent(GET_USER_ID, query);
+                        case TzCommand.CMD_MD_NUMRANGE_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeleteNumRange, query);
                             break;
-                        case TzCommand.GET_USER_NAME:
-                            TzDelegateProvider.GenerateEvent(GET_USER_NAME, query);
+                        case TzCommand.CMD_MD_PARTNERS_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetPartners, query);
                             break;
-                        case TzCommand.COMPUTER_NAME:
-                            TzDelegateProvider.GenerateEvent(COMPUTER_NAME, query);
+                        case TzCommand.CMD_MD_PARTNER_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSavePartner, query);
                             break;
-                        case TzCommand.SERIAL_NUMBER:
-                            TzDelegateProvider.GenerateEvent(SERIAL_NUMBER, query);
+                        case TzCommand.CMD_MD_PARTNER_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeletePartner, query);
                             break;
-                        case TzCommand.TIME:
-                            TzDelegateProvider.GenerateEvent(TIME, query);
+                        case TzCommand.CMD_MD_PAYTERMS_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetPayTerms, query.DS);
                             break;
-                        case TzCommand.REQUEST_START:
-                            TzDelegateProvider.GenerateEvent(REQUEST_START, query.DS);
+                        case TzCommand.CMD_MD_PAYTERM_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSavePayTerm, query.DS);
                             break;
-                        case TzCommand.REQUEST_STOP:
-                            TzDelegateProvider.GenerateEvent(REQUEST_STOP, query.DS);
+                        case TzCommand.CMD_MD_PAYTERM_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeletePayTerm, query.DS);
                             break;
-                        case TzCommand.REQUEST_SLEEP:
-                            TzDelegateProvider.GenerateEvent(REQUEST_SLEEP, query.DS);
+                        case TzCommand.CMD_MD_PAYTERMDETAILS_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetPayTermDetails, query.DS);
                             break;
-                        case TzCommand.WAIT_NOW:
-                            TzDelegateProvider.GenerateEvent(WAIT_NOW, query.DS);
+                        case TzCommand.CMD_MD_PAYTERMDETAIL_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSavePayTermDetail, query.DS);
                             break;
-                        case TzCommand.WAIT_SHOW:
-                            TzDelegateProvider.GenerateEvent(WAIT_SHOW, query.DS);
+                        case TzCommand.CMD_MD_PAYTERMDETAIL_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeletePayTermDetail, query.DS);
                             break;
-                        case TzCommand.WAIT_HIDE:
-                            TzDelegateProvider.GenerateEvent(WAIT_HIDE, query.DS);
+                        case TzCommand.CMD_MD_PAYTYPES_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetPayTypes, query.DS);
                             break;
-                        case TzCommand.WAIT_HALT:
-                            TzDelegateProvider.GenerateEvent(WAIT_HALT, query.DS);
+                        case TzCommand.CMD_MD_REMINDERFEES_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetReminderFees, query);
                             break;
-                        case TzCommand.START_PROCESS:
-                            TzDelegateProvider.GenerateEvent(START_PROCESS, query);
+                        case TzCommand.CMD_MD_REMINDERFEE_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSaveReminderFee, query);
                             break;
-                        case TzCommand.STOP_PROCESS:
-                            TzDelegateProvider.GenerateEvent(STOP_PROCESS, query);
+                        case TzCommand.CMD_MD_REMINDERFEE_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeleteReminderFee, query);
                             break;
-                        case TzCommand.SLEEP_PROCESS:
-                            TzDelegateProvider.GenerateEvent(SLEEP_PROCESS, query);
+                        case TzCommand.CMD_MD_VATCODES_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetVATCodes, query);
                             break;
-                        case TzCommand.WAIT_START:
-                            TzDelegateProvider.GenerateEvent(WAIT_START, query);
+                        case TzCommand.CMD_MD_VATCODE_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSaveVATCode, query);
                             break;
-                        case TzCommand.WAIT_STOP:
-                            TzDelegateProvider.GenerateEvent(WAIT_STOP, query);
+                        case TzCommand.CMD_MD_VATCODE_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeleteVATCode, query);
                             break;
-                        case TzCommand.WAIT_SLEEP:
-                            TzDelegateProvider.GenerateEvent(WAIT_SLEEP, query);
+                        case TzCommand.CMD_MD_VATPERIOD_WIZARD:
+                            TzDelegateProvider.GenerateEvent(OnMDVatPeriodWizard, query);
                             break;
-                        case TzCommand.WAKE_PROCESS:
-                            TzDelegateProvider.GenerateEvent(WAKE_PROCESS, query);
+                        case TzCommand.CMD_MD_VATPERIOD_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSaveVATPeriod, query);
                             break;
-                        case TzCommand.WAIT:
-                            TzDelegateProvider.GenerateEvent(WAIT, query);
+                        case TzCommand.CMD_MD_VATPERIOD_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeleteVATPeriod, query);
                             break;
-                        case TzCommand.WAIT_WAKE:
-                            TzDelegateProvider.GenerateEvent(WAIT_WAKE, query);
+                        case TzCommand.CMD_MD_ZIPCODES_GET:
+                            TzDelegateProvider.GenerateEvent(OnMDGetZIPCodes, query);
                             break;
-                        case TzCommand.DEVICE_IN:
-                            TzDelegateProvider.GenerateEvent(DEVICE_IN, query);
+                        case TzCommand.CMD_MD_ZIPCODE_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnMDSaveZIPCode, query);
                             break;
-                        case TzCommand.LOCATION_IN:
-                            TzDelegateProvider.GenerateEvent(LOCATION_IN, query);
+                        case TzCommand.CMD_MD_ZIPCODE_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnMDDeleteZIPCode, query);
                             break;
-                        case TzCommand.USER_IN:
-                            TzDelegateProvider.GenerateEvent(USER_IN, query);
+                        case TzCommand.CMD_PA_CITY_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetCityByCountryAndZIP, query.DS);
                             break;
-                        case TzCommand.SET_LOGIN:
-                            TzDelegateProvider.GenerateEvent(SET_LOGIN, query.DS);
+                        case TzCommand.CMD_COA_LIST_GET:
+                            TzDelegateProvider.GenerateEvent(OnCOAGetCOAList, query.DS);
                             break;
-                        case TzCommand.NEW_BINARY_PARAMETER:
-                            TzDelegateProvider.GenerateEvent(NEW_BINARY_PARAMETER, query.DS);
+                        case TzCommand.CMD_COA_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnCOASaveCOA, query.DS);
                             break;
-                        case TzCommand.NEW_LOCAL_PARAMETER:
-                            TzDelegateProvider.GenerateEvent(NEW_LOCAL_PARAMETER, query.DS);
+                        case TzCommand.CMD_COA_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnCOADeleteCOA, query.DS);
                             break;
-                        case TzCommand.NEW_ISO_PARAMETER:
-                            TzDelegateProvider.GenerateEvent(NEW_ISO_PARAMETER, query.DS);
+                        case TzCommand.CMD_COA_VIEW_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnCOASaveCOAView, query.DS);
                             break;
-                        case TzCommand.NEW_ASCII_PARAMETER:
-                            TzDelegateProvider.GenerateEvent(NEW_ASCII_PARAMETER, query.DS);
+                        case TzCommand.CMD_COA_VIEW_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnCOADeleteCOAView, query.DS);
                             break;
-                        case TzCommand.NEW_DATE_PARAMETER:
-                            TzDelegateProvider.GenerateEvent(NEW_DATE_PARAMETER, query.DS);
+                        case TzCommand.CMD_COA_TREEVIEWS_GET:
+                            TzDelegateProvider.GenerateEvent(OnCOAGetCOATreeViews, query.DS);
                             break;
-                        case TzCommand.NEW_TIME_PARAMETER:
-                            TzDelegateProvider.GenerateEvent(NEW_TIME_PARAMETER, query.DS);
+                        case TzCommand.CMD_COA_TREEVIEW_MOVE:
+                            TzDelegateProvider.GenerateEvent(OnCOAMoveCOATreeView, query.DS);
                             break;
-                        case TzCommand.INCREMENT_PARAMETER:
-                            TzDelegateProvider.GenerateEvent(INCREMENT_PARAMETER, query.DS);
+                        case TzCommand.CMD_COA_TREEVIEW_STATE:
+                            TzDelegateProvider.GenerateEvent(OnCOAStateCOATreeView, query.DS);
                             break;
-                        case TzCommand.GET_PARAMETER:
-                            TzDelegateProvider.GenerateEvent(GET_PARAMETER, query.DS);
+                        case TzCommand.CMD_COA_TREEITEM_NEW:
+                            TzDelegateProvider.GenerateEvent(OnCOANewCOATreeItem, query.DS);
                             break;
-                        case TzCommand.GET_PARAMETERS:
-                            TzDelegateProvider.GenerateEvent(GET_PARAMETERS, query.DS);
+                        case TzCommand.CMD_COA_TREEITEM_GET:
+                            TzDelegateProvider.GenerateEvent(OnCOAGetCOATreeItem, query.DS);
                             break;
-                        case TzCommand.SET_PARAMETER:
-                            TzDelegateProvider.GenerateEvent(SET_PARAMETER, query.DS);
+                        case TzCommand.CMD_COA_TREEITEM_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnCOASaveCOATreeItem, query.DS);
                             break;
-                        case TzCommand.CLEAR_PARAMETERS:
-                            TzDelegateProvider.GenerateEvent(CLEAR_PARAMETERS, query.DS);
+                        case TzCommand.CMD_COA_TREEITEM_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnCOADeleteCOATreeItem, query.DS);
                             break;
-                        case TzCommand.LOAD_PARAMS:
-                            TzDelegateProvider.GenerateEvent(LOAD_PARAMS, query.DS);
+                        case TzCommand.CMD_COA_ACCOUNTAREAS_GET:
+                            TzDelegateProvider.GenerateEvent(OnCOAGetAccountAreas, query.DS);
                             break;
-                        case TzCommand.SAVE_PARAMS:
-                            TzDelegateProvider.GenerateEvent(SAVE_PARAMS, query.DS);
+                        case TzCommand.CMD_COA_ACCOUNTAREA_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnCOASaveAccountArea, query.DS);
                             break;
-                        case TzCommand.DEVICE_OUT:
-                            TzDelegateProvider.GenerateEvent(DEVICE_OUT, query.DS);
+                        case TzCommand.CMD_COA_ACCOUNTAREA_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnCOADeleteAccountArea, query.DS);
                             break;
-                        case TzCommand.USER_OUT:
-                            TzDelegateProvider.GenerateEvent(USER_OUT, query.DS);
+                        case TzCommand.CMD_COA_COUNTER_DETAILS_GET:
+                            TzDelegateProvider.GenerateEvent(OnCOAGetCOACounterDetails, query.DS);
                             break;
-                        case TzCommand.SET_DEVICE_LOCATION:
-                            TzDelegateProvider.GenerateEvent(SET_DEVICE_LOCATION, query.DS);
+                        case TzCommand.CMD_COA_COUNTER_DETAIL_SET:
+                            TzDelegateProvider.GenerateEvent(OnCOASetCOACounterDetails, query.DS);
                             break;
-                        case TzCommand.SET_USER_LOCATION:
-                            TzDelegateProvider.GenerateEvent(SET_USER_LOCATION, query.DS);
+                        case TzCommand.CMD_COA_ACCOUNTINFO_GET:
+                            TzDelegateProvider.GenerateEvent(OnCOAGetAccountInfo, query.DS);
                             break;
-                        case TzCommand.SET_PRIMARY_LOCATION:
-                            TzDelegateProvider.GenerateEvent(SET_PRIMARY_LOCATION, query.DS);
+                        case TzCommand.CMD_COA_ACCOUNTS_GET:
+                            TzDelegateProvider.GenerateEvent(OnCOAGetAccounts, query.DS);
                             break;
-                        case TzCommand.SET_SECONDARY_LOCATION:
-                            TzDelegateProvider.GenerateEvent(SET_SECONDARY_LOCATION, query.DS);
+                        case TzCommand.CMD_COSTCENTERMETHODS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetCostCenterMethods, query.DS);
                             break;
-                        case TzCommand.GET_SCRIPT_INPUT:
-                            TzDelegateProvider.GenerateEvent(GET_SCRIPT_INPUT, query.DS);
+                        case TzCommand.CMD_COSTCENTERMETHOD_SET:
+                            TzDelegateProvider.GenerateEvent(OnSaveCostCenterMethod, query.DS);
                             break;
-                        case TzCommand.GET_SCRIPT_INPUTS:
-                            TzDelegateProvider.GenerateEvent(GET_SCRIPT_INPUTS, query.DS);
+                        case TzCommand.CMD_COSTCENTERMETHOD_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteCostCenterMethod, query.DS);
                             break;
-                        case TzCommand.GET_SCRIPT_OUTPUT:
-                            TzDelegateProvider.GenerateEvent(GET_SCRIPT_OUTPUT, query.DS);
+                        case TzCommand.CMD_COSTCENTERS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetCostCenters, query.DS);
                             break;
-                        case TzCommand.GET_SCRIPT_OUTPUTS:
-                            TzDelegateProvider.GenerateEvent(GET_SCRIPT_OUTPUTS, query.DS);
+                        case TzCommand.CMD_COSTCENTER_SET:
+                            TzDelegateProvider.GenerateEvent(OnSaveCostCenter, query.DS);
                             break;
-                        case TzCommand.GET_MENU:
-                            TzDelegateProvider.GenerateEvent(GET_MENU, query.DS);
+                        case TzCommand.CMD_COSTCENTER_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteCostCenter, query.DS);
                             break;
-                        case TzCommand.GET_CLIENT_SETUP_INFO:
-                            TzDelegateProvider.GenerateEvent(GET_CLIENT_SETUP_INFO, query.DS);
+                        case TzCommand.CMD_PARTIES_LOAD:
+                            TzDelegateProvider.GenerateEvent(OnLoadParties, query);
                             break;
-                        case TzCommand.SET_PRIMARY_DEFAULT:
-                            TzDelegateProvider.GenerateEvent(SET_PRIMARY_DEFAULT, query);
+                        case TzCommand.CMD_PARTY_FIND:
+                            TzDelegateProvider.GenerateEvent(OnFindParty, query);
                             break;
-                        case TzCommand.SET_SECONDARY_DEFAULT:
-                            TzDelegateProvider.GenerateEvent(SET_SECONDARY_DEFAULT, query);
+                        case TzCommand.CMD_PARTIES_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetParties, query);
                             break;
-                        case TzCommand.RESET_PRIMARY_DEFAULT:
-                            TzDelegateProvider.GenerateEvent(RESET_PRIMARY_DEFAULT, query);
+                        case TzCommand.CMD_PARTY_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetParty, query);
                             break;
-                        case TzCommand.RESET_SECONDARY_DEFAULT:
-                            TzDelegateProvider.GenerateEvent(RESET_SECONDARY_DEFAULT, query);
+                        case TzCommand.CMD_PARTY_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveParty, query);
                             break;
-                        case TzCommand.GET_PRIMARY_DEFAULT:
-                            TzDelegateProvider.GenerateEvent(GET_PRIMARY_DEFAULT, query);
+                        case TzCommand.CMD_PARTY_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteParty, query);
                             break;
-                        case TzCommand.GET_SECONDARY_DEFAULT:
-                            TzDelegateProvider.GenerateEvent(GET_SECONDARY_DEFAULT, query);
+                        case TzCommand.CMD_PARTY_CREDITOR_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSavePartyCreditor, query);
                             break;
-                        case TzCommand.GET_PRIMARY_LOCATION:
-                            TzDelegateProvider.GenerateEvent(GET_PRIMARY_LOCATION, query);
+                        case TzCommand.CMD_PARTY_CREDITOR_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeletePartyCreditor, query);
                             break;
-                        case TzCommand.GET_SECONDARY_LOCATION:
-                            TzDelegateProvider.GenerateEvent(GET_SECONDARY_LOCATION, query);
+                        case TzCommand.CMD_PARTY_DEBTOR_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSavePartyDebtor, query);
                             break;
-                        case TzCommand.CLEAR_PRIMARY_DEFAULTS:
-                            TzDelegateProvider.GenerateEvent(CLEAR_PRIMARY_DEFAULTS, query);
+                        case TzCommand.CMD_PARTY_DEBTOR_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeletePartyDebtor, query);
                             break;
-                        case TzCommand.CLEAR_SECONDARY_DEFAULTS:
-                            TzDelegateProvider.GenerateEvent(CLEAR_SECONDARY_DEFAULTS, query);
+                        case TzCommand.CMD_TRANSACTIONS_LOAD:
+                            TzDelegateProvider.GenerateEvent(OnLoadTransactions, query);
                             break;
-                        case TzCommand.DEVICE_PRIMARY:
-                            TzDelegateProvider.GenerateEvent(DEVICE_PRIMARY, query);
+                        case TzCommand.CMD_TRANSACTIONS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetTransactions, query);
                             break;
-                        case TzCommand.USER_PRIMARY:
-                            TzDelegateProvider.GenerateEvent(USER_PRIMARY, query);
+                        case TzCommand.CMD_TRANSACTION_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetTransaction, query);
                             break;
-                        case TzCommand.DEVICE_SECONDARY:
-                            TzDelegateProvider.GenerateEvent(DEVICE_SECONDARY, query);
+                        case TzCommand.CMD_TRANSACTION_FIND:
+                            TzDelegateProvider.GenerateEvent(OnFindTransaction, query);
                             break;
-                        case TzCommand.USER_SECONDARY:
-                            TzDelegateProvider.GenerateEvent(USER_SECONDARY, query);
+                        case TzCommand.CMD_MONEYINFO_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetMoneyInfo, query.DS);
                             break;
-                        case TzCommand.GET_SETUP_INFO:
-                            TzDelegateProvider.GenerateEvent(GET_SETUP_INFO, query.DS);
+                        case TzCommand.CMD_TRANSACTION_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveTransaction, query);
                             break;
-                        case TzCommand.IS_ACTIVITY:
-                            TzDelegateProvider.GenerateEvent(IS_ACTIVITY, query);
+                        case TzCommand.CMD_TRANSACTION_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteTransaction, query);
                             break;
-                        case TzCommand.IS_TRANSACTION:
-                            TzDelegateProvider.GenerateEvent(IS_TRANSACTION, query);
+                        case TzCommand.CMD_INVOICES_LOAD:
+                            TzDelegateProvider.GenerateEvent(OnLoadInvoices, query);
                             break;
-                        case TzCommand.GET_ACTIVITY_HISTORY:
-                            TzDelegateProvider.GenerateEvent(GET_ACTIVITY_HISTORY, query);
+                        case TzCommand.CMD_INVOICES_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetInvoices, query);
                             break;
-                        case TzCommand.GET_TRANSACTION_HISTORY:
-                            TzDelegateProvider.GenerateEvent(GET_TRANSACTION_HISTORY, query);
+                        case TzCommand.CMD_INVOICE_LIST_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetInvoiceList, query);
                             break;
-                        case TzCommand.CLEAR_ACTIVITY_HISTORY:
-                            TzDelegateProvider.GenerateEvent(CLEAR_ACTIVITY_HISTORY, query);
+                        case TzCommand.CMD_INVOICE_FIND:
+                            TzDelegateProvider.GenerateEvent(OnFindInvoice, query);
                             break;
-                        case TzCommand.CLEAR_TRANSACTION_HISTORY:
-                            TzDelegateProvider.GenerateEvent(CLEAR_TRANSACTION_HISTORY, query);
+                        case TzCommand.CMD_INVOICE_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetInvoice, query);
                             break;
-                        case TzCommand.BEGIN_ACCUMULATION:
-                            TzDelegateProvider.GenerateEvent(BEGIN_ACCUMULATION, query);
+                        case TzCommand.CMD_INVOICE_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveInvoice, query);
                             break;
-                        case TzCommand.END_ACCUMULATION:
-                            TzDelegateProvider.GenerateEvent(END_ACCUMULATION, query);
+                        case TzCommand.CMD_INVOICE_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteInvoice, query);
                             break;
-                        case TzCommand.CLEAR_ACCUMULATION:
-                            TzDelegateProvider.GenerateEvent(CLEAR_ACCUMULATION, query);
+                        case TzCommand.CMD_MANUAL_PAYMENT_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveManualPayment, query);
                             break;
-                        case TzCommand.GET_ACCUMULATION:
-                            TzDelegateProvider.GenerateEvent(GET_ACCUMULATION, query);
+                        case TzCommand.CMD_MANUAL_PAYMENT_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteManualPayment, query);
                             break;
-                        case TzCommand.GET_AUDIT_TYPE:
-                            TzDelegateProvider.GenerateEvent(GET_AUDIT_TYPE, query);
+                        case TzCommand.CMD_PAYMENT_RUN_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSavePaymentRun, query);
                             break;
-                        case TzCommand.GET_AUDIT_SERVER:
-                            TzDelegateProvider.GenerateEvent(GET_AUDIT_SERVER, query);
+                        case TzCommand.CMD_PAYMENT_RUN_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeletePaymentRun, query);
                             break;
-                        case TzCommand.ALIVE:
-                            TzDelegateProvider.GenerateEvent(ALIVE, query);
+                        case TzCommand.CMD_ESR_DETAIL_GET:
+                            TzDelegateProvider.GenerateEvent(OnESRDetailGet, query.DS);
                             break;
-                        case TzCommand.SET_AUDIT_SERVER:
-                            TzDelegateProvider.GenerateEvent(SET_AUDIT_SERVER, query.DS);
+                        case TzCommand.CMD_ESR_DETAIL_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnESRDetailSave, query.DS);
                             break;
-                        case TzCommand.GET_DEVICE_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_DEVICE_LIST, query.DS);
+                        case TzCommand.CMD_PARSE_ESR:
+                            TzDelegateProvider.GenerateEvent(OnParseESR, query.DS);
                             break;
-                        case TzCommand.GET_USER_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_USER_LIST, query.DS);
+                        case TzCommand.CMD_PAYMENTORDER_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetPaymentOrder, query.DS);
                             break;
-                        case TzCommand.GET_LOCATION_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_LOCATION_LIST, query.DS);
+                        case TzCommand.CMD_PAYMENTS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetPayments, query.DS);
                             break;
-                        case TzCommand.GET_PERIPHERAL_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_PERIPHERAL_LIST, query.DS);
+                        case TzCommand.CMD_REMINDERS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetReminders, query.DS);
                             break;
-                        case TzCommand.GET_PROCESS_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_PROCESS_LIST, query.DS);
+                        case TzCommand.CMD_REMINDER_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetReminder, query.DS);
                             break;
-                        case TzCommand.GET_REQUEST_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_REQUEST_LIST, query.DS);
+                        case TzCommand.CMD_REMINDER_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveReminder, query.DS);
                             break;
-                        case TzCommand.GET_PLUGIN_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_PLUGIN_LIST, query.DS);
+                        case TzCommand.CMD_REMINDER_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteReminder, query.DS);
                             break;
-                        case TzCommand.GET_PARAMETER_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_PARAMETER_LIST, query.DS);
+                        case TzCommand.CMD_PAYMETHODS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetPayMethods, query.DS);
                             break;
-                        case TzCommand.GET_VARIABLE_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_VARIABLE_LIST, query.DS);
+                        case TzCommand.CMD_PAYMETHODS_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSavePayMethods, query.DS);
                             break;
-                        case TzCommand.GET_NICKNAME_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_NICKNAME_LIST, query.DS);
+                        case TzCommand.CMD_DEBTOR_PAYMENT_ORDER_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSavePaymentOrder, query.DS);
                             break;
-                        case TzCommand.GET_AUDIT_LIST:
-                            TzDelegateProvider.GenerateEvent(GET_AUDIT_LIST, query.DS);
+                        case TzCommand.CMD_PAYMENT_LIST_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetPaymentList, query);
                             break;
-                        case TzCommand.GET_FTP_FILE_INFO:
-                            TzDelegateProvider.GenerateEvent(GET_FTP_FILE_INFO, query);
+                        case TzCommand.CMD_REPORT_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveReport, query.DS);
                             break;
-                        // ENCRYPT_DATA, DECRYPT_DATA, COMPRESS_DATA and DECOMPRESS_DATA pass only
-                        // query.DS to their listeners.
-                        case TzCommand.ENCRYPT_DATA:
-                            TzDelegateProvider.GenerateEvent(ENCRYPT_DATA, query.DS);
+                        case TzCommand.CMD_REPORT_DELETE:
+                            TzDelegateProvider.GenerateEvent(OnDeleteReport, query.DS);
                             break;
-                        case TzCommand.DECRYPT_DATA:
-                            TzDelegateProvider.GenerateEvent(DECRYPT_DATA, query.DS);
+                        case TzCommand.CMD_REPORT_SETTINGS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetReportSettings, query.DS);
                             break;
-                        case TzCommand.COMPRESS_DATA:
-                            TzDelegateProvider.GenerateEvent(COMPRESS_DATA, query.DS);
+                        case TzCommand.CMD_REPORT_SETTINGS_SET:
+                            TzDelegateProvider.GenerateEvent(OnSetReportSettings, query.DS);
                             break;
-                        case TzCommand.DECOMPRESS_DATA:
-                            TzDelegateProvider.GenerateEvent(DECOMPRESS_DATA, query.DS);
+                        case TzCommand.CMD_JOKERS_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetJokers, query.DS);
                             break;
-                        case TzCommand.SYNC_TIME:
-                            TzDelegateProvider.GenerateEvent(SYNC_TIME, query.DS);
+                        case TzCommand.CMD_JOKERS_SAVE:
+                            TzDelegateProvider.GenerateEvent(OnSaveJokers, query.DS);
                             break;
-                        case TzCommand.SET_TIME:
-                            TzDelegateProvider.GenerateEvent(SET_TIME, query.DS);
+                        case TzCommand.CMD_DATAVIEW_SAVE:
+                            TzDelegateProvider.GenerateEvent(onSaveDataView, query);
                             break;
-                        case TzCommand.SET_USER_NAME:
-                            TzDelegateProvider.GenerateEvent(SET_USER_NAME, query);
+                        case TzCommand.CMD_DATAVIEW_DELETE:
+                            TzDelegateProvider.GenerateEvent(onDeleteDataView, query);
                             break;
-                        case TzCommand.GET_DEVICE_NAME:
-                            TzDelegateProvider.GenerateEvent(GET_DEVICE_NAME, query);
+                        case TzCommand.CMD_DATAVIEW_GET:
+                            TzDelegateProvider.GenerateEvent(OnGetDataView, query);
                             break;
-                        case TzCommand.SET_DEVICE_NAME:
-                            TzDelegateProvider.GenerateEvent(SET_DEVICE_NAME, query);
+                        case TzCommand.CMD_TEMPLATE_SAVE:
+                            TzDelegateProvider.GenerateEvent(onSaveTemplate, query);
                             break;
-                        case TzCommand.GET_LOCATION:
-                            TzDelegateProvider.GenerateEvent(GET_LOCATION, query);
+                        case TzCommand.CMD_TEMPLATE_DELETE:
+                            TzDelegateProvider.GenerateEvent(onDeleteTemplate, query);
                             break;
-                        case TzCommand.SET_LOCATION:
-                            TzDelegateProvider.GenerateEvent(SET_LOCATION, query);
-                            break;
-                        case TzCommand.CLEAR_LOCATION:
-                            TzDelegateProvider.GenerateEvent(CLEAR_LOCATION, query);
+                        case TzCommand.CMD_TEMPLATE_GET:
+                            TzDelegateProvider.GenerateEvent(onGetTemplate, query);
                             break;
                         // A successful command with no case here raises only the general notice. A
                         // newly added command needs its own case before any listener for it can be
@@ -704,7 +694,7 @@ namespace PelvaTor
                     }
 
                     break;
-                // Query types other than REQUEST and INITIALIZE end here after the general notice.
+                // Query types other than Data and System end here after the general notice.
                 // Plugins are not consulted for them either.
                 default:
                     break;

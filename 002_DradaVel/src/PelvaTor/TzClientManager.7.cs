@@ -59,7 +59,7 @@ namespace PelvaTor
 
                 // A command is cancelled only when one is actually set. Otherwise a connected call
                 // falls through and does nothing.
-                if (Cmd != TzCommand.CMD_NULL)
+                if (Cmd != TzCommand.CMD_ERROR)
                 {
                     // Cancel command
                     var result = DialogResult.Yes;
@@ -144,7 +144,7 @@ namespace PelvaTor
                 }
             }
 
-            string error = TzLocalization.GetEnumText(TzCommandError.ERR_OPEN_FILE);
+            string error = TzLocalization.GetEnumText(TzCommandError.SERVER_NOT_INITED);
             // The message is empty when the server runs and holds the open-file error text
             // otherwise. Callers can therefore test the message instead of the return value to
             // tell a failed start from a failed client creation.
@@ -213,12 +213,12 @@ namespace PelvaTor
 
         private void OnServerConnected()
         {
-            TzDelegateProvider.GenerateEvent(Connected);
+            TzDelegateProvider.GenerateEvent(ServerConnected);
         }
 
         private void OnServerDisconnected()
         {
-            TzDelegateProvider.GenerateEvent(Disconnected);
+            TzDelegateProvider.GenerateEvent(ServerDisconnected);
         }
         #endregion
 
@@ -241,21 +241,21 @@ namespace PelvaTor
             this.rsaPassword = rsaPassword;
             this.isCrypted = isCrypted;
             msg = string.Empty;
-            using (TzQuery firstQuery = new TzQuery(this, TzCommand.CMD_LOGIN))
+            using (TzQuery firstQuery = new TzQuery(this, TzCommand.CMD_GLOBAL_LOGIN))
             {
                 // Attach request data
-                TzDataRow row = new TzDataRow(TzTable.Login);
-                row[TzGlobalLoginFilter.Name].Value = userName;
-                row[TzGlobalLoginFilter.Password].Value = password;
-                row[TzGlobalLoginFilter.PasswordRSA].Value = rsaPassword;
-                row[TzGlobalLoginFilter.IsCrypted].Value = isCrypted;
-                row[TzGlobalLoginFilter.UseDefaults].Value = useDefaults;
+                TzDataRow row = new TzDataRow(TzTable.GlobalLogin);
+                row[TzGlobalLoginFilter.login].Value = userName;
+                row[TzGlobalLoginFilter.password].Value = password;
+                row[TzGlobalLoginFilter.rsaPassword].Value = rsaPassword;
+                row[TzGlobalLoginFilter.isCrypted].Value = isCrypted;
+                row[TzGlobalLoginFilter.isAutoClient].Value = useDefaults;
                 // Besides the credentials, the row carries client-wide flags held on this
                 // instance: drop-user, SSO, system login and automatic contra account.
-                row[TzGlobalLoginFilter.IsDropUser].Value = isDropUser;
-                row[TzGlobalLoginFilter.IsSSO].Value = IsSSO;
-                row[TzGlobalLoginFilter.IsSysLogin].Value = IsSysLogin;
-                row[TzGlobalLoginFilter.AutoSetContraAccount].Value = autoSetContraAccount;
+                row[TzGlobalLoginFilter.isDropUser].Value = isDropUser;
+                row[TzGlobalLoginFilter.isSSO].Value = IsSSO;
+                row[TzGlobalLoginFilter.isSysLogin].Value = IsSysLogin;
+                row[TzGlobalLoginFilter.autoSetContraAccount].Value = autoSetContraAccount;
                 
                 firstQuery.DS.Tables.Add(row.ExportToDataTable());
 
@@ -284,7 +284,7 @@ namespace PelvaTor
                 {
                     // Success is judged by the instance field cmdError, which ProcessQuery is
                     // expected to update, not by result.Result.
-                    if (cmdError == TzCommandError.ERR_NO_ERROR)
+                    if (cmdError == TzCommandError.OK)
                     {
                         isLogined = true;
 
@@ -308,12 +308,12 @@ namespace PelvaTor
                             {
                                 if (compatibleResult > 0)
                                 {
-                                    msg = TzLocalization.CreateText(252008, "The PelvaTor is a newer version ({0}) than the Obbenix Server ({1}) you want to connect to. Please ask your database administrator for installation of an actual Obbenix Server version.", clientVersion, serverVersion);
+                                    msg = TzLocalization.CreateText(252008, "The Obbenix Client is a newer version ({0}) than the Obbenix Server ({1}) you want to connect to. Please ask your database administrator for installation of an actual Obbenix Server version.", clientVersion, serverVersion);
                                     isLogined = false;
                                 }
                                 if (compatibleResult < 0)
                                 {
-                                    msg = TzLocalization.CreateText(252009, "The PelvaTor is an older version ({0}) than the Obbenix Server ({1}) you want to connect to. Please install an actual version of the PelvaTor.", clientVersion, serverVersion);
+                                    msg = TzLocalization.CreateText(252009, "The Obbenix Client is an older version ({0}) than the Obbenix Server ({1}) you want to connect to. Please install an actual version of the Obbenix Client.", clientVersion, serverVersion);
                                     isLogined = false;
                                 }
                             }
@@ -341,7 +341,7 @@ namespace PelvaTor
         {
             // CMD_LOGOUT
             // Send request
-            using (var checkQuery = new TzQuery(this, TzCommand.CMD_LOGOUT))
+            using (var checkQuery = new TzQuery(this, TzCommand.CMD_GLOBAL_LOGOUT))
             {
                 // Logout sends a User table with one row whose config is an empty byte array.
                 DataTable userTable = checkQuery.DS.Tables.Add("User");
@@ -363,7 +363,7 @@ namespace PelvaTor
         public TzCommandError GetClients()
         {
             // CMD_CLIENT_INFO
-            using (TzQuery request = new TzQuery(this, TzCommand.CMD_CLIENT_INFO))
+            using (TzQuery request = new TzQuery(this, TzCommand.CMD_CLIENTS_GET))
             {
                 // Send request
                 using (TzQuery result = ProcessQuery(request))
@@ -392,7 +392,7 @@ namespace PelvaTor
         /// <param name="accountID">Account Identifier</param>
         public void Query_COAAccountInfoGet(int accountID)
         {
-            using (TzQuery query = new TzQuery(this, TzCommand.CMD_COA_ACCOUNT_INFO_GET))
+            using (TzQuery query = new TzQuery(this, TzCommand.CMD_COA_ACCOUNTINFO_GET))
             {
                 DataTable reqRow = query.DS.Tables.Add("AccountInfo");
                 reqRow.Columns.Add("accountID", typeof(int));
@@ -413,12 +413,12 @@ namespace PelvaTor
         // setzen der globalen Caches
         public TzCommandError SetGlobalClient(ClientRow client)
         {
-            TzCommandError error = TzCommandError.ERR_NO_ERROR;
+            TzCommandError error = TzCommandError.OK;
 
             try
             {
                 // CMD_CURR_SET_CLIENT
-                using (TzQuery query = new TzQuery(this, TzCommand.CMD_CURR_SET_CLIENT))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_GLOBAL_CLIENT_SET))
                 {
                     // Sends only the new client ID. The reply is expected to carry the resulting
                     // current client, fiscal year and VAT period IDs, plus the full client,
@@ -433,7 +433,7 @@ namespace PelvaTor
                     {
                         error = result.Result;
 
-                        if (error == TzCommandError.ERR_NO_ERROR)
+                        if (error == TzCommandError.OK)
                         {
                             // Clientdaten wurden geändert
                             DataTable curTable = result.DS.Tables["Current"];
@@ -490,18 +490,18 @@ namespace PelvaTor
                 // Any exception, including a missing table or column in the reply, is reported as
                 // ERR_CLIENTCHANGE_GENERAL. State already changed before the failure is not rolled
                 // back.
-                return TzCommandError.ERR_CLIENTCHANGE_GENERAL;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         public TzCommandError SetGlobalFiscalYear(FiscalYearRow fiscalYear)
         {
-            TzCommandError error = TzCommandError.ERR_NO_ERROR;
+            TzCommandError error = TzCommandError.OK;
 
             try
             {
                 // CMD_CURR_SET_FISCALYEAR
-                using (TzQuery query = new TzQuery(this, TzCommand.CMD_CURR_SET_FISCALYEAR))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_GLOBAL_FISCALYEAR_SET))
                 {
                     DataTable reqTable = query.DS.Tables.Add("Current");
                     reqTable.Columns.Add("currFiscalYearFID", typeof(int));
@@ -513,7 +513,7 @@ namespace PelvaTor
                     {
                         error = result.Result;
 
-                        if (error == TzCommandError.ERR_NO_ERROR)
+                        if (error == TzCommandError.OK)
                         {
                             // Clientdaten wurden geändert
                             DataTable curTable = result.DS.Tables["Current"];
@@ -543,17 +543,17 @@ namespace PelvaTor
             }
             catch (Exception ex)
             {
-                return TzCommandError.ERR_CLIENTCHANGE_GENERAL;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         public TzCommandError SetGlobalVATPeriod(VATPeriodRow vatPeriod)
         {
-            TzCommandError error = TzCommandError.ERR_NO_ERROR;
+            TzCommandError error = TzCommandError.OK;
 
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.CMD_CURR_SET_VATPERIOD))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_GLOBAL_VATPERIOD_SET))
                 {
                     DataTable reqTable = query.DS.Tables.Add("Current");
                     reqTable.Columns.Add("currVatPeriodFID", typeof(int));
@@ -565,7 +565,7 @@ namespace PelvaTor
                     {
                         error = result.Result;
 
-                        if (error == TzCommandError.ERR_NO_ERROR)
+                        if (error == TzCommandError.OK)
                         {
                             // Clientdaten wurden geändert
                             DataTable curTable = result.DS.Tables["Current"];
@@ -586,7 +586,7 @@ namespace PelvaTor
             }
             catch (Exception ex)
             {
-                return TzCommandError.ERR_CLIENTCHANGE_GENERAL;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
         #endregion
@@ -609,19 +609,19 @@ namespace PelvaTor
 
         public TzCommandError LoadCostCenters()
         {
-            TzCommandError error = TzCommandError.ERR_NO_ERROR;
+            TzCommandError error = TzCommandError.OK;
 
             try
             {
                 // Cost center load
-                using (TzQuery query = new TzQuery(this, TzCommand.CMD_COC_LOAD))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_COSTCENTERS_GET))
                 {
                     // Send request
                     using (TzQuery result = ProcessQuery(query))
                     {
                         error = result.Result;
 
-                        if (error == TzCommandError.ERR_NO_ERROR)
+                        if (error == TzCommandError.OK)
                         {
                             // Daten anlegen
                             TzDataTable ccTable = new TzDataTable(TzTable.CostCenter, result.DS);
@@ -650,7 +650,7 @@ namespace PelvaTor
                                 // and 1,000 methods mean 200,000 checks.
                                 foreach (TzDataRow methRow in methTable.Rows)
                                 {
-                                    if (methRow[TzCostCenterMethodFilter.CostCenter].IntValue == ccRowMeth.ID)
+                                    if (methRow[TzCostCenterMethodFilter.costCenterMasterFID].IntValue == ccRowMeth.ID)
                                     {
                                         CostCenterMethodRow methRowT = new CostCenterMethodRow();
                                         methRowT.Import(methRow);
@@ -666,25 +666,25 @@ namespace PelvaTor
             }
             catch (Exception ex)
             {
-                return TzCommandError.ERR_CLIENTCHANGE_GENERAL;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         public TzCommandError LoadCurrencies()
         {
-            TzCommandError error = TzCommandError.ERR_NO_ERROR;
+            TzCommandError error = TzCommandError.OK;
 
             try
             {
                 // Currency load
-                using (TzQuery query = new TzQuery(this, TzCommand.CMD_CUR_LOAD))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_MD_CURRENCIES_GET))
                 {
                     // Send request
                     using (TzQuery result = ProcessQuery(query))
                     {
                         error = result.Result;
 
-                        if (error == TzCommandError.ERR_NO_ERROR)
+                        if (error == TzCommandError.OK)
                         {
                             // Daten holen
                             DataTable ccyTable = result.DS.Tables["Currency"];
@@ -709,25 +709,25 @@ namespace PelvaTor
             }
             catch (Exception ex)
             {
-                return TzCommandError.ERR_CLIENTCHANGE_GENERAL;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         public TzCommandError LoadCountries()
         {
-            TzCommandError error = TzCommandError.ERR_NO_ERROR;
+            TzCommandError error = TzCommandError.OK;
 
             try
             {
                 // Country load
-                using (TzQuery query = new TzQuery(this, TzCommand.CMD_CTY_LOAD))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_MD_COUNTRIES_GET))
                 {
                     // Send request
                     using (TzQuery result = ProcessQuery(query))
                     {
                         error = result.Result;
 
-                        if (error == TzCommandError.ERR_NO_ERROR)
+                        if (error == TzCommandError.OK)
                         {
                             // Daten holen
                             DataTable ctyTable = result.DS.Tables["Country"];
@@ -751,25 +751,25 @@ namespace PelvaTor
             }
             catch (Exception ex)
             {
-                return TzCommandError.ERR_CLIENTCHANGE_GENERAL;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         public TzCommandError LoadLanguages()
         {
-            TzCommandError error = TzCommandError.ERR_NO_ERROR;
+            TzCommandError error = TzCommandError.OK;
 
             try
             {
                 // Language load
-                using (TzQuery query = new TzQuery(this, TzCommand.CMD_LAN_LOAD))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_MD_LANGUAGES_GET))
                 {
                     // Send request
                     using (TzQuery result = ProcessQuery(query))
                     {
                         error = result.Result;
 
-                        if (error == TzCommandError.ERR_NO_ERROR)
+                        if (error == TzCommandError.OK)
                         {
                             // Daten holen
                             DataTable lanTable = result.DS.Tables["Language"];
@@ -793,25 +793,25 @@ namespace PelvaTor
             }
             catch (Exception ex)
             {
-                return TzCommandError.ERR_CLIENTCHANGE_GENERAL;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         public TzCommandError LoadBanks()
         {
-            TzCommandError error = TzCommandError.ERR_NO_ERROR;
+            TzCommandError error = TzCommandError.OK;
 
             try
             {
                 // Bank load
-                using (TzQuery query = new TzQuery(this, TzCommand.CMD_BNK_LOAD))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_MD_BANKS_GET))
                 {
                     // Send request
                     using (TzQuery result = ProcessQuery(query))
                     {
                         error = result.Result;
 
-                        if (error == TzCommandError.ERR_NO_ERROR)
+                        if (error == TzCommandError.OK)
                         {
                             // Daten holen
                             DataTable bnkTable = result.DS.Tables["Bank"];
@@ -835,25 +835,25 @@ namespace PelvaTor
             }
             catch (Exception ex)
             {
-                return TzCommandError.ERR_CLIENTCHANGE_GENERAL;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         public TzCommandError LoadBankAccounts()
         {
-            TzCommandError error = TzCommandError.ERR_NO_ERROR;
+            TzCommandError error = TzCommandError.OK;
 
             try
             {
                 // Bankaccount load
-                using (TzQuery query = new TzQuery(this, TzCommand.CMD_BAC_LOAD))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_MD_BANKACCOUNTS_GET))
                 {
                     // Send request
                     using (TzQuery result = ProcessQuery(query))
                     {
                         error = result.Result;
 
-                        if (error == TzCommandError.ERR_NO_ERROR)
+                        if (error == TzCommandError.OK)
                         {
                             // Daten holen
                             DataTable bacTable = result.DS.Tables["BankAccount"];
@@ -878,7 +878,7 @@ namespace PelvaTor
             }
             catch (Exception ex)
             {
-                return TzCommandError.ERR_CLIENTCHANGE_GENERAL;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
@@ -886,19 +886,19 @@ namespace PelvaTor
         /// <returns>Command execution error</returns>
         public TzCommandError LoadNumRanges()
         {
-            TzCommandError error = TzCommandError.ERR_NO_ERROR;
+            TzCommandError error = TzCommandError.OK;
 
             try
             {
                 // CMD_NUM_LOAD
-                using (TzQuery query = new TzQuery(this, TzCommand.CMD_NUM_LOAD))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_MD_NUMRANGES_GET))
                 {
                     // Send request
                     using (TzQuery result = ProcessQuery(query))
                     {
                         error = result.Result;
 
-                        if (error == TzCommandError.ERR_NO_ERROR)
+                        if (error == TzCommandError.OK)
                         {
                             // Daten holen
                             DataTable ranTable = result.DS.Tables["NumRange"];
@@ -924,29 +924,29 @@ namespace PelvaTor
             }
             catch (Exception ex)
             {
-                return TzCommandError.ERR_CLIENTCHANGE_GENERAL;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         public TzCommandError LoadPayTerms()
         {
-            TzCommandError error = TzCommandError.ERR_NO_ERROR;
+            TzCommandError error = TzCommandError.OK;
 
             try
             {
                 // The short column name of the pay-term link is used to build the filter
                 // expression for DataTable.Select.
-                string payTermFilter = TzAttributProvider.GetShortName(TzPayTermDetailFilter.PayTerm);
+                string payTermFilter = TzAttributProvider.GetShortName(TzPayTermDetailFilter.payTermFID);
 
                 // Pay term and detail load
-                using (TzQuery query = new TzQuery(this, TzCommand.CMD_PAYTERM_LOAD))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_MD_PAYTERMS_GET))
                 {
                     // Send request
                     using (TzQuery result = ProcessQuery(query))
                     {
                         error = result.Result;
 
-                        if (error == TzCommandError.ERR_NO_ERROR)
+                        if (error == TzCommandError.OK)
                         {
                             // Tabellen holen
                             DataTable ptmTable = result.DS.Tables["PayTerm"];
@@ -984,25 +984,25 @@ namespace PelvaTor
             }
             catch (Exception ex)
             {
-                return TzCommandError.ERR_CLIENTCHANGE_GENERAL;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         public TzCommandError LoadPayTypes()
         {
-            TzCommandError error = TzCommandError.ERR_NO_ERROR;
+            TzCommandError error = TzCommandError.OK;
 
             try
             {
                 // PayType load
-                using (TzQuery query = new TzQuery(this, TzCommand.CMD_PAYTYPE_LOAD))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_MD_PAYTYPES_GET))
                 {
                     // Send request
                     using (TzQuery result = ProcessQuery(query))
                     {
                         error = result.Result;
 
-                        if (error == TzCommandError.ERR_NO_ERROR)
+                        if (error == TzCommandError.OK)
                         {
                             // Datentabelle holen 
                             DataTable payTable = result.DS.Tables["PayType"];
@@ -1029,25 +1029,25 @@ namespace PelvaTor
             }
             catch
             {
-                return TzCommandError.ERR_CLIENTCHANGE_GENERAL;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         public TzCommandError LoadVATCodes()
         {
-            TzCommandError error = TzCommandError.ERR_NO_ERROR;
+            TzCommandError error = TzCommandError.OK;
 
             try
             {
                 // VAT load
-                using (TzQuery query = new TzQuery(this, TzCommand.CMD_VAT_LOAD))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_MD_VATCODES_GET))
                 {
                     // Send request
                     using (TzQuery result = ProcessQuery(query))
                     {
                         error = result.Result;
 
-                        if (error == TzCommandError.ERR_NO_ERROR)
+                        if (error == TzCommandError.OK)
                         {
                             // Datentabelle holen 
                             DataTable vatTable = result.DS.Tables["VAT"];
@@ -1072,7 +1072,7 @@ namespace PelvaTor
             }
             catch
             {
-                return TzCommandError.ERR_CLIENTCHANGE_GENERAL;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 

@@ -112,7 +112,7 @@ namespace PelvaTor
                 int accountID = -1;
                 if (account != null)
                     accountID = account.ID;
-                using (TzQuery query = new TzQuery(TzCommand.GetAccountBalance))
+                using (TzQuery query = new TzQuery(TzCommand.CMD_GET_ACCOUNT_CUSTOM_BALANCE))
                 {
                     // input request
                     DataTable dtAccount = new DataTable("Account");
@@ -125,7 +125,7 @@ namespace PelvaTor
                     query.DS.Tables.Add(dtAccount);
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
-                        if (resultQuery.Result == TzCommandError.NoError)
+                        if (resultQuery.Result == TzCommandError.OK)
                         {
                             dtAccount = resultQuery.DS.Tables["Account"];
                             // The balance columns are cast directly to decimal. A missing row or a
@@ -139,7 +139,7 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
@@ -157,15 +157,15 @@ namespace PelvaTor
         // load all parties
         public TzCommandError LoadParties()
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.GetParties))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_PARTIES_LOAD))
                 {
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             DataTable dtParty = resultQuery.DS.Tables["Party"];
                             // The list is cleared only after a successful reply. On failure the
@@ -184,18 +184,18 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // load existing party
         public TzCommandError LoadParty(PartyRow party)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
                 PartyRow aParty = party;
-                using (TzQuery query = new TzQuery(this, TzCommand.LoadParty))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_PARTY_GET))
                 {
                     // input request
                     DataTable dtParty = query.DS.Tables.Add("Party");
@@ -214,7 +214,7 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             DataTable dtParties = resultQuery.DS.Tables["Party"];
                             DataTable dtPersons = resultQuery.DS.Tables["PartyPerson"];
@@ -253,7 +253,7 @@ namespace PelvaTor
                                     // When the party has no debtor, the empty debtor is still
                                     // bound to this party's ID, so a later SaveDebtor on it sends
                                     // the right partyFID.
-                                    aParty.Debtor[TzDebtorFilter.PartyFID].Value = aParty.ID;
+                                    aParty.Debtor[TzDebtorFilter.partyFID].Value = aParty.ID;
                                     aParty.Debtor.Person.PartyFID = aParty.ID;
                                 }
                                 if (aParty.IsHaveCreditor)
@@ -273,7 +273,7 @@ namespace PelvaTor
                                     // When the party has no creditor, the empty creditor is still
                                     // bound to this party's ID, for the same reason as the debtor
                                     // branch above.
-                                    aParty.Creditor[TzCreditorFilter.PartyFID].Value = aParty.ID;
+                                    aParty.Creditor[TzCreditorFilter.partyFID].Value = aParty.ID;
                                     aParty.Creditor.Person.PartyFID = aParty.ID;
                                 }
                             }
@@ -284,18 +284,18 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // save changes of single party
         public TzCommandError SaveParty(PartyRow party)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
                 PartyRow committed = party;
-                using (TzQuery query = new TzQuery(this, TzCommand.SaveParty))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_PARTY_SAVE))
                 {
                     // input request
                     DataTable dtParty = party.ExportToDataTable();
@@ -306,7 +306,7 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             dtParty = resultQuery.DS.Tables["Party"];
                             dtPerson = resultQuery.DS.Tables["Person"];
@@ -326,18 +326,18 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // delete existing party 
         public TzCommandError DeleteParty(PartyRow party)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
                 PartyRow committed = party;
-                using (TzQuery query = new TzQuery(this, TzCommand.DeleteParty))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_PARTY_DELETE))
                 {
                     // input request
                     DataTable dtParty = query.DS.Tables.Add("Party");
@@ -348,7 +348,7 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                             committed.Reset();
                     }
                 }
@@ -356,20 +356,20 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // find party by its num
         public TzCommandError FindParty(int partyNum, out PartyRow party)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
                 // The out parameter is set before the call, so on a server error the caller gets
                 // an empty PartyRow. Only an exception gives null.
                 party = new PartyRow();
-                using (TzQuery query = new TzQuery(this, TzCommand.FindParty))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_PARTY_FIND))
                 {
                     // input request
                     DataTable dtPartyNum = query.DS.Tables.Add("Party");
@@ -381,7 +381,7 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             DataTable dtParties = resultQuery.DS.Tables["Party"];
                             DataTable dtPersons = resultQuery.DS.Tables["PartyPerson"];
@@ -436,17 +436,17 @@ namespace PelvaTor
                 // On an exception the out parameter is set to null, unlike a server error, which
                 // leaves an empty row.
                 party = null;
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // save changes of the debtor part
         public TzCommandError SaveDebtor(DebtorRow debtor)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.SaveDebtor))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_PARTY_DEBTOR_SAVE))
                 {
                     // input request
                     DataTable dtParty = debtor.ExportToDataTable();
@@ -463,7 +463,7 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             // retrieve request
                             dtParty = resultQuery.DS.Tables["Debtor"];
@@ -488,17 +488,17 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // delete existing debtor 
         public TzCommandError DeleteDebtor(DebtorRow debtor)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.DeleteDebtor))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_PARTY_DEBTOR_DELETE))
                 {
                     // input request
                     DataTable dtDebtor = query.DS.Tables.Add("Debtor");
@@ -510,7 +510,7 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                             debtor.Reset();
                     }
                 }
@@ -518,17 +518,17 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // save changes of the creditor part
         public TzCommandError SaveCreditor(CreditorRow creditor)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.SaveCreditor))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_PARTY_CREDITOR_SAVE))
                 {
                     // input request
                     DataTable dtParty = creditor.ExportToDataTable();
@@ -543,7 +543,7 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             // retrieve request
                             dtParty = resultQuery.DS.Tables["Creditor"];
@@ -566,20 +566,20 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // delete existing creditor 
         public TzCommandError DeleteCreditor(CreditorRow creditor)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.DeleteDebtor))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_PARTY_CREDITOR_DELETE))
                 {
                     // input request
-                    DataTable dtDebtor = query.DS.Tables.Add("Debtor");
+                    DataTable dtDebtor = query.DS.Tables.Add("Creditor");
                     dtDebtor.Columns.Add("partyFID", typeof(int));
                     DataRow newRow = dtDebtor.NewRow();
                     newRow["partyFID"] = creditor.PartyFID;
@@ -588,7 +588,7 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                             creditor.Reset();
                     }
                 }
@@ -596,22 +596,22 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // load all transactions
         public TzCommandError LoadTransactions()
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.GetTransactions))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_TRANSACTIONS_LOAD))
                 {
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             DataTable dtTransaction = resultQuery.DS.Tables["Transaction"];
                             // The list is cleared only on success. On failure the old transactions
@@ -630,17 +630,17 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // load existing transaction
         public TzCommandError LoadTransaction(TransactionRow transaction)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.LoadTransaction))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_TRANSACTION_GET))
                 {
                     // input request
                     DataTable dtIn = new DataTable("Transaction");
@@ -658,7 +658,7 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             // result 
                             DataTable dtTransaction = resultQuery.DS.Tables["Transaction"];
@@ -679,17 +679,17 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // save changes of single transaction
         public TzCommandError SaveTransaction(TransactionRow transaction)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.SaveTransaction))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_TRANSACTION_SAVE))
                 {
                     // input request
                     DataTable dtTransaction = transaction.ExportToDataTable();
@@ -704,7 +704,7 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             // retrieve request
                             dtTransaction = resultQuery.DS.Tables["Transaction"];
@@ -728,17 +728,17 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // delete existing transaction 
         public TzCommandError DeleteTransaction(TransactionRow transaction)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.DeleteTransaction))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_TRANSACTION_DELETE))
                 {
                     // input request
                     DataTable dtTransaction = new DataTable("Transaction");
@@ -751,7 +751,7 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             // The local transaction is cleared only after the server confirms the
                             // delete.
@@ -763,20 +763,20 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // find transaction by docNum
         public TzCommandError FindTransaction(int docNum, out TransactionRow transaction)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
                 // As in FindParty, a server error leaves an empty TransactionRow, while an
                 // exception gives null.
                 transaction = new TransactionRow();
-                using (TzQuery query = new TzQuery(this, TzCommand.FindTransaction))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_TRANSACTION_FIND))
                 {
                     // input request
                     DataTable dtIn = new DataTable("Transaction");
@@ -789,7 +789,7 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             // result 
                             DataTable dtTransaction = resultQuery.DS.Tables["Transaction"];
@@ -811,22 +811,22 @@ namespace PelvaTor
             catch (Exception)
             {
                 transaction = null;
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // load all invoices
         public TzCommandError LoadInvoices()
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.GetInvoices))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_INVOICES_LOAD))
                 {
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             DataTable dtInvoice = resultQuery.DS.Tables["Invoice"];
                             // The list is cleared only on success. On failure the old invoices are
@@ -845,17 +845,17 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // load existing invoice and their transactions
         public TzCommandError LoadInvoice(InvoiceRow invoice)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.LoadInvoice))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_INVOICE_GET))
                 {
                     // input request
                     DataTable dtIn = new DataTable("Transaction");
@@ -882,13 +882,13 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             // commit
                             invoice.Reset();
                             dtIn = resultQuery.DS.Tables["Invoice"];
                             DataTable dtTransaction = resultQuery.DS.Tables["Transaction"];
-                            dtPostings = resultQuery.DS.Tables["PostingRow"];
+                            dtPostings = resultQuery.DS.Tables["Posting"];
                             // Invoice and transaction are both read from row 0. A missing row
                             // throws and is reported as InvalidRemote.
                             invoice.Import(dtIn.Rows[0]);
@@ -906,17 +906,17 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // save changes of single invoice
         public TzCommandError SaveInvoice(InvoiceRow invoice)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.SaveInvoice))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_INVOICE_SAVE))
                 {
                     // input request
                     DataTable dtIn = invoice.ExportToDataTable();
@@ -937,7 +937,7 @@ namespace PelvaTor
                     using (TzQuery resultQuery = ProcessQuery(query))
                     {
                         error = resultQuery.Result;
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                         {
                             // The invoice is cleared before import, so the local copy mirrors the
                             // server's reply after a successful save.
@@ -969,17 +969,17 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // delete existing invoice 
         public TzCommandError DeleteInvoice(InvoiceRow invoice)
         {
-            TzCommandError error = TzCommandError.NoError;
+            TzCommandError error = TzCommandError.OK;
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.DeleteInvoice))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_INVOICE_DELETE))
                 {
                     // input request
                     DataTable dtInvoice = query.DS.Tables.Add("Invoice");
@@ -992,7 +992,7 @@ namespace PelvaTor
                     {
                         error = resultQuery.Result;
                         // The local invoice is cleared only after the server confirms the delete.
-                        if (error == TzCommandError.NoError)
+                        if (error == TzCommandError.OK)
                             invoice.Reset();
                     }
                 }
@@ -1000,7 +1000,7 @@ namespace PelvaTor
             }
             catch (Exception)
             {
-                return TzCommandError.InvalidRemote;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 

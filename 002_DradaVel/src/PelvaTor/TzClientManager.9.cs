@@ -22,12 +22,12 @@ namespace PelvaTor
         /// <summary>
         /// Looks up one invoice on the server, with its transaction and all postings. On success
         /// `invoice` holds the server's data; on any exception it is null and the result is
-        /// `TzCommandError.Send`. When the server returns an error code, `invoice` is an empty,
+        /// `TzCommandError.INTERNAL_API_EXCEPTION`. When the server returns an error code, `invoice` is an empty,
         /// unfilled `InvoiceRow`.
         /// </summary>
         public TzCommandError FindInvoice(int invoiceNum, bool debtorOrCreditor, out InvoiceRow invoice)
         {
-            TzCommandError result = TzCommandError.NoError;
+            TzCommandError result = TzCommandError.OK;
             DataTable invoiceTable;
             DataRow invoiceRow;
             DataTable transactionTable;
@@ -37,7 +37,7 @@ namespace PelvaTor
             try
             {
                 invoice = new InvoiceRow();
-                using (TzQuery query = new TzQuery(this, TzCommand.FindInvoice))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_INVOICE_FIND))
                 {
                     // The request carries a single row in an "Invoice" table. Its column names are
                     // what the server reads to pick out the invoice.
@@ -48,7 +48,7 @@ namespace PelvaTor
                     invoiceRow["invoiceNum"] = invoiceNum;
                     // One flag selects the role. True asks for a debtor invoice, false for a
                     // creditor invoice, so the same number can resolve to different invoices.
-                    invoiceRow["personRoleFID"] = debtorOrCreditor ? (int)TzPersonRole.Debtor : (int)TzPersonRole.Creditor;
+                    invoiceRow["personRoleFID"] = debtorOrCreditor ? (int)TzPersonRole.DebtorPerson : (int)TzPersonRole.CreditorPerson;
                     invoiceTable.Rows.Add(invoiceRow);
 
                     // These start as null so that only the reply's tables are read below, never
@@ -59,7 +59,7 @@ namespace PelvaTor
                     using (TzQuery r = ProcessQuery(query))
                     {
                         result = r.Result;
-                        if (result == TzCommandError.NoError)
+                        if (result == TzCommandError.OK)
                         {
                             // The row is cleared before importing, so no values from an earlier
                             // use stay on it.
@@ -92,20 +92,20 @@ namespace PelvaTor
             catch (Exception e)
             {
                 invoice = null;
-                return TzCommandError.Send;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
         // Load accounts from server
         private TzCommandError LoadAccountsCore(DateTime dateFrom, DateTime dateUntil)
         {
-            TzCommandError result = TzCommandError.NoError;
+            TzCommandError result = TzCommandError.OK;
             DataTable dataTable, accountTable;
             AccountRow accountRow;
 
             try
             {
-                using (TzQuery query = new TzQuery(this, TzCommand.LoadAccount))
+                using (TzQuery query = new TzQuery(this, TzCommand.CMD_COA_ACCOUNTS_GET))
                 {
                     // The date range is sent only when both ends are set. If either is
                     // `DateTime.MinValue`, no "Account" table goes in the request.
@@ -121,7 +121,7 @@ namespace PelvaTor
                     using (TzQuery r = ProcessQuery(query))
                     {
                         result = r.Result;
-                        if (result == TzCommandError.NoError)
+                        if (result == TzCommandError.OK)
                         {
                             // If the server returns an error code, both caches are left exactly as
                             // they were.
@@ -149,7 +149,7 @@ namespace PelvaTor
 
             catch (Exception e)
             {
-                return TzCommandError.Send;
+                return TzCommandError.INTERNAL_API_EXCEPTION;
             }
         }
 
@@ -167,13 +167,13 @@ namespace PelvaTor
             if (numRangeTable.Rows.Count > 0)
             {
                 currentDataRow = numRangeTable.Rows[0];
-                currentNumRange = FindNumRange(currentDataRow[TzNumRangeFilter.Code].StringValue);
+                currentNumRange = FindNumRange(currentDataRow[TzNumRangeFilter.code].StringValue);
                 // The cached range is updated only when its code and ID both match the reply. A
                 // range with the same code but a different ID is not overwritten.
                 if (currentNumRange != null && currentNumRange.ID == currentDataRow.ID)
                 {
-                    currentNumRange.StartNum = currentDataRow[TzNumRangeFilter.StartNum].IntValue;
-                    currentNumRange.CurrNum = currentDataRow[TzNumRangeFilter.CurrNum].IntValue;
+                    currentNumRange.StartNum = currentDataRow[TzNumRangeFilter.startNum].IntValue;
+                    currentNumRange.CurrNum = currentDataRow[TzNumRangeFilter.currNum].IntValue;
                 }
             }
         }
@@ -208,13 +208,13 @@ namespace PelvaTor
         }
 
         /// <summary>
-        /// Nothing happens if no handler is assigned to `g`.
+        /// Nothing happens if no handler is assigned to `ServerRestartRequired`.
         /// </summary>
         private void client_ServerRestartNeeded()
         {
-            if (g != null)
+            if (ServerRestartRequired != null)
             {
-                g();
+                ServerRestartRequired();
             }
         }
 

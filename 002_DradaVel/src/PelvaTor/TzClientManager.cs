@@ -98,7 +98,7 @@ namespace PelvaTor
     	/// The current command starts as None, which means no command is pending when the manager
     	/// is created.
     	/// </summary>
-    	private TzCommand cmd = TzCommand.None;
+    	private TzCommand cmd = TzCommand.CMD_ERROR;
         private TzCommandError cmdError;
         private bool isConnected = false;
         private bool isLogined = false;

@@ -43,98 +43,98 @@ namespace PelvaTor
 
 		public int CountryFID
 		{
-			get { return this[ TzPartyFilter.CountryFID ].IntValue; }
-			set { this[ TzPartyFilter.CountryFID ].Value = value; }
+			get { return this[ TzPartyFilter.countryFID ].IntValue; }
+			set { this[ TzPartyFilter.countryFID ].Value = value; }
 		}
 
 		public int LanguageFID
 		{
-			get { return this[ TzPartyFilter.LanguageFID ].IntValue; }
-			set { this[ TzPartyFilter.LanguageFID ].Value = value; }
+			get { return this[ TzPartyFilter.languageFID ].IntValue; }
+			set { this[ TzPartyFilter.languageFID ].Value = value; }
 		}
 
 		public string ShortName 
 		{
-			get { return this[ TzPartyFilter.ShortName ].StringValue; }
-			set { this[ TzPartyFilter.ShortName ].Value = value; }
+			get { return this[ TzPartyFilter.shortName ].StringValue; }
+			set { this[ TzPartyFilter.shortName ].Value = value; }
 		}
 
 		public string Name 
 		{
-			get { return this[ TzPartyFilter.Name ].StringValue; }
-			set { this[ TzPartyFilter.Name ].Value = value; }
+			get { return this[ TzPartyFilter.name ].StringValue; }
+			set { this[ TzPartyFilter.name ].Value = value; }
 		}
 
 		public string Line1 
 		{
-			get { return this[ TzPartyFilter.Line1 ].StringValue; }
-			set { this[ TzPartyFilter.Line1 ].Value = value; }
+			get { return this[ TzPartyFilter.line1 ].StringValue; }
+			set { this[ TzPartyFilter.line1 ].Value = value; }
 		}
 
 		public string Line2 
 		{
-			get { return this[ TzPartyFilter.Line2 ].StringValue; }
-			set { this[ TzPartyFilter.Line2 ].Value = value; }
+			get { return this[ TzPartyFilter.line2 ].StringValue; }
+			set { this[ TzPartyFilter.line2 ].Value = value; }
 		}
 
 		public string City 
 		{
-			get { return this[ TzPartyFilter.City ].StringValue; }
-			set { this[ TzPartyFilter.City ].Value = value; }
+			get { return this[ TzPartyFilter.city ].StringValue; }
+			set { this[ TzPartyFilter.city ].Value = value; }
 		}
 
 		public string Address1 
 		{
-			get { return this[ TzPartyFilter.Address1 ].StringValue; }
-			set { this[ TzPartyFilter.Address1 ].Value = value; }
+			get { return this[ TzPartyFilter.address1 ].StringValue; }
+			set { this[ TzPartyFilter.address1 ].Value = value; }
 		}
 
 		public string Address2 
 		{
-			get { return this[ TzPartyFilter.Address2 ].StringValue; }
-			set { this[ TzPartyFilter.Address2 ].Value = value; }
+			get { return this[ TzPartyFilter.address2 ].StringValue; }
+			set { this[ TzPartyFilter.address2 ].Value = value; }
 		}
 
 		public string AddressBlock 
 		{
-			get { return this[ TzPartyFilter.AddressBlock ].StringValue; }
-			set { this[ TzPartyFilter.AddressBlock ].Value = value; }
+			get { return this[ TzPartyFilter.addressBlock ].StringValue; }
+			set { this[ TzPartyFilter.addressBlock ].Value = value; }
 		}
 
 		public string Email 
 		{
-			get { return this[ TzPartyFilter.Email ].StringValue; }
-			set { this[ TzPartyFilter.Email ].Value = value; }
+			get { return this[ TzPartyFilter.email ].StringValue; }
+			set { this[ TzPartyFilter.email ].Value = value; }
 		}
 
 		public string Remarks 
 		{
-			get { return this[ TzPartyFilter.Remarks ].StringValue; }
-			set { this[ TzPartyFilter.Remarks ].Value = value; }
+			get { return this[ TzPartyFilter.remarks ].StringValue; }
+			set { this[ TzPartyFilter.remarks ].Value = value; }
 		}
 
 		public string Telefax 
 		{
-			get { return this[ TzPartyFilter.Telefax ].StringValue; }
-			set { this[ TzPartyFilter.Telefax ].Value = value; }
+			get { return this[ TzPartyFilter.telefax ].StringValue; }
+			set { this[ TzPartyFilter.telefax ].Value = value; }
 		}
 
 		public string Telephone 
 		{
-			get { return this[ TzPartyFilter.Telephone ].StringValue; }
-			set { this[ TzPartyFilter.Telephone ].Value = value; }
+			get { return this[ TzPartyFilter.telephone ].StringValue; }
+			set { this[ TzPartyFilter.telephone ].Value = value; }
 		}
 
 		public string Web 
 		{
-			get { return this[ TzPartyFilter.Web ].StringValue; }
-			set { this[ TzPartyFilter.Web ].Value = value; }
+			get { return this[ TzPartyFilter.web ].StringValue; }
+			set { this[ TzPartyFilter.web ].Value = value; }
 		}
 
 		public bool IsPrivate
 		{
-			get { return this[ TzPartyFilter.IsPrivate ].BooleanValue; }
-			set { this[ TzPartyFilter.IsPrivate ].Value = value; }
+			get { return this[ TzPartyFilter.isPrivate ].BooleanValue; }
+			set { this[ TzPartyFilter.isPrivate ].Value = value; }
 		}
 
 		/// <summary>
@@ -142,14 +142,14 @@ namespace PelvaTor
 		/// </summary>
 		public int PartyNum
 		{
-			get { return this[ TzPartyFilter.PartyNum ].IntValue; }
-			set { this[ TzPartyFilter.PartyNum ].Value = value; }
+			get { return this[ TzPartyFilter.partyNum ].IntValue; }
+			set { this[ TzPartyFilter.partyNum ].Value = value; }
 		}
 
 		public string FreePartyNum 
 		{
-			get { return this[ TzPartyFilter.FreePartyNum ].StringValue; }
-			set { this[ TzPartyFilter.FreePartyNum ].Value = value; }
+			get { return this[ TzPartyFilter.freePartyNum ].StringValue; }
+			set { this[ TzPartyFilter.freePartyNum ].Value = value; }
 		}
 
 		/// <summary>
@@ -158,12 +158,12 @@ namespace PelvaTor
 		/// </summary>
 		public bool IsHaveDebtor
 		{
-			get { return this[ TzPartyFrnFilter.IsHaveDebtor ].BooleanValue; }
+			get { return this[ TzPartyFrnFilter.isHaveDebtor ].BooleanValue; }
 		}
 
 		public bool IsHaveCreditor
 		{
-			get { return this[ TzPartyFrnFilter.IsHaveCreditor ].BooleanValue; }
+			get { return this[ TzPartyFrnFilter.isHaveCreditor ].BooleanValue; }
 		}
 
 		/// <summary>
@@ -191,18 +191,18 @@ namespace PelvaTor
 		/// </summary>
 		public string CountryCode
 		{
-			get { return this[ TzPartyFrnFilter.CountryCode ].StringValue; }
+			get { return this[ TzPartyFrnFilter.country ].StringValue; }
 		}
 
 		public string LanguageCode
 		{
-			get { return this[ TzPartyFrnFilter.LanguageCode ].StringValue; }
+			get { return this[ TzPartyFrnFilter.language ].StringValue; }
 		}
 
 		public string Zip
 		{
-			get { return this[ TzPartyFilter.Zip ].StringValue; }
-			set { this[ TzPartyFilter.Zip ].Value = value; }
+			get { return this[ TzPartyFilter.zip ].StringValue; }
+			set { this[ TzPartyFilter.zip ].Value = value; }
 		}
 	}
 
@@ -226,14 +226,14 @@ namespace PelvaTor
 		
 		public int PartyFID
 		{
-			get { return this[ TzPersonFilter.PartyFID ].IntValue; }
-			set { this[ TzPersonFilter.PartyFID ].Value = value; }
+			get { return this[ TzPersonFilter.partyFID ].IntValue; }
+			set { this[ TzPersonFilter.partyFID ].Value = value; }
 		}
 
 		public int PersonRoleFID
 		{
-			get { return this[ TzPersonFilter.PersonRoleFID ].IntValue; }
-			set { this[ TzPersonFilter.PersonRoleFID ].Value = value; }
+			get { return this[ TzPersonFilter.personRoleFID ].IntValue; }
+			set { this[ TzPersonFilter.personRoleFID ].Value = value; }
 		}
 
 		/// <summary>
@@ -247,68 +247,68 @@ namespace PelvaTor
 
 		public string FirstName 
 		{
-			get { return this[ TzPersonFilter.FirstName ].StringValue; }
-			set { this[ TzPersonFilter.FirstName ].Value = value; }
+			get { return this[ TzPersonFilter.firstName ].StringValue; }
+			set { this[ TzPersonFilter.firstName ].Value = value; }
 		}
 
 		public string MiddleName 
 		{
-			get { return this[ TzPersonFilter.MiddleName ].StringValue; }
-			set { this[ TzPersonFilter.MiddleName ].Value = value; }
+			get { return this[ TzPersonFilter.middleName ].StringValue; }
+			set { this[ TzPersonFilter.middleName ].Value = value; }
 		}
 
 		public string LastName 
 		{
-			get { return this[ TzPersonFilter.LastName ].StringValue; }
-			set { this[ TzPersonFilter.LastName ].Value = value; }
+			get { return this[ TzPersonFilter.lastName ].StringValue; }
+			set { this[ TzPersonFilter.lastName ].Value = value; }
 		}
 
 		public string Email 
 		{
-			get { return this[ TzPersonFilter.Email ].StringValue; }
-			set { this[ TzPersonFilter.Email ].Value = value; }
+			get { return this[ TzPersonFilter.email ].StringValue; }
+			set { this[ TzPersonFilter.email ].Value = value; }
 		}
 
 		public string JobTitle 
 		{
-			get { return this[ TzPersonFilter.JobTitle ].StringValue; }
-			set { this[ TzPersonFilter.JobTitle ].Value = value; }
+			get { return this[ TzPersonFilter.jobTitle ].StringValue; }
+			set { this[ TzPersonFilter.jobTitle ].Value = value; }
 		}
 
 		public string Mobile 
 		{
-			get { return this[ TzPersonFilter.Mobile ].StringValue; }
-			set { this[ TzPersonFilter.Mobile ].Value = value; }
+			get { return this[ TzPersonFilter.mobile ].StringValue; }
+			set { this[ TzPersonFilter.mobile ].Value = value; }
 		}
 
 		public string Salutation 
 		{
-			get { return this[ TzPersonFilter.Salutation ].StringValue; }
-			set { this[ TzPersonFilter.Salutation ].Value = value; }
+			get { return this[ TzPersonFilter.salutation ].StringValue; }
+			set { this[ TzPersonFilter.salutation ].Value = value; }
 		}
 
 		public string Telephone 
 		{
-			get { return this[ TzPersonFilter.Telephone ].StringValue; }
-			set { this[ TzPersonFilter.Telephone ].Value = value; }
+			get { return this[ TzPersonFilter.telephone ].StringValue; }
+			set { this[ TzPersonFilter.telephone ].Value = value; }
 		}
 
 		public string Title 
 		{
-			get { return this[ TzPersonFilter.Title ].StringValue; }
-			set { this[ TzPersonFilter.Title ].Value = value; }
+			get { return this[ TzPersonFilter.title ].StringValue; }
+			set { this[ TzPersonFilter.title ].Value = value; }
 		}
 
 		public string TitleSuffix 
 		{
-			get { return this[ TzPersonFilter.TitleSuffix ].StringValue; }
-			set { this[ TzPersonFilter.TitleSuffix ].Value = value; }
+			get { return this[ TzPersonFilter.titleSuffix ].StringValue; }
+			set { this[ TzPersonFilter.titleSuffix ].Value = value; }
 		}
 
 		public bool IsMale
 		{
-			get { return this[ TzPersonFilter.IsMale ].BooleanValue; }
-			set { this[ TzPersonFilter.IsMale ].Value = value; }
+			get { return this[ TzPersonFilter.isMale ].BooleanValue; }
+			set { this[ TzPersonFilter.isMale ].Value = value; }
 		}
 	}
 }

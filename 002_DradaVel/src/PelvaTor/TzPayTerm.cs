@@ -21,8 +21,8 @@ namespace PelvaTor
 
 		public int PersonRoleFID 
 		{
-			get { return this[ TzPayTypeFilter.PersonRoleFID ].IntValue; }
-			set { this[ TzPayTypeFilter.PersonRoleFID ].Value = value; }
+			get { return this[ TzPayTypeFilter.personRoleFID ].IntValue; }
+			set { this[ TzPayTypeFilter.personRoleFID ].Value = value; }
 		}
 
 		/// <summary>
@@ -36,14 +36,14 @@ namespace PelvaTor
 
 		public string Name 
 		{
-			get { return this[ TzPayTypeFilter.Name ].StringValue; }
-			set { this[ TzPayTypeFilter.Name ].Value = value; }
+			get { return this[ TzPayTypeFilter.name ].StringValue; }
+			set { this[ TzPayTypeFilter.name ].Value = value; }
 		}
 
 		public bool IsManual
 		{
-			get { return this[ TzPayTypeFilter.IsManual ].BooleanValue; }
-			set { this[ TzPayTypeFilter.IsManual ].Value = value; }
+			get { return this[ TzPayTypeFilter.isManual ].BooleanValue; }
+			set { this[ TzPayTypeFilter.isManual ].Value = value; }
 		}
 	}
 
@@ -80,20 +80,20 @@ namespace PelvaTor
 
 		public string Code 
 		{
-			get { return this[ TzPayTermFilter.Code ].StringValue; }
-			set { this[ TzPayTermFilter.Code ].Value = value; }
+			get { return this[ TzPayTermFilter.code ].StringValue; }
+			set { this[ TzPayTermFilter.code ].Value = value; }
 		}
 
 		public string Description
 		{
-			get { return this[ TzPayTermFilter.Description ].StringValue; }
-			set { this[ TzPayTermFilter.Description ].Value = value; }
+			get { return this[ TzPayTermFilter.description ].StringValue; }
+			set { this[ TzPayTermFilter.description ].Value = value; }
 		}
 
 		public int DueDays
 		{
-			get { return this[ TzPayTermFilter.DueDays ].IntValue; }
-			set { this[ TzPayTermFilter.DueDays ].Value = value; }
+			get { return this[ TzPayTermFilter.dueDays ].IntValue; }
+			set { this[ TzPayTermFilter.dueDays ].Value = value; }
 		}
 
 		public List<PayTermDetailRow> Details 
@@ -119,20 +119,20 @@ namespace PelvaTor
 
 		public int PayTermFID 
 		{
-			get { return this[ TzPayTermDetailFilter.PayTermFID ].IntValue; }
-			set { this[ TzPayTermDetailFilter.PayTermFID ].Value = value; }
+			get { return this[ TzPayTermDetailFilter.payTermFID ].IntValue; }
+			set { this[ TzPayTermDetailFilter.payTermFID ].Value = value; }
 		}
 
 		public int WithinDays
 		{
-			get { return this[ TzPayTermDetailFilter.WithinDays ].IntValue; }
-			set { this[ TzPayTermDetailFilter.WithinDays ].Value = value; }
+			get { return this[ TzPayTermDetailFilter.withinDays ].IntValue; }
+			set { this[ TzPayTermDetailFilter.withinDays ].Value = value; }
 		}
 
 		public decimal Discount
 		{
-			get { return this[ TzPayTermDetailFilter.Discount ].DecimalValue; }
-			set { this[ TzPayTermDetailFilter.Discount ].Value = value; }
+			get { return this[ TzPayTermDetailFilter.discount ].DecimalValue; }
+			set { this[ TzPayTermDetailFilter.discount ].Value = value; }
 		}
 	}
 }

@@ -19,32 +19,32 @@ namespace PelvaTor
 
 		public int AccountFID
 		{
-			get { return this[ TzVATFilter.AccountFID ].IntValue; }
-			set { this[ TzVATFilter.AccountFID ].Value = value; }
+			get { return this[ TzVATFilter.accountFID ].IntValue; }
+			set { this[ TzVATFilter.accountFID ].Value = value; }
 		}
 
 		public string Code
 		{
-			get { return this[ TzVATFilter.Code ].StringValue; }
-			set { this[ TzVATFilter.Code ].Value = value; }
+			get { return this[ TzVATFilter.code ].StringValue; }
+			set { this[ TzVATFilter.code ].Value = value; }
 		}
 
 		public string Description
 		{
-			get { return this[ TzVATFilter.Description ].StringValue; }
-			set { this[ TzVATFilter.Description ].Value = value; }
+			get { return this[ TzVATFilter.description ].StringValue; }
+			set { this[ TzVATFilter.description ].Value = value; }
 		}
 
 		public bool IsInclusive
 		{
-			get { return this[ TzVATFilter.IsInclusive ].BooleanValue; }
-			set { this[ TzVATFilter.IsInclusive ].Value = value; }
+			get { return this[ TzVATFilter.isInclusive ].BooleanValue; }
+			set { this[ TzVATFilter.isInclusive ].Value = value; }
 		}
 
 		public bool IsInputTax
 		{
-			get { return this[ TzVATFilter.IsInputTax ].BooleanValue; }
-			set { this[ TzVATFilter.IsInputTax ].Value = value; }
+			get { return this[ TzVATFilter.isInputTax ].BooleanValue; }
+			set { this[ TzVATFilter.isInputTax ].Value = value; }
 		}
 
 		/// <summary>
@@ -53,20 +53,20 @@ namespace PelvaTor
 		/// </summary>
 		public decimal Quote
 		{
-			get { return this[ TzVATFrnFilter.Quote ].DecimalValue; }
-			set { this[ TzVATFrnFilter.Quote ].Value = value; }
+			get { return this[ TzVATFrnFilter.quote ].DecimalValue; }
+			set { this[ TzVATFrnFilter.quote ].Value = value; }
 		}
 
 		public decimal Rate
 		{
-			get { return this[ TzVATFrnFilter.Rate ].DecimalValue; }
-			set { this[ TzVATFrnFilter.Rate ].Value = value; }
+			get { return this[ TzVATFrnFilter.rate ].DecimalValue; }
+			set { this[ TzVATFrnFilter.rate ].Value = value; }
 		}
 
 		public int VatPeriodFID
 		{
-			get { return this[ TzVATFrnFilter.VatPeriodFID ].IntValue; }
-			set { this[ TzVATFrnFilter.VatPeriodFID ].Value = value; }
+			get { return this[ TzVATFrnFilter.vatPeriodFID ].IntValue; }
+			set { this[ TzVATFrnFilter.vatPeriodFID ].Value = value; }
 		}
 
 		/// <summary>
@@ -74,7 +74,7 @@ namespace PelvaTor
 		/// </summary>
 		public string AccountCode 
 		{
-			get { return this[ TzVATFrnFilter.AccountCode ].StringValue; }
+			get { return this[ TzVATFrnFilter.accountCode ].StringValue; }
 		}
 	}
 }

@@ -3,7 +3,6 @@ namespace PelvaTor
     using System.Runtime.InteropServices;
 
     using IxtaVik;
-    using ObbenixDB;
 
 
     #region PostingRow
@@ -22,7 +21,7 @@ namespace PelvaTor
         /// TzPostingFilter.
         /// </summary>
         public PostingRow()
-            : base(TzTable.qtm_Posting)
+            : base(TzTable.Posting)
         { }
 
         /// <summary>
@@ -43,139 +42,139 @@ namespace PelvaTor
 
 		public System.Guid TransactionFID
 		{
-			get { return this[TzPostingFilter.TransactionFID].GuidValue; }
-			set { this [TzPostingFilter.TransactionFID].Value = value; }
+			get { return this[TzPostingFilter.transactionFID].GuidValue; }
+			set { this [TzPostingFilter.transactionFID].Value = value; }
 		}
 
 		
 		public System.Guid InvoiceFID
 		{
-			get { return this[TzPostingFilter.InvoiceFID].GuidValue; }
-			set { this [TzPostingFilter.InvoiceFID].Value = value; }
+			get { return this[TzPostingFilter.invoiceFID].GuidValue; }
+			set { this [TzPostingFilter.invoiceFID].Value = value; }
 		}
 
 		
 		public int AccountFID
 		{
-			get { return this[TzPostingFilter.AccountFID].IntValue; }
-			set { this [TzPostingFilter.AccountFID].Value = value; }  
+			get { return this[TzPostingFilter.accountFID].IntValue; }
+			set { this [TzPostingFilter.accountFID].Value = value; }  
 		}
 
 
 		public int ContraAccountFID
 		{
-			get { return this[TzPostingFilter.ContraAccountFID].IntValue; }
-			set { this [TzPostingFilter.ContraAccountFID].Value = value; }  
+			get { return this[TzPostingFilter.contraAccountFID].IntValue; }
+			set { this [TzPostingFilter.contraAccountFID].Value = value; }  
 		}
 
 
 		public int VatFID
 		{
-			get { return this[TzPostingFilter.VatFID].IntValue; }
-			set { this [TzPostingFilter.VatFID].Value = value; }  
+			get { return this[TzPostingFilter.vatFID].IntValue; }
+			set { this [TzPostingFilter.vatFID].Value = value; }  
 		}
 
 
 		public int VatAccountFID
 		{
-			get { return this[TzPostingFilter.VatAccountFID].IntValue; }
-			set { this [TzPostingFilter.VatAccountFID].Value = value; }  
+			get { return this[TzPostingFilter.vatAccountFID].IntValue; }
+			set { this [TzPostingFilter.vatAccountFID].Value = value; }  
 		}
 
 
 		public int CostCenterFID
 		{
-			get { return this[TzPostingFilter.CostCenterFID].IntValue; }
-			set { this [TzPostingFilter.CostCenterFID].Value = value; }  
+			get { return this[TzPostingFilter.costCenterFID].IntValue; }
+			set { this [TzPostingFilter.costCenterFID].Value = value; }  
 		}
 
 
 		public int PostingTypeFID
 		{
-			get { return this[TzPostingFilter.PostingTypeFID].IntValue; }
-			set { this [TzPostingFilter.PostingTypeFID].Value = value; }  
+			get { return this[TzPostingFilter.postingTypeFID].IntValue; }
+			set { this [TzPostingFilter.postingTypeFID].Value = value; }  
 		}
 
 
 		public decimal Amount
 		{
-			get { return this[TzPostingFilter.Amount].DecimalValue; }
-			set { this [TzPostingFilter.Amount].Value = value; }  
+			get { return this[TzPostingFilter.amount].DecimalValue; }
+			set { this [TzPostingFilter.amount].Value = value; }  
 		}
 
 		
 		public decimal FcAmount
 		{
-			get { return this[TzPostingFilter.FcAmount].DecimalValue; }
-			set { this [TzPostingFilter.FcAmount].Value = value; }  
+			get { return this[TzPostingFilter.fcAmount].DecimalValue; }
+			set { this [TzPostingFilter.fcAmount].Value = value; }  
 		}
 
 		public decimal ExchangeRate
 		{
-			get { return this[TzPostingFilter.ExchangeRate].DecimalValue; }
-			set { this [TzPostingFilter.ExchangeRate].Value = value; }  
+			get { return this[TzPostingFilter.exchangeRate].DecimalValue; }
+			set { this [TzPostingFilter.exchangeRate].Value = value; }  
 		}
 
 		public decimal VatAmount
 		{
-			get { return this[TzPostingFilter.VatAmount].DecimalValue; }
-			set { this [TzPostingFilter.VatAmount].Value = value; }  
+			get { return this[TzPostingFilter.vatAmount].DecimalValue; }
+			set { this [TzPostingFilter.vatAmount].Value = value; }  
 		}
 
 		public decimal VatFcAmount
 		{
-			get { return this[TzPostingFilter.VatFcAmount].DecimalValue; }
-			set { this [TzPostingFilter.VatFcAmount].Value = value; }  
+			get { return this[TzPostingFilter.vatFcAmount].DecimalValue; }
+			set { this [TzPostingFilter.vatFcAmount].Value = value; }  
 		}
 
 		public decimal VatPercent
 		{
-			get { return this[TzPostingFilter.VatPercent].DecimalValue; }
-			set { this [TzPostingFilter.VatPercent].Value = value; }  
+			get { return this[TzPostingFilter.vatPercent].DecimalValue; }
+			set { this [TzPostingFilter.vatPercent].Value = value; }  
 		}
 
 		public decimal VatQuote
 		{
-			get { return this[TzPostingFilter.VatQuote].DecimalValue; }
-			set { this [TzPostingFilter.VatQuote].Value = value; }  
+			get { return this[TzPostingFilter.vatQuote].DecimalValue; }
+			set { this [TzPostingFilter.vatQuote].Value = value; }  
 		}
 
 		public string Text
 		{
-			get { return this[TzPostingFilter.Text].StringValue; }
-			set { this [TzPostingFilter.Text].Value = value; }  
+			get { return this[TzPostingFilter.text].StringValue; }
+			set { this [TzPostingFilter.text].Value = value; }  
 		}
 
 
 		public string FreeCode
 		{
-			get { return this[TzPostingFilter.FreeCode].StringValue; }
-			set { this [TzPostingFilter.FreeCode].Value = value; }  
+			get { return this[TzPostingFilter.freeCode].StringValue; }
+			set { this [TzPostingFilter.freeCode].Value = value; }  
 		}
 
 		public bool IsDebit
 		{
-			get { return this[TzPostingFilter.IsDebit].BooleanValue; }
-			set { this [TzPostingFilter.IsDebit].Value = value; }  
+			get { return this[TzPostingFilter.isDebit].BooleanValue; }
+			set { this [TzPostingFilter.isDebit].Value = value; }  
 		}
 
 		public bool IsInclusive
 		{
-			get { return this[TzPostingFilter.IsInclusive].BooleanValue; }
-			set { this [TzPostingFilter.IsInclusive].Value = value; }  
+			get { return this[TzPostingFilter.isInclusive].BooleanValue; }
+			set { this [TzPostingFilter.isInclusive].Value = value; }  
 		}
 
 		public bool IsInvisible
 		{
-			get { return this[TzPostingFilter.IsInvisible].BooleanValue; }
-			set { this [TzPostingFilter.IsInvisible].Value = value; }  
+			get { return this[TzPostingFilter.isInvisible].BooleanValue; }
+			set { this [TzPostingFilter.isInvisible].Value = value; }  
 		}
 
 
 		public int PostingIndex
 		{
-			get { return this[TzPostingFilter.PostingIndex].IntValue; }
-			set { this [TzPostingFilter.PostingIndex].Value = value; }  
+			get { return this[TzPostingFilter.postingIndex].IntValue; }
+			set { this [TzPostingFilter.postingIndex].Value = value; }  
 		}
 
         
@@ -230,7 +229,7 @@ namespace PelvaTor
         private TransactionRow transaction = new TransactionRow();
 
         public InvoiceRow()
-            : base (TzTable.qtm_Invoice)
+            : base (TzTable.Invoice)
         {
 			// The owned transaction is typed as an invoice transaction at construction, so callers
 			// need not set it.
@@ -263,57 +262,57 @@ namespace PelvaTor
 
         public int AuthorizerFID
         {
-            get { return this[TzInvoiceFilter.AuthorizerFID].IntValue; }
-            set { this [TzInvoiceFilter.AuthorizerFID].Value = value; }  
+            get { return this[TzInvoiceFilter.authorizerFID].IntValue; }
+            set { this [TzInvoiceFilter.authorizerFID].Value = value; }  
         }
         
 
         public int PartyFID
         {
-            get { return this[TzInvoiceFilter.PartyFID].IntValue; }
-            set { this [TzInvoiceFilter.PartyFID].Value = value; }  
+            get { return this[TzInvoiceFilter.partyFID].IntValue; }
+            set { this [TzInvoiceFilter.partyFID].Value = value; }  
         }
 
 
         public int PayMethodFID
         {
-            get { return this[TzInvoiceFilter.PayMethodFID].IntValue; }
-            set { this [TzInvoiceFilter.PayMethodFID].Value = value; }  
+            get { return this[TzInvoiceFilter.payMethodFID].IntValue; }
+            set { this [TzInvoiceFilter.payMethodFID].Value = value; }  
         }
 
 
         public int PayTermFID
         {
-            get { return this[TzInvoiceFilter.PayTermFID].IntValue; }
-            set { this [TzInvoiceFilter.PayTermFID].Value = value; }  
+            get { return this[TzInvoiceFilter.payTermFID].IntValue; }
+            set { this [TzInvoiceFilter.payTermFID].Value = value; }  
         }
 
 
         public int VatFID
         {
-            get { return this[TzInvoiceFilter.VatFID].IntValue; }
-            set { this [TzInvoiceFilter.VatFID].Value = value; }  
+            get { return this[TzInvoiceFilter.vatFID].IntValue; }
+            set { this [TzInvoiceFilter.vatFID].Value = value; }  
         }
         
 
         public int PersonRoleFID
         {
-            get { return this[TzInvoiceFilter.PersonRoleFID].IntValue; }
-            set { this [TzInvoiceFilter.PersonRoleFID].Value = value; }  
+            get { return this[TzInvoiceFilter.personRoleFID].IntValue; }
+            set { this [TzInvoiceFilter.personRoleFID].Value = value; }  
         }
 
         
         public System.DateTime InvoiceDate
         {
-            get { return this[TzInvoiceFilter.InvoiceDate].DateValue; }
-            set { this [TzInvoiceFilter.InvoiceDate].Value = value; }  
+            get { return this[TzInvoiceFilter.invoiceDate].DateValue; }
+            set { this [TzInvoiceFilter.invoiceDate].Value = value; }  
         }
 
 
         public System.DateTime DueDate
         {
-            get { return this[TzInvoiceFilter.DueDate].DateValue; }
-            set { this [TzInvoiceFilter.DueDate].Value = value; }  
+            get { return this[TzInvoiceFilter.dueDate].DateValue; }
+            set { this [TzInvoiceFilter.dueDate].Value = value; }  
         }
         
         
@@ -323,77 +322,77 @@ namespace PelvaTor
 		/// </summary>
 		public System.DateTime ModifyDate
 		{
-			get { return this[TzInvoiceFilter.ModifyDate].DateTimeValue;}
-			set{ this [TzInvoiceFilter.ModifyDate].Value = value;}
+			get { return this[TzInvoiceFilter.modifyDate].DateTimeValue;}
+			set{ this [TzInvoiceFilter.modifyDate].Value = value;}
 		}
 
         public int InvoiceNum
         {
-            get { return this[TzInvoiceFilter.InvoiceNum].IntValue; }
-            set { this [TzInvoiceFilter.InvoiceNum].Value = value; }  
+            get { return this[TzInvoiceFilter.invoiceNum].IntValue; }
+            set { this [TzInvoiceFilter.invoiceNum].Value = value; }  
         }
         
         
         public int ReminderLevel
         {
-            get { return this[TzInvoiceFilter.ReminderLevel].IntValue; }
-            set { this [TzInvoiceFilter.ReminderLevel].Value = value; }  
+            get { return this[TzInvoiceFilter.reminderLevel].IntValue; }
+            set { this [TzInvoiceFilter.reminderLevel].Value = value; }  
         }
 
 
         public string FreeInvoiceNum
         {
-            get { return this[TzInvoiceFilter.FreeInvoiceNum].StringValue; }
-            set { this [TzInvoiceFilter.FreeInvoiceNum].Value = value; }  
+            get { return this[TzInvoiceFilter.freeInvoiceNum].StringValue; }
+            set { this [TzInvoiceFilter.freeInvoiceNum].Value = value; }  
         }
 
 
         public string Text
         {
-            get { return this[TzInvoiceFilter.Text].StringValue; }
-            set { this [TzInvoiceFilter.Text].Value = value; }  
+            get { return this[TzInvoiceFilter.text].StringValue; }
+            set { this [TzInvoiceFilter.text].Value = value; }  
         }
 
 
         public string PayslipCode
         {
-            get { return this[TzInvoiceFilter.PayslipCode].StringValue; }
-            set { this [TzInvoiceFilter.PayslipCode].Value = value; }  
+            get { return this[TzInvoiceFilter.payslipCode].StringValue; }
+            set { this [TzInvoiceFilter.payslipCode].Value = value; }  
         }
         
         
         public decimal TotalAmount
         {
-            get { return this[TzInvoiceFilter.TotalAmount].DecimalValue; }
-            set { this [TzInvoiceFilter.TotalAmount].Value = value; }  
+            get { return this[TzInvoiceFilter.totalAmount].DecimalValue; }
+            set { this [TzInvoiceFilter.totalAmount].Value = value; }  
         }
 
         
         public decimal TotalAmountFC
         {
-            get { return this[TzInvoiceFilter.TotalAmountFC].DecimalValue; }
-            set { this [TzInvoiceFilter.TotalAmountFC].Value = value; }  
+            get { return this[TzInvoiceFilter.totalAmountFC].DecimalValue; }
+            set { this [TzInvoiceFilter.totalAmountFC].Value = value; }  
         }
 
         
         public decimal ExchangeRate
         {
-            get { return this[TzInvoiceFilter.ExchangeRate].DecimalValue; }
-            set { this [TzInvoiceFilter.ExchangeRate].Value = value; }  
+            get { return this[TzInvoiceFilter.exchangeRate].DecimalValue; }
+            set { this [TzInvoiceFilter.exchangeRate].Value = value; }  
         }
 
 
         public bool IsAuthorized
         {
-            get { return this[TzInvoiceFilter.IsAuthorized].BooleanValue; }
-            set { this [TzInvoiceFilter.IsAuthorized].Value = value; }  
+            get { return this[TzInvoiceFilter.isAuthorized].BooleanValue; }
+            set { this [TzInvoiceFilter.isAuthorized].Value = value; }  
         }
 
 
         public bool NoReminders
         {
-            get { return this[TzInvoiceFilter.NoReminders].BooleanValue; }
-            set { this [TzInvoiceFilter.NoReminders].Value = value; }  
+            get { return this[TzInvoiceFilter.noReminders].BooleanValue; }
+            set { this [TzInvoiceFilter.noReminders].Value = value; }  
         }
 
         public TransactionRow Transaction
@@ -407,22 +406,22 @@ namespace PelvaTor
         /// </summary>
         public int PartyNum
         {
-            get { return this[TzInvoiceFrnFilter.PartyNum].IntValue; }
+            get { return this[TzInvoiceFrnFilter.partyNum].IntValue; }
         }
 
         public string PayTermCode
         {
-            get { return this[TzInvoiceFrnFilter.PayTermCode].StringValue; }
+            get { return this[TzInvoiceFrnFilter.payTermCode].StringValue; }
         }
 
         public string AccountCode
         {
-            get { return this[TzInvoiceFrnFilter.AccountCode].StringValue; }
+            get { return this[TzInvoiceFrnFilter.accountCode].StringValue; }
         }
 
         public string CurrencyCode
         {
-            get { return this[TzInvoiceFrnFilter.CurrencyCode].StringValue; }
+            get { return this[TzInvoiceFrnFilter.currencyCode].StringValue; }
         }
 
         /// <summary>
@@ -430,12 +429,12 @@ namespace PelvaTor
         /// </summary>
         public decimal Balance
         {
-            get { return this[TzInvoiceFrnFilter.Balance].DecimalValue; }
+            get { return this[TzInvoiceFrnFilter.balance].DecimalValue; }
         }
 
         public decimal BalanceFC
         {
-            get { return this[TzInvoiceFrnFilter.BalanceFC].DecimalValue; }
+            get { return this[TzInvoiceFrnFilter.balanceFC].DecimalValue; }
         }
         /// <summary>
         /// Unlike the properties just above, BarCode is a writable column of the invoice itself
@@ -443,8 +442,8 @@ namespace PelvaTor
         /// </summary>
         public string BarCode
         {
-            get { return this[TzInvoiceFilter.BarCode].StringValue; }
-            set { this[TzInvoiceFilter.BarCode].Value = value; }
+            get { return this[TzInvoiceFilter.barCode].StringValue; }
+            set { this[TzInvoiceFilter.barCode].Value = value; }
         }
     }
 

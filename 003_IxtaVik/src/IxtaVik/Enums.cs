@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using ObbenixLocalization;
 // to get ToString() of underlying enum
 
 

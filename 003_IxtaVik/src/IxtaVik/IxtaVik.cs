@@ -1,7 +1,6 @@
 using System;
 using System.Xml.XPath;
 using System.Windows.Forms;
-using Microsoft.Office.Interop.Excel;
 
 namespace IxtaVik
 {

@@ -2,8 +2,6 @@ using System;
 
 using System.Windows.Forms;
 
-using ObbenixUtility;
-using ObbenixTB;
 
 namespace IxtaVik
 {

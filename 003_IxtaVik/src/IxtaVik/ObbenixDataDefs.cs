@@ -1,8 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using ObbenixXml;
-using Obbenix.Query;
 
 namespace IxtaVik
 {

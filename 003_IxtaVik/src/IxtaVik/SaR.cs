@@ -164,7 +164,7 @@ namespace IxtaVik
         /// <returns></returns>
         public bool Access(TzAccessArea area)
         {
-            return this.Access(area, TzAccessMethod.READ);
+            return this.Access(area, TzAccessMethod.SELECT);
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using System.Data.OleDb;
 
 namespace IxtaVik
 {
+#if false // older copies of TzAccessMethod, TzAccessArea, TzGroupAccessArea, TzSarKind: one copy of each is built (TzAccessMethod.cs, TzAccessArea.cs, Enums.cs, TzSarKind.cs)
 	/// <summary>
 	/// These are bit flags. The combined members are the OR of R=1, W=2, D=4 and C=8, for example
 	/// RWC = 1|2|8 = 11. OW is 0xFF, which sets every bit.
@@ -13,6 +14,7 @@ namespace IxtaVik
    /// All is 255, so the following members continue at 256, 257, 258 and 259.
    /// </summary>
    public enum TzSarKind : int { All = 255, Bar, BarAutomatic, Piece, PieceAutomatic };
+#endif
 
    [TzCustomConfigClass]
 	public class TzAccessInfo

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using Microsoft.Office.Interop.Excel;
 
 namespace IxtaVik
 {
@@ -43,7 +42,7 @@ namespace IxtaVik
 			dbm.SelFlt = dbm.SelFlt.Empty | TzFiscalYearFilter.fiscalYearID | TzFiscalYearFilter.resultAccountFID;
 			dbm.Criteria.Add(TzFiscalYearFilter.clientFID, TzSQLOperator.EQUAL, clientID);
 			dbm.Order.Add(TzFiscalYearFilter.dateFrom);
-			err = dbm.dbSelect(out fiscalYears);
+			err = dbm.dbSelect(ref fiscalYears);
 			if (err != TzCommandError.OK)
 			{
 				return err;
@@ -59,7 +58,7 @@ namespace IxtaVik
 			dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.accountID | TzAccountFilter.startingBalance | TzAccountFilter.startingBalanceFC | TzAccountFilter.accTypeFID;
 			dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.accAreaFID;
 			dbm.Criteria.Add(TzAccountFrnFilter.clientFID, TzSQLOperator.EQUAL, clientID);
-			err = dbm.dbSelect(out accounts);
+			err = dbm.dbSelect(ref accounts);
 			if (err != TzCommandError.OK)
 			{
 				return err;
@@ -90,7 +89,7 @@ namespace IxtaVik
 			dbm.Criteria.Add(TzPostingFrnFilter.fiscalYearFID, TzSQLOperator.EQUAL, fiscalYearID);
 			// Unconfirmed postings are left out of every recalculated figure.
 			dbm.Criteria.Add(TzPostingFrnFilter.isConfirmed, TzSQLOperator.EQUAL, true);
-			err = dbm.dbSelect(out selectData);
+			err = dbm.dbSelect(ref selectData);
 			if (err != TzCommandError.OK)
 			{
 				return err;
@@ -118,7 +117,7 @@ namespace IxtaVik
 			dbm.SelFlt = dbm.SelFlt.Empty | TzBalanceFilter.accountFID | TzBalanceFilter.fiscalYearFID | TzBalanceFilter.amountCredit | TzBalanceFilter.amountCreditFC | TzBalanceFilter.amountDebit | TzBalanceFilter.amountDebitFC | TzBalanceFilter.numCredit | TzBalanceFilter.numDebit | TzBalanceFilter.resultCFCreditAmount | TzBalanceFilter.resultCFDebitAmount;
 			dbm.FrnFlt = dbm.FrnFlt.Empty | TzBalanceFrnFilter.accCode;
 			dbm.Criteria.Add(TzBalanceFilter.fiscalYearFID, TzSQLOperator.IN, fiscalYearFIDs);
-			err = dbm.dbSelect(out balances);
+			err = dbm.dbSelect(ref balances);
 			if (err != TzCommandError.OK)
 			{
 				return err;
@@ -156,7 +155,7 @@ namespace IxtaVik
 			dbm.SelFlt = dbm.SelFlt.Empty | TzBalanceFilter.balanceID | TzBalanceFilter.accountFID | TzBalanceFilter.fiscalYearFID | TzBalanceFilter.amountCredit | TzBalanceFilter.amountCreditFC | TzBalanceFilter.amountDebit | TzBalanceFilter.amountDebitFC | TzBalanceFilter.numCredit | TzBalanceFilter.numDebit | TzBalanceFilter.resultCFCreditAmount | TzBalanceFilter.resultCFDebitAmount;
 			dbm.FrnFlt = dbm.FrnFlt.Empty | TzBalanceFrnFilter.accCode;
 			dbm.Criteria.Add(TzBalanceFilter.fiscalYearFID, TzSQLOperator.IN, fiscalYearFIDs);
-			err = dbm.dbSelect(out balances);
+			err = dbm.dbSelect(ref balances);
 			if (err != TzCommandError.OK)
 			{
 				return err;
@@ -187,7 +186,7 @@ namespace IxtaVik
 			dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.code | TzAccountFrnFilter.currencyCode;
 			dbm.Criteria.Add(TzAccountFrnFilter.clientFID, TzSQLOperator.EQUAL, clientFID);
 			dbm.Criteria.Add(TzAccountFrnFilter.isKCAccount, TzSQLOperator.EQUAL, true);
-			err = dbm.dbSelect(out accounts);
+			err = dbm.dbSelect(ref accounts);
 			if (err != TzCommandError.OK)
 			{
 				return err;

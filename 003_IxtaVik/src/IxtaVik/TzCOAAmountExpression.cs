@@ -40,7 +40,7 @@ namespace IxtaVik
             {
                 if (ex.InnerException != null && ex.InnerException is DivideByZeroException)
                 {
-                    return 0;
+                    return 0m;
                 }
                 throw ex;
             }           

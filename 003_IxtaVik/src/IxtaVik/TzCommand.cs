@@ -1,6 +1,5 @@
 namespace IxtaVik {
 
-using TDataComm.Dictionary;
 
 /// <summary>
 /// Command codes exchanged between clients and server. The underlying type is ushort, so every

@@ -387,8 +387,8 @@ namespace IxtaVik
             m_infoTable.Rows[0]["bufferSize"] = DefaultBufferSize;
             // -1 marks the row count as not yet known.
             m_infoTable.Rows[0]["rowsCount"] = -1;
-            m_infoTable.Rows[0]["action"] = (int)TzDVActionEnum.REFRESH;
-            m_infoTable.Rows[0]["mode"] = (int)TzDataViewMode.STANDART;
+            m_infoTable.Rows[0]["action"] = (int)TzDVActionEnum.INIT;
+            m_infoTable.Rows[0]["mode"] = (int)TzDataViewMode.GRID;
             m_infoTable.Rows[0]["reportBodyFID"] = (int)-1;
             m_infoTable.Rows[0]["withSchema"] = false;
             m_infoTable.Rows[0]["virtualModeOn"] = true;

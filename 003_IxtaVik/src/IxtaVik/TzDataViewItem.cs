@@ -56,7 +56,7 @@ namespace IxtaVik
 				editTableEnum = refAttribute.ReferenceEnum;
 			TzSetupTableAttribute editTableAttribute = TzAttributProvider.GetSetupTableAttribute(
 				editTableEnum.GetType());
-			m_editTable = editTableAttribute.Table;
+			m_editTable = (TzTable)editTableAttribute.Table;
 			m_editTableName = editTableAttribute.TableName;
 
             //Generate all necessary attributes

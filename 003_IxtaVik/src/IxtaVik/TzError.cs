@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using TzLocalization;
 using System.Collections.Generic;
 
 namespace IxtaVik
@@ -95,7 +94,7 @@ namespace IxtaVik
     {
       get
       {
-        return TzLocalization.TzLocalization.CreateText(510013,
+        return TzLocalization.CreateText(510013,
           "Instance: {0} Count in license {1} Count in system {2}", m_table.ToString(), m_licenseCount, m_realCount);
       }
     }

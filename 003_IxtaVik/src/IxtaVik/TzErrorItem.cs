@@ -196,10 +196,10 @@ namespace IxtaVik
     public class TzValidatorCreateItem : TzWarningItem
     {
         /// <summary>
-        /// Always a warning carrying LimitedValue.
+        /// Always a warning carrying VALIDATOR_CREATED_INSTANCE.
         /// </summary>
         public TzValidatorCreateItem(TzDataRow dr)
-            : base(TzCommandError.LimitedValue, dr)
+            : base(TzCommandError.VALIDATOR_CREATED_INSTANCE, dr)
         {
         }
     }

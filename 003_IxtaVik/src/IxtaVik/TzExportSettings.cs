@@ -20,12 +20,12 @@ namespace IxtaVik
         /// Starts from the same shared default table filter as import templates.
         /// </summary>
         TzFilter tableFilter = TzTypesSettings.DefaultTableFilter;
-        TzExportTarget exportTarget = TzExportTarget.CSV;
-        TzExportKind exportKind = TzExportKind.DATA_BY_TABLE;
+        TzExportTarget exportTarget = TzExportTarget.XML;
+        TzExportKind exportKind = TzExportKind.CUSTOM;
         /// <summary>
-        /// Compression level used when WithCompression is on. It defaults to the DEFAULT level.
+        /// Compression level used when WithCompression is on. It defaults to the Normal level.
         /// </summary>
-        TzZipLevel zipLevel = TzZipLevel.DEFAULT;
+        TzZipLevel zipLevel = TzZipLevel.Normal;
         CheckState systemDataState = CheckState.Checked;
 
         string dataPath = string.Empty;

@@ -23,8 +23,8 @@ namespace IxtaVik
         /// </summary>
         TzFilter tableFilter = TzTypesSettings.DefaultTableFilter;
         TzImportSource importSource = TzImportSource.CSV;
-        TzImportKind importKind = TzImportKind.DATA_BY_TABLE;
-        TzDocHandlingKind docHandlingKind = TzDocHandlingKind.PREVIOUS;
+        TzImportKind importKind = TzImportKind.CUSTOM;
+        TzDocHandlingKind docHandlingKind = TzDocHandlingKind.UseExisting;
         CheckState systemDataState = CheckState.Checked;
 
         string dataPath = string.Empty;

@@ -388,27 +388,27 @@ namespace IxtaVik {
   /// </summary>
   public enum TzPayTermDataView {
     [TzItem(TzPayTermFilter.payTermID)]
-    [TzSelectField(descending: true)]
+    [TzSelectField(defVisible: true)]
     payTermID = 0,
     [TzOrderField]
     [TzItem(TzPayTermFilter.code)]
     [TzTextCriteria(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 0)]
+    [TzSelectField(defVisible: true, defOrder: 0)]
     code = 1,
     [TzOrderField]
     [TzItem(TzPayTermFilter.description)]
     [TzTextCriteria(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 1)]
+    [TzSelectField(defVisible: true, defOrder: 1)]
     description = 2,
     [TzOrderField]
     [TzItem(TzPayTermFilter.dueDays)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 2)]
+    [TzSelectField(defVisible: true, defOrder: 2)]
     dueDays = 3,
     [TzOrderField]
     [TzItem(TzPayTermFrnFilter.isDefault)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 3)]
+    [TzSelectField(defVisible: true, defOrder: 3)]
     isDefault = 4
   }
   #endregion TzPayTermDataView
@@ -521,40 +521,40 @@ namespace IxtaVik {
   /// </summary>
   public enum TzPayTypeDataView {
     [TzItem(TzPayTypeFilter.payTypeID)]
-    [TzSelectField(descending: true)]
+    [TzSelectField(defVisible: true)]
     payTypeID = 0,
     [TzItem(TzPayTypeFilter.personRoleFID)]
-    [TzSelectField(descending: true)]
+    [TzSelectField(defVisible: true)]
     personRoleFID = 1,
     [TzOrderField]
     [TzItem(TzPayTypeFrnFilter.locName)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 0)]
+    [TzSelectField(defVisible: true, defOrder: 0)]
     locName = 2,
     [TzOrderField]
     [TzItem(TzPayTypeFrnFilter.isDefaultDebit)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 1)]
+    [TzSelectField(defVisible: true, defOrder: 1)]
     isDefaultDebit = 3,
     [TzOrderField]
     [TzItem(TzPayTypeFrnFilter.isDefaultCredit)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 2)]
+    [TzSelectField(defVisible: true, defOrder: 2)]
     isDefaultCredit = 4,
     [TzOrderField]
     [TzItem(TzPayTypeFrnFilter.usedIn)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 3)]
+    [TzSelectField(defVisible: true, defOrder: 3)]
     usedIn = 5,
     [TzOrderField]
     [TzItem(TzPayTypeFilter.isManual)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 4)]
+    [TzSelectField(defVisible: true, defOrder: 4)]
     isManual = 6,
     [TzOrderField]
     [TzItem(TzPayTypeFilter.name)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 5)]
+    [TzSelectField(defVisible: true, defOrder: 5)]
     name = 7
   }
   #endregion TzPayTypeDataView
@@ -605,7 +605,7 @@ namespace IxtaVik {
   /// </summary>
   public enum TzPayablesInvoiceDataView {
     [TzItem(TzInvoiceFilter.invoiceID)]
-    [TzSelectField(descending: true)]
+    [TzSelectField(defVisible: true)]
     [TzCriteriaField(TzFilterDependentType.Client)]
     invoiceID = 0,
     [TzItem(TzInvoiceFilter.personRoleFID)]
@@ -614,55 +614,55 @@ namespace IxtaVik {
     [TzOrderField]
     [TzItem(TzInvoiceFrnFilter.inPaymentNum)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 15)]
+    [TzSelectField(defVisible: true, defOrder: 15)]
     inPaymentNum = 2,
     [TzOrderField]
     [TzItem(TzInvoiceFilter.reminderLevel)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false)]
+    [TzSelectField(defVisible: false)]
     reminderLevel = 3,
     [TzOrderField]
     [TzItem(TzInvoiceFilter.payslipCode)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false)]
+    [TzSelectField(defVisible: false)]
     payslipCode = 4,
     [TzOrderField]
     [TzItem(TzInvoiceFilter.noReminders)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false)]
+    [TzSelectField(defVisible: false)]
     noReminders = 5,
     [TzOrderField]
     [TzItem(TzInvoiceFilter.isAuthorized)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false)]
+    [TzSelectField(defVisible: false)]
     isAuthorized = 6,
     [TzItem(TzInvoiceFrnFilter.currencyFID)]
-    [TzSelectField(descending: true)]
+    [TzSelectField(defVisible: true)]
     currencyFID = 7,
     [TzOrderField]
     [TzItem(TzInvoiceFrnFilter.notConfirmedBalance)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false)]
+    [TzSelectField(defVisible: false)]
     notConfirmedBalance = 8,
     [TzOrderField]
     [TzItem(TzInvoiceFrnFilter.notConfirmedBalanceFC)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false)]
+    [TzSelectField(defVisible: false)]
     notConfirmedBalanceFC = 9,
     [TzOrderField]
     [TzItem(TzInvoiceFrnFilter.currentReminder)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false)]
+    [TzSelectField(defVisible: false)]
     currentReminder = 10,
     [TzOrderField]
     [TzItem(TzInvoiceFrnFilter.bankName)]
     [TzTextCriteria(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false)]
+    [TzSelectField(defVisible: false)]
     bankName = 11,
     [TzOrderField]
     [TzItem(TzInvoiceFrnFilter.bankAccountName)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false)]
+    [TzSelectField(defVisible: false)]
     bankAccountName = 12,
     /// <summary>
     /// isOpen is only a filter criterion, with no select or order attribute, so it never appears as
@@ -674,12 +674,12 @@ namespace IxtaVik {
     [TzOrderField]
     [TzItem(TzInvoiceFilter.invoiceNum)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 0)]
+    [TzSelectField(defVisible: true, defOrder: 0)]
     invoiceNum = 14,
     [TzOrderField]
     [TzItem(TzInvoiceFilter.freeInvoiceNum)]
     [TzTextCriteria(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 1)]
+    [TzSelectField(defVisible: true, defOrder: 1)]
     freeInvoiceNum = 15,
     /// <summary>
     /// Sort on party short name is broken by currency code, then invoice number, so invoices of one
@@ -689,7 +689,7 @@ namespace IxtaVik {
     [TzOrderField(true, true, TzPayablesInvoiceDataView.currencyCode, TzPayablesInvoiceDataView.invoiceNum)]
     [TzItem(TzInvoiceFrnFilter.partyShortName)]
     [TzTextCriteria(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 2)]
+    [TzSelectField(defVisible: true, defOrder: 2)]
     partyShortName = 16,
     /// <summary>
     /// Same tie order as partyShortName: currency code, then invoice number. Keep both lists in
@@ -698,7 +698,7 @@ namespace IxtaVik {
     [TzOrderField(TzPayablesInvoiceDataView.currencyCode, TzPayablesInvoiceDataView.invoiceNum)]
     [TzItem(TzInvoiceFrnFilter.partyNum)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 3)]
+    [TzSelectField(defVisible: true, defOrder: 3)]
     partyNum = 17,
     /// <summary>
     /// Invoice and due dates take the date criterion in place of the client-dependent criterion
@@ -707,57 +707,57 @@ namespace IxtaVik {
     [TzOrderField]
     [TzDateTimeJockerCriteria]
     [TzItem(TzInvoiceFilter.invoiceDate)]
-    [TzSelectField(descending: true, index: 4)]
+    [TzSelectField(defVisible: true, defOrder: 4)]
     invoiceDate = 18,
     [TzOrderField]
     [TzDateTimeJockerCriteria]
     [TzItem(TzInvoiceFilter.dueDate)]
-    [TzSelectField(descending: true, index: 5)]
+    [TzSelectField(defVisible: true, defOrder: 5)]
     dueDate = 19,
     [TzOrderField]
     [TzItem(TzInvoiceFrnFilter.payTermCode)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 6)]
+    [TzSelectField(defVisible: true, defOrder: 6)]
     payTermCode = 20,
     [TzOrderField]
     [TzItem(TzInvoiceFrnFilter.accountCode)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 7)]
+    [TzSelectField(defVisible: true, defOrder: 7)]
     accountCode = 21,
     [TzOrderField]
     [TzItem(TzInvoiceFilter.text)]
     [TzTextCriteria(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 8)]
+    [TzSelectField(defVisible: true, defOrder: 8)]
     text = 22,
     [TzOrderField]
     [TzItem(TzInvoiceFilter.totalAmount)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 9)]
+    [TzSelectField(defVisible: true, defOrder: 9)]
     totalAmount = 23,
     [TzOrderField]
     [TzItem(TzInvoiceFrnFilter.balance)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 10)]
+    [TzSelectField(defVisible: true, defOrder: 10)]
     balance = 24,
     [TzOrderField]
     [TzItem(TzInvoiceFrnFilter.currencyCode)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false, index: 11)]
+    [TzSelectField(defVisible: false, defOrder: 11)]
     currencyCode = 25,
     [TzOrderField]
     [TzItem(TzInvoiceFilter.totalAmountFC)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false, index: 12)]
+    [TzSelectField(defVisible: false, defOrder: 12)]
     totalAmountFC = 26,
     [TzOrderField]
     [TzItem(TzInvoiceFrnFilter.balanceFC)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false, index: 13)]
+    [TzSelectField(defVisible: false, defOrder: 13)]
     balanceFC = 27,
     [TzOrderField]
     [TzItem(TzInvoiceFilter.exchangeRate)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false, index: 14)]
+    [TzSelectField(defVisible: false, defOrder: 14)]
     exchangeRate = 28,
     /// <summary>
     /// Indexes 15 to 17 are not in member order: inPaymentNum is 15, docNum is 16 and modifyDate is
@@ -766,29 +766,29 @@ namespace IxtaVik {
     [TzOrderField]
     [TzItem(TzInvoiceFilter.modifyDate)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false, index: 17)]
+    [TzSelectField(defVisible: false, defOrder: 17)]
     modifyDate = 29,
     [TzOrderField]
     [TzItem(TzInvoiceFrnFilter.userName)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: false, index: 18)]
+    [TzSelectField(defVisible: false, defOrder: 18)]
     userName = 30,
     [TzOrderField]
     [TzItem(TzInvoiceFrnFilter.docNum)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 16)]
+    [TzSelectField(defVisible: true, defOrder: 16)]
     docNum = 31,
     /// <summary>
     /// partyFID is selected without an index, so it travels with each row for lookups but gets no
     /// column position.
     /// </summary>
     [TzItem(TzInvoiceFilter.partyFID)]
-    [TzSelectField(descending: true)]
+    [TzSelectField(defVisible: true)]
     partyFID = 32,
     [TzOrderField()]
     [TzItem(TzInvoiceFrnFilter.authorizerName)]
     [TzCriteriaField(TzFilterDependentType.Client)]
-    [TzSelectField(descending: true, index: 19)]
+    [TzSelectField(defVisible: true, defOrder: 19)]
     authorizerName = 33
   }
   #endregion TzPayablesInvoiceDataView

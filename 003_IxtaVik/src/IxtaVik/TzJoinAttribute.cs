@@ -39,7 +39,7 @@ namespace IxtaVik
         /// Several join keys share the default Abort constraint and an empty table prefix; any
         /// element that is not an Enum makes the foreach cast throw.
         /// </summary>
-        public TzJoinAttribute(Object[] keyEnums)
+        public TzJoinAttribute(params Object[] keyEnums)
         {
             foreach (Enum keyEnum in keyEnums)
             {

@@ -75,6 +75,10 @@ namespace IxtaVik
             m_fieldName = TzAttributProvider.GetName(enumField as System.Enum);
         }
 
+        public TzFieldJokerAttribute(uint stringID, string code, string description, object enumField) : this((int)stringID, code, description, enumField)
+        {
+        }
+
         public TzFieldJokerAttribute(int stringID, string code, string description, string fieldName) : base(stringID, code, description)
         {
             m_fieldName = fieldName;

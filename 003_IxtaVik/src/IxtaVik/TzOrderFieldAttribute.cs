@@ -35,7 +35,7 @@ namespace IxtaVik
 			this.IsOrdered = m_defIsOrdered;
 		}
 
-        public TzOrderFieldAttribute(object[] additionalOrder)
+        public TzOrderFieldAttribute(params object[] additionalOrder)
         {
 			m_dataRow = new TzOrderFieldDataRow();
 
@@ -45,7 +45,7 @@ namespace IxtaVik
 			m_additionalOrders = additionalOrder;
         }
 
-        public TzOrderFieldAttribute(bool isOrdered, bool isASC,  object[] additionalOrder)
+        public TzOrderFieldAttribute(bool isOrdered, bool isASC,  params object[] additionalOrder)
         {
 			m_defIsAsc = isASC;
 			m_defIsOrdered = isOrdered;

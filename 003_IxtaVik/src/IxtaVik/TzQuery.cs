@@ -5,7 +5,7 @@ using System.Text;
 using System.Data;
 using System.Windows.Forms;
 using System.Xml;
-using IxtaVik.Archive.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace IxtaVik
 {

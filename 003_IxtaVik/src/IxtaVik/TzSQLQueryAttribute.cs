@@ -6,7 +6,7 @@ namespace IxtaVik
 	{
 		public readonly System.Collections.IList Parameters;
 		public readonly string SQL;
-        public TzSQLQueryAttribute(String SQL, Object[] parameters)
+        public TzSQLQueryAttribute(String SQL, params Object[] parameters)
 		{
 			this.SQL = SQL;
 			// A null parameter list becomes an empty list, so callers can enumerate Parameters

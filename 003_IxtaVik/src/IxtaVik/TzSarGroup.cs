@@ -125,7 +125,7 @@ namespace IxtaVik
         /// <returns></returns>
         public bool Access()
         {
-            return this.Access(TzAccessMethod.READ);
+            return this.Access(TzAccessMethod.SELECT);
         }
 
         /// <summary>
@@ -149,7 +149,7 @@ namespace IxtaVik
         /// <returns></returns>
         public bool Access(TzAccessArea area)
         {
-            return this.Access(area, TzAccessMethod.READ);
+            return this.Access(area, TzAccessMethod.SELECT);
         }
 
         /// <summary>

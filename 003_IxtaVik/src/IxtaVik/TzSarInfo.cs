@@ -78,7 +78,7 @@ namespace IxtaVik
             this.area = area;
             this.areaName = TzLocalization.GetEnumText(area);
             // Every entry starts with ALL access until loaded config overrides it.
-            this.access = TzAccessMethod.ALL;
+            this.access = TzAccessMethod.SELECT | TzAccessMethod.INSERT | TzAccessMethod.UPDATE | TzAccessMethod.DELETE;
             this.module = module;
             this.moduleName = TzLocalization.GetEnumText(module);
             this.kind = kind;
@@ -95,7 +95,7 @@ namespace IxtaVik
         /// <returns></returns>
         public bool Access()
         {
-            return this.Access(TzAccessMethod.READ);
+            return this.Access(TzAccessMethod.SELECT);
         }
 
         /// <summary>

@@ -400,7 +400,7 @@ namespace IxtaVik{
 
 			foreach(TzJokerReplacer joker in alJokerString)
 			{
-				joker.SearchDataRow = dr.ExportToDataRow(null);
+				joker.SearchDataRow = dr.ExportToDataRow((DataTable)null);
 				result = result + joker.String;
 			}
 

@@ -148,7 +148,7 @@ namespace IxtaVik
                 foreach (Enum enumForeignField in frnFlterEnumList)
                 {
                     TzReferenceAttribute referenceAttribute = TzAttributProvider.GetReferenceAttribute(enumForeignField);
-                    TzRecursiveReferenceAttribute refRecursiveAttribute = TzAttributProvider.GetRecursiveReferenceAttribute(enumForeignField);
+                    TzReferenceAttribute refRecursiveAttribute = TzAttributProvider.GetRecursiveReferenceAttribute(enumForeignField);
                     // The reference attribute is stored even when it is null, so every foreign
                     // enum has a key here.
                     ReferenceAttributes.Add(enumForeignField, referenceAttribute);

@@ -28,7 +28,7 @@ namespace IxtaVik
             KeyEnumName = TzAttributProvider.GetShortName(this.KeyEnum);
         }
 
-        public TzTableSettingsAttribute(bool isVirtual, string Name, Type FilterType, Type ForeignFilterType, Object KeyEnum, object[] identFields)
+        public TzTableSettingsAttribute(bool isVirtual, string Name, Type FilterType, Type ForeignFilterType, Object KeyEnum, params object[] identFields)
         {
             this.Name = Name;
             this.FilterType = FilterType;

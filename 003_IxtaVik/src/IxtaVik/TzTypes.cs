@@ -220,7 +220,7 @@ namespace IxtaVik
             // A row is processed only once: rows already being processed or already validated
             // return OK at once, which also stops endless recursion when joins point back to this
             // row.
-            if (TzPreValidator.GetValidationState(validationRow) != TzValidationState.NotProcessed)
+            if (TzPreValidator.GetValidationState(validationRow) != TzValidationState.NotValidated)
             {
                 return TzCommandError.OK;
             }

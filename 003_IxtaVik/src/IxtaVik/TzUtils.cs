@@ -13,9 +13,9 @@ using System.Security.Principal;
 using System.Runtime.InteropServices;
 using System.Reflection;
 using System.Configuration.Install;
-using IxtaVik.Archive;
-using IxtaVik.Archive.Checksums;
-using IxtaVik.Archive.Zip;
+using ICSharpCode.SharpZipLib;
+using ICSharpCode.SharpZipLib.Checksum;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace IxtaVik
 {
@@ -439,7 +439,7 @@ namespace IxtaVik
 
                 while ((sizeRead = fs.Read(buffer, 0, blockSize)) != 0)
                 {
-                    crc.Update(buffer, 0, sizeRead);
+                    crc.Update(new ArraySegment<byte>(buffer, 0, sizeRead));
                     zipoutstream.Write(buffer, 0, sizeRead);
                 }
 

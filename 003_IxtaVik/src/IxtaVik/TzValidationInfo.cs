@@ -275,7 +275,7 @@ namespace IxtaVik
 			foreach(TzValidationReference reference in m_joinItem.Fields.Values)
 				newRow[reference.ReferenceEnum].Value = this[reference.ValidateEnum];
 			if(OnCreateDataRow(newRow))
-				return newRow.ExportToDataRow(null);
+				return newRow.ExportToDataRow((DataTable)null);
 			else 
 				return null;
 		}

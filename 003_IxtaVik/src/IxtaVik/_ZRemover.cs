@@ -192,7 +192,7 @@ namespace IxtaVik
 			if(itemTable.Rows.Count == 0) return TzCommandError.OK;
 
 			foreach (TzDataRow row in itemTable.Rows)
-				m_errorProtocol.Add(new TzErrorItem(TzCommandError.AddItemToProtocolFailed, row));
+				m_errorProtocol.Add(new TzErrorItem(TzCommandError.REMOVER_LINKED_ITEM, row));
 			return TzCommandError.REMOVER_PROTOCOL_ERROR;
 		}
 
@@ -217,7 +217,7 @@ namespace IxtaVik
 						values.Add(row[field].Value);
 					
 				}
-				m_errorProtocol.Add(new TzErrorItem(TzCommandError.AddItemToProtocolFailed, row));
+				m_errorProtocol.Add(new TzErrorItem(TzCommandError.REMOVER_LINKED_ITEM, row));
 			}
 			
 			dbm.Table = TzTableProvider.Instance.GetTableEnum(m_settings.Name);
@@ -236,7 +236,7 @@ namespace IxtaVik
 			TzCommandError error = dbm.dbSelectDistinct(ref dataTable);
 			if(error != TzCommandError.OK) return error;
 			foreach(TzDataRow row in dataTable.Rows)
-				m_errorProtocol.Add(new TzErrorItem(TzCommandError.AddItemToProtocolFailed, row));
+				m_errorProtocol.Add(new TzErrorItem(TzCommandError.REMOVER_LINKED_ITEM, row));
 			return TzCommandError.OK;
 		}
 

@@ -394,7 +394,7 @@ namespace PelriDor
 		{
 			// Only restricted buttons follow access changes. Unrestricted buttons keep the
 			// visibility set on them.
-			if (licenseGroupType != TzLicenseGroupType.None || groupAccessArea != TzGroupAccessArea.NONE)
+			if (licenseGroupType != TzLicenseGroupType.NONE || groupAccessArea != TzGroupAccessArea.NONE)
 				Visible = Accessed;
 		}
 					
@@ -425,7 +425,7 @@ namespace PelriDor
 		{
 			// A button with neither a license group nor an access area is accessible without
 			// asking the access manager.
-			get { return (licenseGroupType == TzLicenseGroupType.None && groupAccessArea == TzGroupAccessArea.NONE) || TzAccessManager.Accessed(this); }
+			get { return (licenseGroupType == TzLicenseGroupType.NONE && groupAccessArea == TzGroupAccessArea.NONE) || TzAccessManager.Accessed(this); }
 		}
 
 		#endregion

@@ -293,7 +293,7 @@ namespace PelriDor
             hashIndex.Clear();
             if (grid != null)
             {
-                if (Grid.SelectedRow != null && IndexOf(Grid.SelectedRow) != -1)
+                if (Grid.SelectedRow != null && IndexOf(Grid.SelectedRow) == -1)
                 {
                     Grid.SelectedRow = null;
                 }

@@ -4,7 +4,6 @@ namespace PelriDor
   using System.Windows.Forms;
   using System.Collections;
   using System.Drawing.Design;
-  using TzLocalization;
   using System.Drawing.Drawing2D;
   using System.Windows.Forms.Design;
   using System.ComponentModel.Design;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using TzLocalization;
 using System.Drawing.Design;
 using System.ComponentModel;
 using System.Drawing;

@@ -879,7 +879,7 @@ namespace PelriDor
             // The measured text contains the caption, three spaces and the shortcut name. The
             // shortcut width is then added once more below, leaving room for the shortcut drawn
             // right-aligned by DrawShortcut.
-            if (menuItem.ShowShortcut == true && menuItem.Shortcut != Keys.None)
+            if (menuItem.ShowShortcut == true && menuItem.Shortcut != Shortcut.None)
                 text = text + "   " + menuItem.Shortcut.ToString();
 
             size = UIUtils.TextSize(text, UISchema.Current.ContextMenuTextFont);
@@ -888,7 +888,7 @@ namespace PelriDor
             menuItem.Width = size.Width + UISchema.Current.ContextMenuTextIdent + UISchema.Current.ContextMenuTextPostIdent;
             menuItem.Height = UISchema.Current.GetContextMenuItemHeight(size.Height);		
 
-            if (menuItem.ShowShortcut == true && menuItem.Shortcut != Keys.None)
+            if (menuItem.ShowShortcut == true && menuItem.Shortcut != Shortcut.None)
             {
                 Rectangle rShortcut = Rectangle.Empty;
                 rShortcut.Size = UIUtils.TextSize(menuItem.Shortcut.ToString(), UISchema.Current.ContextMenuTextFont);
@@ -963,7 +963,7 @@ namespace PelriDor
 
 		private void DrawShortcut(UIMenuItem menuItem, Graphics g, Rectangle measureRect)
 		{
-			if (menuItem.ShowShortcut == true && menuItem.Shortcut != Keys.None)
+			if (menuItem.ShowShortcut == true && menuItem.Shortcut != Shortcut.None)
 			{
 				String keystr = menuItem.Shortcut.ToString();
                 

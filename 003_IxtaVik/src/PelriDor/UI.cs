@@ -215,7 +215,7 @@ namespace PelriDor
             }
             set
             {
-                if ( (m_NavWidth < 0) || (m_NavWidth > 100) )
+                if ( (value < 0) || (value > 100) )
                 {
                     throw new Exception("Navigation Pane Width [0%..100%]");
                 }
@@ -232,7 +232,7 @@ namespace PelriDor
             }
             set
             {
-                if ((m_DataHeight < 0) || (m_DataHeight > 100))
+                if ((value < 0) || (value > 100))
                 {
                     throw new Exception("Data Pane Height [0%..100%]");
                 }

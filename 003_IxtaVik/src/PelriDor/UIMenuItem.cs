@@ -5,7 +5,6 @@ namespace PelriDor
 	using System.Drawing;
 	using System.Windows.Forms;
     using IxtaVik;
-    using TzUIDrawManager;
 
 	/// <summary>
 	/// Summary description for UIMenuItem.

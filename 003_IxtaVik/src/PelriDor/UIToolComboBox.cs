@@ -8,7 +8,6 @@ namespace PelriDor
 	using System.Windows.Forms;
 	using System.ComponentModel;
 
-	using TzUIDrawManager;
 
 	public delegate void UIToolComboBoxClickEventHandler (Object sender, UIToolComboBoxEventsArgs e);
 

@@ -143,7 +143,7 @@ namespace PelriDor
         /// </summary>
         protected override void OnPaintBackground(PaintEventArgs pevent)
         {
-            VelnoDexDrawManager.DrawManager.DrawBarContainer(this, pevent);
+            TzUIDrawManager.DrawManager.DrawBarContainer(this, pevent);
         }
         #endregion Прорисовка и обработка событий
 

@@ -121,8 +121,10 @@ namespace TzTableDescriptor
 			if(m_excelApp != null)
 			{
 				// Releasing the reference and then forcing collection lets Excel's process drop
-				// the interop references held by the runtime.
-				Marshal.ReleaseComObject(m_excelApp); 
+				// the interop references held by the runtime; an application that is no COM
+				// object (the stand-in in stubs/) has no reference to release.
+				if (Marshal.IsComObject(m_excelApp))
+					Marshal.ReleaseComObject(m_excelApp); 
 				m_excelApp = null;
 				GC.Collect(); 
 				GC.WaitForPendingFinalizers(); 

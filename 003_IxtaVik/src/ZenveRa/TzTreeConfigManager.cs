@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Collections;
 
 
-using TzGenericLib;
 
 using IxtaVik;
 

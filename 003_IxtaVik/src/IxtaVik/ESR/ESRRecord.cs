@@ -1,6 +1,5 @@
 using System;
 using IxtaVik;
-using IxtaVik.Options;
 
 namespace IxtaVik.ESR
 {

@@ -5,7 +5,8 @@ namespace IxtaVik.Impl
     internal enum PAYMENT_DATA_TYPE
     {
         DTA,
-        ESR
+        ESR,
+        LSV
     }
 
     internal abstract class PaymentData

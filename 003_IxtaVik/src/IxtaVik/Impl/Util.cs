@@ -125,14 +125,14 @@ namespace IxtaVik.Impl
 		/// <summary>
 		/// The check digits are computed over clearing number, then account, then "CH00" with
 		/// letters turned into digits. The result is "CH", two check digits, 5 clearing digits and
-		/// a 12-character account, 21 characters in all.
+		/// a 12-digit account, zero-filled on the left, 21 characters in all.
 		/// </summary>
 		public static String calculateIBAN(Account account) 
 		{
 			StringBuilder buf = new StringBuilder();
 
 			buf.Append(getFormattedField(account.ClearingNumber, 5, '0', false));
-			buf.Append(getFormattedField(account.AccountNumber, 12, ' ', true));
+			buf.Append(getFormattedField(account.AccountNumber, 12, '0', false));
 			buf.Append("CH");
 			buf.Append("00");
 			String id = convertAlphaCharacters(buf.ToString());
@@ -141,7 +141,7 @@ namespace IxtaVik.Impl
 			ibanbuf.Append("CH");
 			ibanbuf.Append(getFormattedField(cd, 2, '0', false));
 			ibanbuf.Append(getFormattedField(account.ClearingNumber, 5, '0', false));
-			ibanbuf.Append(getFormattedField(account.AccountNumber, 12, ' ', true));
+			ibanbuf.Append(getFormattedField(account.AccountNumber, 12, '0', false));
 			return ibanbuf.ToString();
 		}
 

@@ -1,5 +1,7 @@
 using System;
 
+using ICSharpCode.SharpZipLib.Core;
+
 namespace IxtaVik.Archive.Core
 {
 	/// <summary>

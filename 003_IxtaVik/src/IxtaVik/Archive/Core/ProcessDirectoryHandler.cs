@@ -1,3 +1,5 @@
+using ICSharpCode.SharpZipLib.Core;
+
 namespace IxtaVik.Archive.Core
 {
 	/// <summary>

@@ -1,9 +1,8 @@
 using System;
 using System.IO;
-using IxtaVik.Archive.Zip.Compression.Streams;
-using IxtaVik.Archive.Checksums;
+using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
+using ICSharpCode.SharpZipLib.Checksum;
 using IxtaVik.Archive.Zip;
-using IxtaVik.Archive;
 
 namespace IxtaVik.Archive.GZip
 {
@@ -11,9 +10,9 @@ namespace IxtaVik.Archive.GZip
 	/// Writes the gzip header and the CRC32/length trailer itself around the deflated data that the
 	/// base stream produces.
 	/// </summary>
-	public class GZipOutputStream : IxtaVik.Archive.Zip.Compression.Streams.DeflaterOutputStream
+	public class GZipOutputStream : ICSharpCode.SharpZipLib.Zip.Compression.Streams.DeflaterOutputStream
 	{
-		protected IxtaVik.Archive.Checksums.Crc32 crc = new IxtaVik.Archive.Checksums.Crc32();
+		protected ICSharpCode.SharpZipLib.Checksum.Crc32 crc = new ICSharpCode.SharpZipLib.Checksum.Crc32();
 
         private bool headerWritten_;
 
@@ -22,7 +21,7 @@ namespace IxtaVik.Archive.GZip
 		public GZipOutputStream(System.IO.Stream baseOutputStream): this(baseOutputStream, 4096)
 		{}
 		
-		public GZipOutputStream(System.IO.Stream baseOutputStream, int size): base(baseOutputStream, new IxtaVik.Archive.Zip.Compression.Deflater(-1, true), size)
+		public GZipOutputStream(System.IO.Stream baseOutputStream, int size): base(baseOutputStream, new ICSharpCode.SharpZipLib.Zip.Compression.Deflater(-1, true), size)
 		{}
 
 		#endregion
@@ -49,7 +48,7 @@ namespace IxtaVik.Archive.GZip
 			if ( !headerWritten_ )
 				WriteHeader();
 			// The CRC covers the uncompressed input, not the bytes that reach the base stream.
-			crc.Update(buffer, offset, count);
+			crc.Update(new ArraySegment<byte>(buffer, offset, count));
 			base.Write (buffer, offset, count);
 		}
 		
@@ -78,7 +77,7 @@ namespace IxtaVik.Archive.GZip
 			// written.
 			base.Finish();
 			
-			int totalin=deflater_.TotalIn;
+			int totalin=(int)deflater_.TotalIn;
 			int crcval=(int)(crc.Value & 0xFFFFFFFFL);
 			
 			byte[] gzipFooter;

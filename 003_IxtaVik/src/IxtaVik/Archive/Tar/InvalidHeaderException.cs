@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.Serialization;
 
+using ICSharpCode.SharpZipLib.Tar;
+
 namespace IxtaVik.Archive.Tar
 {
 	/// <summary>InvalidHeaderException is throw when TarHeader can't be populated.</summary>

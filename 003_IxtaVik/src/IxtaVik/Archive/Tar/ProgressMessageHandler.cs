@@ -1,3 +1,5 @@
+using ICSharpCode.SharpZipLib.Tar;
+
 namespace IxtaVik.Archive.Tar
 {
 	/// <summary>

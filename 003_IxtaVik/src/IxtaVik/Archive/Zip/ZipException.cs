@@ -1,5 +1,7 @@
 using System;
 
+using ICSharpCode.SharpZipLib;
+
 namespace IxtaVik.Archive.Zip
 {
 	/// <summary>
