@@ -294,12 +294,14 @@ namespace Suite.Tests
             }
         }
 
+        // the account's licence, as the server registers it; behind the refusing licence library it is in Demo
+        static CoreRulesTests() { TzLicenseManager.LicenseInstances.Add(1, string.Empty); }
+
         [Fact]
         public void DBManagerBuildsParameterisedSelect()
         {
             var info = new NoServer();
             var dbm = new TzDBManager(info, TzTable.PayTerm);
-            dbm.CheckLicense = false;
             dbm.SelFlt = dbm.SelFlt | TzPayTermFilter.code | TzPayTermFilter.dueDays;
             dbm.Criteria.Add(TzPayTermFilter.code, TzSQLOperator.EQUAL, "30T");
 
@@ -323,7 +325,6 @@ namespace Suite.Tests
             Assert.StartsWith("DELETE FROM [PayTerm]", info.Seen.CommandText);
 
             int count = -1;
-            dbm.CheckLicense = false;
             dbm.dbCount(ref count);
             Assert.StartsWith("SELECT count(*) FROM [PayTerm]", info.Seen.CommandText);
             Assert.Equal(0, count);
@@ -332,7 +333,6 @@ namespace Suite.Tests
             var empty = new NoServer();
             TzDataTable dt = null;
             var none = new TzDBManager(empty, TzTable.PayTerm);
-            none.CheckLicense = false;
             none.dbSelect(ref dt);
             Assert.Null(empty.Seen);
         }

@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using ICSharpCode.SharpZipLib.Zip;
 using IxtaVik;
 using IxtaVik.ESR;
@@ -215,28 +216,46 @@ namespace Suite.Tests
         }
     }
 
+    [CollectionDefinition("CoreAppPath", DisableParallelization = true)]
+    public class CoreAppPathCollection
+    {
+    }
+
+    [Collection("CoreAppPath")]
     public class CoreLocalizationTests
     {
         [Fact]
         public void LocalizationSaveLoadAndCreateText()
         {
-            TzLocalization loc = TzLocalization.Instance;
-            Directory.CreateDirectory(TzTypesSettings.LocalizationPath);
-            TzLocalizationLanguage lang = new TzLocalizationLanguage(7, "CoreTestLang");
-            loc.CurrentLanguage = lang;
-            loc.SetLocalization(new TzLocalizationInfo(990001, "Hallo {0}", "Tipp"));
-            Assert.True(TzLocalization.Save());
+            // AppPath comes from the registry, else the start folder (here the test host's):
+            // point it at a temporary folder for this test.
+            FieldInfo appPath = typeof(TzTypesSettings).GetField("m_AppPath", BindingFlags.NonPublic | BindingFlags.Static);
+            object oldAppPath = appPath.GetValue(null);
+            appPath.SetValue(null, Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+            try
+            {
+                TzLocalization loc = TzLocalization.Instance;
+                Directory.CreateDirectory(TzTypesSettings.LocalizationPath);
+                loc.CurrentLanguage = new TzLocalizationLanguage(7, "CoreTestLang");
+                loc.SetLocalization(new TzLocalizationInfo(990001, "Hallo {0}", "Tipp"));
+                Assert.True(TzLocalization.Save());
+                Assert.True(File.Exists(Path.Combine(TzTypesSettings.LocalizationPath, "CoreTestLang.xml")));
 
-            loc.SetLocalization(new TzLocalizationInfo(990001, "changed", ""));
-            Assert.True(TzLocalization.Load("CoreTestLang"));
-            Assert.Equal("Hallo Welt", TzLocalization.CreateText(990001, "default", "Welt"));
-            Assert.Equal("Tipp", TzLocalization.CreateToolTipText(990001, "default"));
-            Assert.Equal("CoreTestLang", loc.CurrentLanguage.name);
-            Assert.Equal("default 1", TzLocalization.CreateText(990002, "default {0}", 1));
+                loc.SetLocalization(new TzLocalizationInfo(990001, "changed", ""));
+                Assert.True(TzLocalization.Load("CoreTestLang"));
+                Assert.Equal("Hallo Welt", TzLocalization.CreateText(990001, "default", "Welt"));
+                Assert.Equal("Tipp", TzLocalization.CreateToolTipText(990001, "default"));
+                Assert.Equal("CoreTestLang", loc.CurrentLanguage.name);
+                Assert.Equal("default 1", TzLocalization.CreateText(990002, "default {0}", 1));
 
-            Assert.False(TzLocalization.Load("NoSuchLanguage"));
-            loc.CurrentLanguage = null;
-            Assert.False(TzLocalization.Save());
+                Assert.False(TzLocalization.Load("NoSuchLanguage"));
+                loc.CurrentLanguage = null;
+                Assert.False(TzLocalization.Save());
+            }
+            finally
+            {
+                appPath.SetValue(null, oldAppPath);
+            }
         }
     }
 

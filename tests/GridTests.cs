@@ -288,7 +288,7 @@ namespace Suite.Tests
         }
 
         [Fact]
-        public void SelectedRowIsPaintedInTheUnfocusedColour()
+        public void SelectedRowIsPaintedInTheSelectionColour()
         {
             using (Form form = new Form())
             {
@@ -304,7 +304,8 @@ namespace Suite.Tests
                 {
                     grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
                     int rowHeight = grid.Font.Height + 4, top = grid.Font.Height + 6;
-                    Assert.Equal(grid.UnFocusedSelectedColor.ToArgb(), bitmap.GetPixel(45, top + rowHeight + rowHeight / 2).ToArgb());
+                    Color selection = grid.ContainsFocus ? SystemColors.Highlight : grid.UnFocusedSelectedColor;
+                    Assert.Equal(selection.ToArgb(), bitmap.GetPixel(45, top + rowHeight + rowHeight / 2).ToArgb());
                     Assert.Equal(grid.BackColor.ToArgb(), bitmap.GetPixel(45, top + rowHeight / 2).ToArgb());
                 }
             }

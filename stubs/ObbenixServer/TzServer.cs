@@ -1,6 +1,6 @@
 // This is a small working replacement of the OBBENIX accounting server, which is not here.
 // It keeps the in-process mechanics the client uses (one instance, start/stop, local clients,
-// queries answered through QueryProcessed); what it answers to each command is in Process.
+// queries answered through QueryProcessed); what it answers to each command is in TzCommandProcessor.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -11,7 +11,7 @@ namespace ObbenixSLIB
     /// <summary>
     /// In-process OBBENIX server. The last one created is Instance until it is closed.
     /// </summary>
-    public class TzServer
+    public partial class TzServer
     {
         private static TzServer instance = null;
         private readonly object sync = new object();
@@ -126,6 +126,8 @@ namespace ObbenixSLIB
             {
                 clients.Remove(client);
             }
+            if (processor != null)
+                processor.Drop(client);
         }
 
         /// <summary>Answers a query of a client and hands the reply to QueryProcessed</summary>
@@ -139,14 +141,14 @@ namespace ObbenixSLIB
             else if (client.IsAborted(query.CmdGUID))
                 reply.Result = TzCommandError.ABORT;
             else
-                reply.Result = Answer(query, reply);
+                reply.Result = Answer(client, query, reply);
             TzDelegateProvider.GenerateEvent(QueryProcessed, reply);
         }
 
-        /// <summary>Fills the reply of a command; no command is served yet</summary>
-        protected virtual TzCommandError Answer(TzQuery query, TzQuery reply)
+        /// <summary>Fills the reply of a command from the data</summary>
+        protected virtual TzCommandError Answer(TzNetClient client, TzQuery query, TzQuery reply)
         {
-            return TzCommandError.UNKNOWN_COMMAND;
+            return Processor.Answer(client, query, reply);
         }
     }
 }

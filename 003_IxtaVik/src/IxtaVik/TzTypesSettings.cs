@@ -58,7 +58,7 @@ namespace IxtaVik
         public const string licFilePrefix = "license.lic";
         public const string bankFile = "bcbankenstamm.zip";
         public const string clientFilePrefix = "Resources\\Template Clients";
-        public const string localizationFilePrefix = "Resources\\Localization";
+        public const string localizationFilePrefix = "Resources/Localization";
         public const string xmlDataFilePrefix = "Resources\\XML Data";
         public const string reportsFilePrefix = "Resources\\Reports";
         public const string databaseFilePrefix = "Resources\\DataBase";

@@ -16,7 +16,9 @@ namespace PelriDor
 		/// The button starts disabled. Adding any item enables it, and removing the last item
 		/// disables it again.
 		/// </summary>
-		private TzContextMenuStrip menu;
+		// Made before the base constructor runs: Mono's Control constructor already reads
+		// DefaultPadding, which reads Items.
+		private TzContextMenuStrip menu = new TzContextMenuStrip();
 		public System.Windows.Forms.ToolStripItemCollection Items 
 		{
 			get { return this.menu.Items;}
@@ -24,7 +26,6 @@ namespace PelriDor
 
 		public TzPopupButton()
 		{
-			this.menu = new TzContextMenuStrip();
 			this.menu.ItemAdded += new System.Windows.Forms.ToolStripItemEventHandler(menu_ItemAdded);
 			this.menu.ItemRemoved += new System.Windows.Forms.ToolStripItemEventHandler(menu_ItemRemoved);
 			this.menu.ItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(menu_ItemClicked);

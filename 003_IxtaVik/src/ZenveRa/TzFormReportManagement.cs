@@ -564,7 +564,7 @@ namespace ZenveRa
                         {
                             this.tv_To.Nodes.Add(r.TreeNode);
                         }
-                        this.tv_To.ConfigManager.SaveNode(r.TreeNode);
+                        this.tv_To.ConfigManager.SaveNode(r.TreeNode, r.TreeNode.Text);
 
                         break;
                     }
@@ -598,7 +598,7 @@ namespace ZenveRa
                         RepInfo repInfo = this.ht_reportsFrom[TzReportType.GL_VAT_OFFICIAL][0];
                         TreeNode newNode = new TreeNode(repInfo.TreeNode.Text, 3, 3);
                         this.tv_To.ConfigManager.GetGroupNode(TzReportGroup.GL).Nodes.Add(newNode);
-                        this.tv_To.ConfigManager.SaveNode(newNode);
+                        this.tv_To.ConfigManager.SaveNode(newNode, newNode.Text);
 
                         RepInfo r = new RepInfo();
                         repInfo.CopyTo(r);
@@ -629,7 +629,7 @@ namespace ZenveRa
                     {
                         this.tv_To.Nodes.Add(node);
                     }
-                    this.tv_To.ConfigManager.SaveNode(reportIdTo.TreeNode);
+                    this.tv_To.ConfigManager.SaveNode(reportIdTo.TreeNode, reportIdTo.TreeNode.Text);
                 }
 
                 if (!this.ht_reportsTo.ContainsKey(reportType))
