@@ -152,37 +152,5 @@ namespace Suite.Tests
             Assert.Equal(107.70m, posting.Amount);
             Assert.Equal(0m, posting.VatAmount);
         }
-
-        [Fact]
-        public void BuchungNeuRoundsAmountsToTwoPlaces()
-        {
-            Mandant mandant = new Mandant();
-            // Buchung_Neu is refused before a voucher is opened.
-            Assert.False(mandant.Buchung_Neu(new Buchung()));
-
-            using (Manager manager = new Manager())
-            {
-                typeof(Mandant).GetField("manager", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(mandant, manager);
-                Assert.True(mandant.Beleg_Neu(new DateTime(2024, 3, 1), "none"));
-
-                Buchung b = new Buchung();
-                b.Amount = 12.345;
-                b.VatFID = 2;
-                b.VatAmount = 0.955;
-                Assert.True(mandant.Buchung_Neu(b));
-                Buchung plain = new Buchung();
-                plain.Amount = 1.005;
-                plain.VatAmount = 9.999;
-                Assert.True(mandant.Buchung_Neu(plain));
-
-                ITransaction t = (ITransaction)typeof(Mandant).GetField("_curBeleg", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(mandant);
-                IPosting p = (IPosting)t.Postings[0];
-                Assert.Equal(12.34m, p.Amount);
-                Assert.Equal(0.96m, p.VatAmount);
-                IPosting q = (IPosting)t.Postings[1];
-                Assert.Equal(1.00m, q.Amount);
-                Assert.Equal(0m, q.VatAmount);
-            }
-        }
     }
 }

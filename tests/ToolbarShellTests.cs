@@ -63,6 +63,8 @@ namespace Suite.Tests
 
                 Assert.Same(manager.TopContainer, manager.Menu.Parent);
                 Assert.Same(manager.TopContainer, toolBar.Parent);
+                // The full-width menu keeps line 0; the tool bar added after it opens line 1.
+                Assert.True(manager.Menu.DockLine == 0 && toolBar.DockLine == 1 && toolBar.Top >= manager.Menu.Bottom);
                 Assert.Same(manager.BottomContainer, statusBar.Parent);
                 Assert.Same(statusBar, manager.StatusBar);
                 // The items are laid out one after the other along the bar.

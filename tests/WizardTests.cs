@@ -368,6 +368,7 @@ namespace Suite.Tests
                 TzBankSyncWizardControl control = OpenBankSync(form, Path.Combine(Path.GetTempPath(), "no-such-bank-file"));
                 TzWizard wizard = Part<TzWizard>(control, "wizard");
                 int closed = 0;
+                List<Form> before = new List<Form>(Application.OpenForms.Cast<Form>());
                 // The "file not found" message box is closed from a timer.
                 System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
                 timer.Interval = 200;
@@ -375,7 +376,7 @@ namespace Suite.Tests
                 {
                     foreach (Form open in new List<Form>(Application.OpenForms.Cast<Form>()))
                     {
-                        if (open != form)
+                        if (!before.Contains(open))
                         {
                             open.Close();
                             closed++;

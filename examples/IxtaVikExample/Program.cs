@@ -34,10 +34,15 @@ namespace IxtaVikExample
             ui.SelectButton(0);
             form.Controls.Add(ui);
 
-            // Tool bar and menu, docked on top of the form.
+            // Menu and tool bar, docked on top of the form, each on its own line.
             UIBarManager bars = new UIBarManager();
             bars.Parent = form;
             bars.TopContainer = new UIBarContainer(UIBarPosition.Top);
+            bars.AddMenu();
+            UIMenuButton file = new UIMenuButton("&File");
+            bars.Menu.Items.Add(file);
+            file.Items.Add("&Report management...", delegate { OpenReportManagement(form); });
+            file.Items.Add("E&xit", delegate { form.Close(); });
             UIToolBar toolBar = new UIToolBar("Standard", UIBarPosition.Top);
             UIToolButton reports = new UIToolButton("Reports");
             reports.Click += delegate { OpenReportManagement(form); };
@@ -45,11 +50,6 @@ namespace IxtaVikExample
             toolBar.AddSeparator();
             toolBar.Items.Add(new UIToolButton("Print"));
             bars.AddBar(toolBar);
-            bars.AddMenu();
-            UIMenuButton file = new UIMenuButton("&File");
-            bars.Menu.Items.Add(file);
-            file.Items.Add("&Report management...", delegate { OpenReportManagement(form); });
-            file.Items.Add("E&xit", delegate { form.Close(); });
             ui.BringToFront();
 
             // The data pane: a period joker above the grid.

@@ -47,11 +47,11 @@ namespace PelriDor
                 bar.Top = bar.DockLine * m_parent.DockLineHeight;
                 int maxWidth = m_parent.GetMaxWidthDockLine(bar);
                 // The bar is first placed after the rightmost bar on its line. If MoveBar refuses,
-                // it goes to the start of the next line.
+                // it goes to the start of the next line, or of its own line when no other bar is on it.
                 if (!m_parent.MoveBar(bar, new Point(maxWidth + 1, bar.Top)))
                 {
-                    bar.DockLine += 1;
-                    m_parent.BarChangeLocation(bar, new Point(0, 0), new Point(0, bar.Top));
+                    if (maxWidth > 0) bar.DockLine += 1;
+                    m_parent.BarChangeLocation(bar, new Point(0, 0), new Point(0, bar.DockLine * m_parent.DockLineHeight));
                 }
                 //  проверяем – не пустая ли линия остается (если мы осуществляем перенос)
                 m_parent.DeleteVoidDockLine();
@@ -62,8 +62,8 @@ namespace PelriDor
                 int maxHeight = m_parent.GetMaxHeightDockLine(bar);
                 if (!m_parent.MoveBar(bar, new Point(bar.Left, maxHeight + 1)))
                 {
-                    bar.DockLine += 1;
-                    m_parent.BarChangeLocation(bar, new Point(0, 0), new Point(bar.Left, 0));
+                    if (maxHeight > 0) bar.DockLine += 1;
+                    m_parent.BarChangeLocation(bar, new Point(0, 0), new Point(bar.DockLine * m_parent.DockLineHeight, 0));
                 }
                 // проверяем – не пустая ли линия остается (если мы осуществляем перенос)
                 m_parent.DeleteVoidDockLineVertical();
