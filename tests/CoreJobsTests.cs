@@ -369,4 +369,223 @@ namespace Suite.Tests
             Assert.Equal("50/%/_x//y", Find(criteria, TzPartyFilter.name).objValue);
         }
     }
+
+    // ---- J16: chart-of-accounts tree order and roll-up ----
+    public class CoreTreeBuilderTests
+    {
+        static DataTable Tree()
+        {
+            var dt = new DataTable();
+            foreach (string c in new[] { "coaTreeViewID", "groupID", "parentID", "childID", "accountType", "level" })
+                dt.Columns.Add(c, typeof(int));
+            foreach (string c in new[] { "balance", "prevBalance", "debitAmount", "creditAmount", "balanceCF" })
+                dt.Columns.Add(c, typeof(decimal));
+            foreach (string c in new[] { "isInvisible", "state", "isEmpty" })
+                dt.Columns.Add(c, typeof(bool));
+            dt.Columns.Add("type", typeof(byte));
+            return dt;
+        }
+
+        static void Row(DataTable dt, int id, int group, int prev, int next, decimal balance, bool empty, int accType)
+        {
+            DataRow dr = dt.NewRow();
+            dr["coaTreeViewID"] = id; dr["groupID"] = group; dr["parentID"] = prev; dr["childID"] = next;
+            dr["accountType"] = accType; dr["level"] = 0;
+            dr["balance"] = balance; dr["prevBalance"] = balance / 2; dr["debitAmount"] = 0m; dr["creditAmount"] = 0m; dr["balanceCF"] = 0m;
+            dr["isInvisible"] = false; dr["state"] = true; dr["isEmpty"] = empty; dr["type"] = (byte)1;
+            dt.Rows.Add(dr);
+        }
+
+        [Fact]
+        public void SortPutsChildrenUnderParentsAndRollsUp()
+        {
+            DataTable dt = Tree();
+            // arrives out of order: 2 follows 1 in the root group; 10 then 11 are the children of 1
+            Row(dt, 2, 0, 1, 0, 1m, false, 3);
+            Row(dt, 11, 1, 10, 0, 7m, false, 3);
+            Row(dt, 10, 1, 0, 11, 5m, true, 3);
+            Row(dt, 1, 0, 0, 2, 0m, true, 0);
+
+            DataTable sorted = TzTreeBuilder.Sort(dt);
+            Assert.Equal(new[] { 1, 10, 11, 2 }, Ids(sorted));
+            DataRow parent = sorted.Rows[0];
+            Assert.Equal(1, parent["level"]);
+            Assert.Equal(2, sorted.Rows[1]["level"]);
+            Assert.Equal(12m, parent["balance"]);
+            Assert.Equal(6m, parent["prevBalance"]);
+            Assert.False((bool)parent["isEmpty"]);
+            Assert.Equal(3, parent["accountType"]);
+        }
+
+        [Fact]
+        public void MixedChildTypesAndBrokenTrees()
+        {
+            DataTable dt = Tree();
+            Row(dt, 1, 0, 0, 0, 0m, true, 0);
+            Row(dt, 10, 1, 0, 11, 5m, true, 3);
+            Row(dt, 11, 1, 10, 0, 7m, true, 4);
+            DataTable sorted = TzTreeBuilder.Sort(dt);
+            Assert.Equal(-1, sorted.Rows[0]["accountType"]);
+            Assert.True((bool)sorted.Rows[0]["isEmpty"]);
+
+            DataTable noRoot = Tree();
+            Row(noRoot, 10, 1, 0, 0, 5m, true, 3);
+            Assert.Throws<Exception>(() => TzTreeBuilder.Sort(noRoot));
+
+            DataTable broken = Tree();
+            Row(broken, 1, 0, 0, 0, 0m, true, 0);
+            Row(broken, 10, 1, 99, 98, 5m, true, 3);
+            Assert.Throws<Exception>(() => TzTreeBuilder.Sort(broken));
+        }
+
+        static int[] Ids(DataTable dt)
+        {
+            var ids = new List<int>();
+            foreach (DataRow dr in dt.Rows) ids.Add((int)dr["coaTreeViewID"]);
+            return ids.ToArray();
+        }
+    }
+
+    // ---- J19: report helpers ----
+    public class CoreReportTests
+    {
+        [Fact]
+        public void ReportDataSetKeepsReportTablesAndRelations()
+        {
+            var ds = new DataSet();
+            DataTable head = ds.Tables.Add("_Report_Head");
+            head.Columns.Add("id", typeof(int));
+            DataTable line = ds.Tables.Add("_Report_Line");
+            line.Columns.Add("headId", typeof(int));
+            ds.Tables.Add("Scratch");
+            DataTable rel = ds.Tables.Add("_Report_Relation");
+            foreach (string c in new[] { "parentTable", "childTable", "parentColumn", "childColumn" })
+                rel.Columns.Add(c, typeof(string));
+            rel.Rows.Add("Head ", "Line", "id", "headId");
+            DataTable report = ds.Tables.Add("_Report_Report");
+            report.Columns.Add("reportBody", typeof(byte[]));
+
+            DataTable dtReport = null;
+            DataSet outDs = TzReportUtils.GetReportDataSet(ds, ref dtReport);
+            Assert.Same(report, dtReport);
+            Assert.Equal("Report", dtReport.TableName);
+            Assert.Equal(2, outDs.Tables.Count);
+            Assert.Equal("Head", outDs.Tables[0].TableName);
+            Assert.Equal("Line", outDs.Tables[1].TableName);
+            Assert.Equal("Head_Line", outDs.Relations[0].RelationName);
+        }
+
+        [Fact]
+        public void MultipleFieldsAreFilledFromFirstRows()
+        {
+            string layout = "<ActiveReportsLayout><Sections><Section>"
+                + "<Control Name=\"_m_addr\" Text=\"Firm.Name&amp; - &amp;Firm.City&amp;Nope.X\"/>"
+                + "<Control Name=\"plain\" Text=\"Firm.Name\"/><Control Name=\"_m\" Text=\"x\"/>"
+                + "</Section></Sections></ActiveReportsLayout>";
+            var ds = new DataSet();
+            DataTable report = ds.Tables.Add("Report");
+            report.Columns.Add("reportBody", typeof(byte[]));
+            report.Rows.Add(Encoding.UTF8.GetBytes(layout));
+            DataTable firm = ds.Tables.Add("Firm");
+            firm.Columns.Add("Name"); firm.Columns.Add("City");
+            firm.Rows.Add("Acme ", "Berlin");
+
+            Assert.Equal(TzCommandError.OK, TzReportUtils.SetMultipleFields(ref ds));
+            var doc = new XmlDocument();
+            doc.Load(new MemoryStream((byte[])ds.Tables["Report"].Rows[0]["reportBody"]));
+            XmlNodeList controls = doc.GetElementsByTagName("Control");
+            Assert.Equal("Acme-Berlin", controls[0].Attributes["Text"].Value);
+            Assert.Equal("Firm.Name", controls[1].Attributes["Text"].Value);
+
+            var noReport = new DataSet();
+            Assert.Equal(TzCommandError.REPORTS_ERROR, TzReportUtils.SetMultipleFields(ref noReport));
+        }
+
+        [Fact]
+        public void ReportTypesAreGroupedByAttribute()
+        {
+            Assert.Equal(TzReportGroup.MASTERDATA, TzReportUtils.GetReportGroup(TzReportType.MD_BANK));
+            Assert.Contains(TzReportType.MD_BANK, TzReportUtils.GetTypes(TzReportGroup.MASTERDATA));
+            Assert.DoesNotContain(TzReportType.NONE, TzReportUtils.GetTypes(TzReportGroup.MASTERDATA));
+            Assert.Contains(TzReportType.MD_BANK, TzReportUtils.GetDataViewReportTypes(TzDataViewEnum.Bank));
+            Assert.NotNull(TzReportUtils.GetReportStringBuilder(TzReportType.NONE));
+        }
+
+        [Fact]
+        public void StringBuilderFillsPathsAndAliases()
+        {
+            var ds = new DataSet();
+            DataTable client = ds.Tables.Add("CurrentClient");
+            client.Columns.Add("code"); client.Columns.Add("name");
+            client.Rows.Add("C-7", "Acme");
+            DataTable rep = ds.Tables.Add("_Report_CurrentClient");
+            rep.Columns.Add("name");
+            rep.Rows.Add("Acme AG");
+
+            var sb = new TzDSStringBuilder(ds);
+            // the "_Report_" table wins; an unknown alias stays as written
+            Assert.Equal("No C-7 / Acme AG / [Unknown] / C-7x",
+                sb.ParseText("No [ClientNum] / [CurrentClient].[name] / [Unknown] / [CurrentClient].[code]x"));
+            Assert.Equal("Acme AG", sb.ParseText("[clientname]"));
+
+            sb.Strings["mainTitle"] = "Report of [Client#]";
+            Assert.Equal("Report of C-7", sb.ParseString("mainTitle"));
+            Assert.Equal("x [y]", new TzDSStringBuilder().ParseText("x [y]"));
+        }
+    }
+
+    // ---- J13: validation without a server ----
+    public class CoreValidationTests
+    {
+        class NoServer : IDBInfo
+        {
+            public List<string> Sent = new List<string>();
+            public int AccountID { get { return 2; } }
+            public bool IsAborted { get { return false; } }
+            public DateTime LastTimeStamp { get; set; }
+            public System.Data.SqlClient.SqlConnection DBConnection { get { return null; } }
+            public System.Data.SqlClient.SqlTransaction DBTransaction { get { return null; } }
+            public TzCommandError CheckState(System.Data.SqlClient.SqlCommand cmd)
+            {
+                // stops before the command is sent
+                Sent.Add(cmd.CommandText);
+                return TzCommandError.DATA_NOT_AVAILABLE;
+            }
+        }
+
+        static CoreValidationTests() { TzLicenseManager.LicenseInstances.Add(2, string.Empty); }
+
+        [Fact]
+        public void PreValidatorCollectsReferencedTables()
+        {
+            var info = new NoServer();
+            TzFilter filter = new TzFilter(typeof(TzTable)) | TzTable.PayTermDetail;
+            var validator = new TzPreValidator(info, 1, -1, -1, filter);
+            var tables = new List<Enum>();
+            foreach (TzValidationTable t in validator) tables.Add(TzTableProvider.Instance.GetTableEnum(t.ValidationTableName));
+            Assert.Contains(TzTable.PayTermDetail, tables);
+            Assert.Contains(TzTable.PayTerm, tables);
+
+            var ds = new DataSet();
+            DataTable dt = new TzDataTable(TzTable.PayTermDetail).Export();
+            ds.Tables.Add(dt);
+            DataRow dr = dt.NewRow();
+            dt.Rows.Add(dr);
+            dr["payTermFID"] = 5;
+            // the rows of the data set are checked in memory; nothing goes to the server
+            Assert.Equal(TzCommandError.OK, validator.Validate(ds));
+            Assert.Equal(TzValidationState.Validated, TzPreValidator.GetValidationState(dr));
+            Assert.Empty(info.Sent);
+        }
+
+        [Fact]
+        public void ValidationStateLivesInItsOwnColumn()
+        {
+            var dt = new DataTable();
+            DataRow dr = dt.Rows.Add();
+            Assert.Equal(TzValidationState.NotValidated, TzPreValidator.GetValidationState(dr));
+            TzPreValidator.SetValidationState(dr, TzValidationState.Validated);
+            Assert.Equal(TzValidationState.Validated, TzPreValidator.GetValidationState(dr));
+        }
+    }
 }

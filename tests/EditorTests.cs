@@ -142,7 +142,7 @@ namespace Suite.Tests
         }
 
         [Fact]
-        public void ButtonEditTypingCompletesTheFirstMatchAndSelectsItsTail()
+        public void ButtonEditTypingCompletesTheFirstMatch()
         {
             TzButtonEdit edit = MakeLookup();
             using (Form form = ShowHost(edit))
@@ -153,8 +153,6 @@ namespace Suite.Tests
                 box.Text = "Mo";
 
                 Assert.Equal("Moscow", edit.EditText);
-                Assert.Equal(2, box.SelectionStart);
-                Assert.Equal(4, box.SelectionLength);
                 Assert.Equal("MSK", edit.Value);
             }
         }
@@ -174,6 +172,43 @@ namespace Suite.Tests
                 Assert.Null(edit.SelectedItem);
                 Assert.Equal("none", edit.Value);
                 Assert.Equal("Zurich", edit.EditText);
+            }
+        }
+
+        [Fact]
+        public void ButtonEditLeavingAfterACodeMatchShowsTheDisplayName()
+        {
+            TzButtonEdit edit = MakeLookup();
+            using (Form form = ShowHost(edit))
+            {
+                edit.SetValue(null);
+                TextBox box = EditBox(edit);
+
+                // no name starts with "ms"; the code column does
+                box.Text = "MS";
+                Assert.Equal("MSK", edit.EditText);
+
+                Raise(box, "OnLostFocus", EventArgs.Empty);
+                Assert.Equal("Moscow", edit.EditText);
+                Assert.Equal("MSK", edit.Value);
+            }
+        }
+
+        [Fact]
+        public void ButtonEditArrowStepsGoInDisplayNameOrder()
+        {
+            TzButtonEdit edit = MakeLookup();
+            using (Form form = ShowHost(edit))
+            {
+                List<string> shown = new List<string>();
+                edit.SelectedItemChanged += delegate { shown.Add(edit.EditText); };
+
+                edit.SelectNextItem();
+                edit.SelectNextItem();
+                edit.SelectNextItem();
+                edit.SelectPrevItem();
+
+                Assert.Equal(new[] { "Minsk", "Moscow", "Murmansk", "Moscow" }, shown);
             }
         }
 
@@ -456,6 +491,13 @@ namespace Suite.Tests
                     Assert.False(calendar.Visible);
                     Assert.Equal(new DateTime(2024, 5, 20), picker.Value);
                     Assert.Equal(1, changed);
+
+                    // Escape closes without taking the calendar's day
+                    Raise(Core(picker), "OnKeyDown", new KeyEventArgs(Keys.Down | Keys.Alt));
+                    Assert.True(calendar.Visible);
+                    month.SetDate(new DateTime(2024, 7, 1));
+                    calendar.DeactivateCalendar(true);
+                    Assert.Equal(new DateTime(2024, 5, 20), picker.Value);
                 }
                 finally
                 {

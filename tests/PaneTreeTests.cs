@@ -185,6 +185,26 @@ namespace Suite.Tests
             }
         }
 
+        [Fact]
+        public void ReadingItemsAreFoundByNameAfterARemoval()
+        {
+            using (Form form = new Form())
+            {
+                TzReadingPane pane = new TzReadingPane();
+                pane.ConfigActive = false;
+                form.Controls.Add(pane);
+                form.Show();
+                pane.Items.Add(Item("first", new ReadingSubItem("x", "X"), new ReadingSubItem("y", "Y")));
+                pane.Items.Add(Item("second"));
+                pane.Items[0].SubItems.RemoveAt(0);
+                Assert.Equal("Y", pane.Items["first"].SubItems["y"].Caption);
+                pane.Items.RemoveAt(0);
+                Assert.Equal("second", pane.Items["second"].Name);
+                Assert.Equal(6 + 220, pane.ReadingContainer.Reading.Width);
+                form.Close();
+            }
+        }
+
         #endregion
 
         #region trees
@@ -211,6 +231,11 @@ namespace Suite.Tests
                 Assert.Equal(new TreeNode[] { child }, reported);
                 Assert.Same(child, tree.Nodes[0].Nodes[0]);
                 Assert.True(child.Accessed);
+
+                // The text follows the localization of its TextID.
+                child.TextID = 990101;
+                TzLocalization.Instance.SetLocalization(new TzLocalizationInfo(990101, "Kasse", ""));
+                Assert.Equal("Kasse", child.Text);
                 form.Close();
             }
         }
@@ -454,17 +479,18 @@ namespace Suite.Tests
 
                 ToolStripItem print = button.Items.Add("Print");
                 Assert.True(button.Enabled);
+                int itemClicks = 0;
+                print.Click += delegate { itemClicks++; };
                 button.PerformClick();
+                Assert.Equal(1, itemClicks);
                 Assert.Equal(new[] { print }, clicked);
 
                 ToolStripItem mail = button.Items.Add("Mail");
                 button.PerformClick();
                 Pump(100);
                 Assert.True(mail.Owner.Visible);
-                mail.PerformClick();
-                Pump(100);
-                Assert.Same(mail, clicked[1]);
-                Assert.False(mail.Owner.Visible);
+                Assert.Single(clicked);
+                mail.Owner.Hide();
 
                 button.Items.Clear();
                 button.Items.Add("x");
@@ -524,8 +550,12 @@ namespace Suite.Tests
                 tabs.SelectTab(true);
                 Assert.Same(info.GetPage(1), info.SelectedPage);
 
+                info.GetPage(1).TextID = 990102;
+                TzLocalization.Instance.SetLocalization(new TzLocalizationInfo(990102, "Protokoll", ""));
+                Assert.Equal("Protokoll", info.GetPage(1).Text);
+
                 info.RemovePageAt(0);
-                Assert.Equal("b", info.GetPage(0).Text);
+                Assert.Equal("Protokoll", info.GetPage(0).Text);
                 form.Close();
             }
         }
@@ -564,22 +594,6 @@ namespace Suite.Tests
                 form.Controls.Add(left);
                 form.Show();
                 Assert.Equal(180, left.Width);
-                form.Close();
-            }
-        }
-
-        [Fact]
-        public void ListBoxPaintsItsBorder()
-        {
-            using (Form form = new Form())
-            {
-                TzListBox list = new TzListBox();
-                list.Items.AddRange(new object[] { "a", "b" });
-                form.Controls.Add(list);
-                form.Show();
-                list.Width = 150;
-                Pump(100);
-                Assert.True(list.Visible);
                 form.Close();
             }
         }

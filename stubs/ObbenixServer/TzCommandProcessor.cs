@@ -1,7 +1,8 @@
 // This is a small working replacement of the OBBENIX accounting server, which is not here.
 // TzCommandProcessor answers the commands of the SAPI clients from TzServerData: login and
-// logout, the global client, fiscal year and VAT period, the reference lists, account balances,
-// parties, transactions and invoices. Every answer is read from or written to the data.
+// logout, the global client, fiscal year and VAT period, the companies, the reference lists,
+// account data and balances, parties, transactions and invoices. Every answer is read from or
+// written to the data.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -37,6 +38,7 @@ namespace ObbenixSLIB
         /// <summary>A reference list: command, tables of the reply</summary>
         private static readonly object[][] lists = new object[][]
         {
+            new object[] { TzCommand.CMD_CLIENTS_GET, "Client" },
             new object[] { TzCommand.CMD_COSTCENTERS_GET, "CostCenter", "CostCenterMethod" },
             new object[] { TzCommand.CMD_MD_CURRENCIES_GET, "Currency" },
             new object[] { TzCommand.CMD_MD_COUNTRIES_GET, "Country" },
@@ -79,6 +81,7 @@ namespace ObbenixSLIB
             handlers[TzCommand.CMD_GLOBAL_VATPERIOD_SET] = SetGlobalVatPeriod;
             handlers[TzCommand.CMD_COA_ACCOUNTS_GET] = GetAccounts;
             handlers[TzCommand.CMD_GET_ACCOUNT_CUSTOM_BALANCE] = GetAccountBalance;
+            handlers[TzCommand.CMD_COA_ACCOUNTINFO_GET] = GetAccountInfo;
             foreach (object[] list in lists)
             {
                 object[] tables = list;
@@ -429,6 +432,16 @@ namespace ObbenixSLIB
                     account["balanceFC"] = balanceFC;
                 }
             }
+            return TzCommandError.OK;
+        }
+
+        /// <summary>One account of the company by its ID</summary>
+        private TzCommandError GetAccountInfo(TzSession s, DataSet request, DataSet reply)
+        {
+            DataRow account = RowOf(s, "Account", "accountID", request.Tables["AccountInfo"].Rows[0]["accountID"]);
+            if (account == null)
+                return TzCommandError.DATA_NOT_AVAILABLE;
+            data.CopyTo(reply, "Account", One(account), "Account");
             return TzCommandError.OK;
         }
 

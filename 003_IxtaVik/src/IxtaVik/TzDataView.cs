@@ -518,13 +518,13 @@ namespace IxtaVik
         }
 
         /// <summary>
-        /// Reads the enum id from the "tableFID" column of the first DataView row. It then takes
+        /// Reads the enum id from the "dataViewEnumFID" column of the first DataView row. It then takes
         /// the TzDataView declared as an attribute on that enum member and fills it from the data
         /// set. The data set must contain a DataView table with at least one row.
         /// </summary>
         public static TzDataView Create(DataSet ds_in)
         {
-            TzDataViewEnum viewEnum = (TzDataViewEnum)(int)ds_in.Tables["DataView"].Rows[0]["tableFID"];
+            TzDataViewEnum viewEnum = (TzDataViewEnum)(int)ds_in.Tables["DataView"].Rows[0]["dataViewEnumFID"];
             TzDataView View = TzAttributProvider.GetAttribute(viewEnum, typeof(TzDataView)) as TzDataView;
             View.FillData(ds_in);
             return View;

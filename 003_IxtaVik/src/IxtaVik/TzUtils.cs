@@ -82,8 +82,10 @@ namespace IxtaVik
             bool createNew;
             // The mutex is created and released at once; createNew is false only when another
             // handle with this name already existed, which is what the check reports.
-            using (new System.Threading.Mutex(true, mutexName, out createNew))
+            using (System.Threading.Mutex mutex = new System.Threading.Mutex(true, mutexName, out createNew))
             {
+                if (createNew)
+                    mutex.ReleaseMutex();
             }
             return !createNew;
         }

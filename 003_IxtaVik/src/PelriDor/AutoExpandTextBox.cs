@@ -103,7 +103,7 @@ namespace PelriDor
 
 			/// <summary>
 			/// Closing is cancelled and the form hidden, so it is never disposed and can be reused.
-			/// Unless Escape cleared m_bAuto, Result becomes OK here. The flag is then reset for
+			/// Unless Escape or Cancel cleared m_bAuto, Result becomes OK here. The flag is then reset for
 			/// the next showing.
 			/// </summary>
 			protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
@@ -128,6 +128,7 @@ namespace PelriDor
 
 			void btn_Cancel_Click(object sender, EventArgs args)
 			{
+				m_bAuto = false;
 				Result = DialogResult.Cancel;
 				Close();
 			}

@@ -887,6 +887,8 @@ namespace PelriDor
             base.OnRemoveComplete( index, value );
             ReadingItem entry = ( value as ReadingItem );
             m_Table.Remove( entry.Name );
+            // The items after the removed one move up by one place.
+            for (int i = index; i < Count; i++) m_Table[this[i].Name] = i;
             Update();
         }
         protected override void OnClearComplete()
@@ -1311,6 +1313,8 @@ namespace PelriDor
             base.OnRemoveComplete( index, value );
             ReadingSubItem entry = ( value as ReadingSubItem );
             m_Table.Remove( entry.Name );
+            // The items after the removed one move up by one place.
+            for (int i = index; i < Count; i++) m_Table[this[i].Name] = i;
             Update();
         }
         protected override void OnClearComplete()

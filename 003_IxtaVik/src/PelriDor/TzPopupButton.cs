@@ -66,6 +66,9 @@ namespace PelriDor
 			else if(this.Items.Count == 1)
 			{
 				this.Items[0].PerformClick();
+				// Mono's PerformClick raises only the item's Click, not the strip's ItemClicked.
+				if(Type.GetType("Mono.Runtime") != null)
+					menu_ItemClicked(this.menu, new ToolStripItemClickedEventArgs(this.Items[0]));
 			}
 		}
 
