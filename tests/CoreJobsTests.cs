@@ -572,20 +572,11 @@ namespace Suite.Tests
             DataRow dr = dt.NewRow();
             dt.Rows.Add(dr);
             dr["payTermFID"] = 5;
+            Assert.Equal(TzValidationState.NotValidated, TzPreValidator.GetValidationState(dr));
             // the rows of the data set are checked in memory; nothing goes to the server
             Assert.Equal(TzCommandError.OK, validator.Validate(ds));
             Assert.Equal(TzValidationState.Validated, TzPreValidator.GetValidationState(dr));
             Assert.Empty(info.Sent);
-        }
-
-        [Fact]
-        public void ValidationStateLivesInItsOwnColumn()
-        {
-            var dt = new DataTable();
-            DataRow dr = dt.Rows.Add();
-            Assert.Equal(TzValidationState.NotValidated, TzPreValidator.GetValidationState(dr));
-            TzPreValidator.SetValidationState(dr, TzValidationState.Validated);
-            Assert.Equal(TzValidationState.Validated, TzPreValidator.GetValidationState(dr));
         }
     }
 }

@@ -3,11 +3,11 @@ using System.Data;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using ICSharpCode.SharpZipLib.Zip;
 using IxtaVik;
 using IxtaVik.ESR;
 using IxtaVik.IBAN;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Suite.Tests
@@ -96,6 +96,7 @@ namespace Suite.Tests
         {
             Assert.Equal(TzCommandError.OK, IBANNumber.CheckIBAN("CH93 0076 2011 6238 5295 7"));
             Assert.Equal(TzCommandError.IBAN_INVALID_IBAN_NUMBER, IBANNumber.CheckIBAN("CH93 0076 2011 6238 5295 8"));
+            Assert.Equal(TzCommandError.IBAN_INVALID_IBAN_NUMBER, IBANNumber.CheckIBAN("CH94 0076 2011 6238 5295 7"));
             Assert.Equal(TzCommandError.IBAN_INVALID_IBAN_NUMBER, IBANNumber.CheckIBAN("CH9-3"));
         }
     }
@@ -229,9 +230,10 @@ namespace Suite.Tests
         {
             // AppPath comes from the registry, else the start folder (here the test host's):
             // point it at a temporary folder for this test.
-            FieldInfo appPath = typeof(TzTypesSettings).GetField("m_AppPath", BindingFlags.NonPublic | BindingFlags.Static);
-            object oldAppPath = appPath.GetValue(null);
-            appPath.SetValue(null, Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+            RegistryKey key = Registry.LocalMachine.CreateSubKey(TzTypesSettings.REG_OBBENIX);
+            object oldAppPath = key.GetValue("AppPath");
+            key.SetValue("AppPath", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+            key.Flush();
             try
             {
                 TzLocalization loc = TzLocalization.Instance;
@@ -254,7 +256,9 @@ namespace Suite.Tests
             }
             finally
             {
-                appPath.SetValue(null, oldAppPath);
+                if (oldAppPath != null) key.SetValue("AppPath", oldAppPath);
+                else key.DeleteValue("AppPath", false);
+                key.Close();
             }
         }
     }

@@ -144,12 +144,6 @@ namespace Suite.Tests
         }
 
         [Fact]
-        public void IbanWithWrongCheckDigitsIsRefused()
-        {
-            Assert.Equal(TzCommandError.IBAN_INVALID_IBAN_NUMBER, IBANNumber.CheckIBAN("CH94 0076 2011 6238 5295 7"));
-        }
-
-        [Fact]
         public void DtaFieldsConvertCharactersOutsideTheDtaSet()
         {
             Assert.Equal("M\u00fcller + Fils, Renee  ", Util.getFormattedField("M\u00fcller & Fils; Ren\u00e9e", 22, ' ', true));

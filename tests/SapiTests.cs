@@ -1,8 +1,6 @@
 using System;
-using System.Reflection;
 using DradaVel;
 using IxtaVik;
-using ObbenixCom300;
 using PelvaTor;
 using Xunit;
 

@@ -61,7 +61,8 @@ namespace Suite.Tests
             Assert.Equal(new Version(0, 0, 0, 0), Item(config, TzUpdateItemType.ixtaVik).FileVersion);
             Assert.Equal(new Version(1, 5, 0, 0), Item(config, TzUpdateItemType.file).FileVersion);
         }
-            [Fact]
+
+        [Fact]
         public void LicenseServerAnswersDemoBehindRefusingLibrary()
         {
             TzServerLicenseInstance server = TzLicenseServer.LicenseInstance;

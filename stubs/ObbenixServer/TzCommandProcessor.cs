@@ -54,6 +54,20 @@ namespace ObbenixSLIB
             new object[] { TzCommand.CMD_INVOICES_LOAD, "Invoice" },
         };
 
+        /// <summary>
+        /// A deletion: command, table and key column of the request, error for an unknown key,
+        /// then each table and column whose rows holding the key go, the row itself last.
+        /// </summary>
+        private static readonly object[][] deletions = new object[][]
+        {
+            new object[] { TzCommand.CMD_PARTY_DELETE, "Party", "partyID", TzCommandError.PARTY_NOT_FOUND,
+                "Person", "partyFID", "Debtor", "partyFID", "Creditor", "partyFID", "PayMethod", "partyFID", "Party", "partyID" },
+            new object[] { TzCommand.CMD_TRANSACTION_DELETE, "Transaction", "transactionID", TzCommandError.AT_TRANSACTION_NOT_FOUND,
+                "Posting", "transactionFID", "Transaction", "transactionID" },
+            new object[] { TzCommand.CMD_INVOICE_DELETE, "Invoice", "invoiceID", TzCommandError.INVOICE_NOT_FOUND,
+                "Posting", "transactionFID", "Transaction", "transactionID", "Invoice", "invoiceID" },
+        };
+
         /// <summary>Debtor and creditor: table, person role, flag of the party</summary>
         private static readonly object[] debtorSide = new object[] { "Debtor", (int)TzPersonRole.DebtorPerson, "isHaveDebtor" };
         private static readonly object[] creditorSide = new object[] { "Creditor", (int)TzPersonRole.CreditorPerson, "isHaveCreditor" };
@@ -92,10 +106,23 @@ namespace ObbenixSLIB
                     return TzCommandError.OK;
                 };
             }
+            foreach (object[] deletion in deletions)
+            {
+                object[] d = deletion;
+                handlers[(TzCommand)d[0]] = delegate(TzSession s, DataSet request, DataSet reply)
+                {
+                    object id = request.Tables[(string)d[1]].Rows[0][(string)d[2]];
+                    if (RowOf(s, (string)d[1], (string)d[2], id) == null)
+                        return (TzCommandError)d[3];
+                    for (int i = 4; i < d.Length; i += 2)
+                        data.Delete((string)d[i], (string)d[i + 1], id);
+                    data.Save();
+                    return TzCommandError.OK;
+                };
+            }
             handlers[TzCommand.CMD_PARTY_GET] = GetParty;
             handlers[TzCommand.CMD_PARTY_FIND] = GetParty;
             handlers[TzCommand.CMD_PARTY_SAVE] = SaveParty;
-            handlers[TzCommand.CMD_PARTY_DELETE] = DeleteParty;
             handlers[TzCommand.CMD_PARTY_DEBTOR_SAVE] = delegate(TzSession s, DataSet q, DataSet r) { return SaveSide(s, q, r, debtorSide); };
             handlers[TzCommand.CMD_PARTY_CREDITOR_SAVE] = delegate(TzSession s, DataSet q, DataSet r) { return SaveSide(s, q, r, creditorSide); };
             handlers[TzCommand.CMD_PARTY_DEBTOR_DELETE] = delegate(TzSession s, DataSet q, DataSet r) { return DeleteSide(s, q, debtorSide); };
@@ -103,16 +130,9 @@ namespace ObbenixSLIB
             handlers[TzCommand.CMD_TRANSACTION_GET] = GetTransaction;
             handlers[TzCommand.CMD_TRANSACTION_FIND] = GetTransaction;
             handlers[TzCommand.CMD_TRANSACTION_SAVE] = SaveTransaction;
-            handlers[TzCommand.CMD_TRANSACTION_DELETE] = DeleteTransaction;
             handlers[TzCommand.CMD_INVOICE_GET] = GetInvoice;
             handlers[TzCommand.CMD_INVOICE_FIND] = GetInvoice;
             handlers[TzCommand.CMD_INVOICE_SAVE] = SaveInvoice;
-            handlers[TzCommand.CMD_INVOICE_DELETE] = DeleteInvoice;
-        }
-
-        public TzServerData Data
-        {
-            get { return data; }
         }
 
         #region Processing
@@ -177,12 +197,7 @@ namespace ObbenixSLIB
         /// <summary>The first row of a table of the session whose column holds the value</summary>
         private DataRow RowOf(TzSession s, string tableName, string column, object value)
         {
-            foreach (DataRow row in Rows(s, tableName))
-            {
-                if (Equals(row[column], value))
-                    return row;
-            }
-            return null;
+            return Rows(s, tableName).Find(delegate(DataRow row) { return Equals(row[column], value); });
         }
 
         /// <summary>Stores a row and binds it to the company of the session when it names none</summary>
@@ -518,18 +533,6 @@ namespace ObbenixSLIB
             return TzCommandError.OK;
         }
 
-        private TzCommandError DeleteParty(TzSession s, DataSet request, DataSet reply)
-        {
-            object id = request.Tables["Party"].Rows[0]["partyID"];
-            if (RowOf(s, "Party", "partyID", id) == null)
-                return TzCommandError.PARTY_NOT_FOUND;
-            foreach (string table in new string[] { "Person", "Debtor", "Creditor", "PayMethod" })
-                data.Delete(table, "partyFID", id);
-            data.Delete("Party", "partyID", id);
-            data.Save();
-            return TzCommandError.OK;
-        }
-
         /// <summary>Stores the debtor or creditor of a party with its person and pay methods</summary>
         private TzCommandError SaveSide(TzSession s, DataSet request, DataSet reply, object[] side)
         {
@@ -666,17 +669,6 @@ namespace ObbenixSLIB
             return TzCommandError.OK;
         }
 
-        private TzCommandError DeleteTransaction(TzSession s, DataSet request, DataSet reply)
-        {
-            object id = request.Tables["Transaction"].Rows[0]["transactionID"];
-            if (RowOf(s, "Transaction", "transactionID", id) == null)
-                return TzCommandError.AT_TRANSACTION_NOT_FOUND;
-            data.Delete("Posting", "transactionFID", id);
-            data.Delete("Transaction", "transactionID", id);
-            data.Save();
-            return TzCommandError.OK;
-        }
-
         private void AddInvoice(DataSet reply, DataRow invoice)
         {
             data.CopyTo(reply, "Invoice", One(invoice), "Invoice");
@@ -720,18 +712,6 @@ namespace ObbenixSLIB
                 invoice[column] = transaction[column];
             data.Save();
             AddInvoice(reply, invoice);
-            return TzCommandError.OK;
-        }
-
-        private TzCommandError DeleteInvoice(TzSession s, DataSet request, DataSet reply)
-        {
-            object id = request.Tables["Invoice"].Rows[0]["invoiceID"];
-            if (RowOf(s, "Invoice", "invoiceID", id) == null)
-                return TzCommandError.INVOICE_NOT_FOUND;
-            data.Delete("Posting", "transactionFID", id);
-            data.Delete("Transaction", "transactionID", id);
-            data.Delete("Invoice", "invoiceID", id);
-            data.Save();
             return TzCommandError.OK;
         }
 

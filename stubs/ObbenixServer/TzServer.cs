@@ -141,14 +141,8 @@ namespace ObbenixSLIB
             else if (client.IsAborted(query.CmdGUID))
                 reply.Result = TzCommandError.ABORT;
             else
-                reply.Result = Answer(client, query, reply);
+                reply.Result = Processor.Answer(client, query, reply);
             TzDelegateProvider.GenerateEvent(QueryProcessed, reply);
-        }
-
-        /// <summary>Fills the reply of a command from the data</summary>
-        protected virtual TzCommandError Answer(TzNetClient client, TzQuery query, TzQuery reply)
-        {
-            return Processor.Answer(client, query, reply);
         }
     }
 }

@@ -43,11 +43,6 @@ namespace ObbenixSLIB
             dataSet.AcceptChanges();
         }
 
-        public string FileName
-        {
-            get { return fileName; }
-        }
-
         public DataTable this[string tableName]
         {
             get { return dataSet.Tables[tableName]; }

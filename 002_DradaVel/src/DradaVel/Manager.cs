@@ -492,7 +492,7 @@ namespace DradaVel
 
 							// The caller's object becomes the active client. This cast throws for
 							// an IClient implemented outside this assembly, and the catch then
-							// reports InternalServerError.
+							// reports INTERNAL_API_EXCEPTION.
 							this.client = (ClientRow)client;
 							this.client.Reset();
 							// Only the first "Client" row is imported. The reply's currClientFID
@@ -1432,7 +1432,7 @@ namespace DradaVel
 							table = readQuery.DS.Tables["Account"];
 							
 							// The direct decimal casts require the server to send non-null
-							// decimals; DBNull throws and the method reports InternalServerError.
+							// decimals; DBNull throws and the method reports INTERNAL_API_EXCEPTION.
 							balance = (decimal)table.Rows[0]["balance"];
 							balanceFC = (decimal)table.Rows[0]["balanceFC"];
 						}
@@ -1557,7 +1557,7 @@ namespace DradaVel
 								obj.Import(dt.Rows[0]);
 								// This assumes the reply has a "PartyPerson" row whenever a party
 								// row exists; if it does not, the index throws and the catch
-								// returns InternalServerError.
+								// returns INTERNAL_API_EXCEPTION.
 								obj.PersonRow.Import(ppp.Rows[0]);
 
 								if (obj.IsHaveDebtor)
@@ -2103,7 +2103,7 @@ namespace DradaVel
 
 							// This runs only after the transaction and its postings have been
 							// re-imported, so a failure in RefreshNumRange lands in the catch and
-							// returns InternalServerError even though the server already saved the
+							// returns INTERNAL_API_EXCEPTION even though the server already saved the
 							// transaction.
 							RefreshNumRange(readQuery);
 						}
@@ -2516,7 +2516,7 @@ namespace DradaVel
 		{
 			// The null check makes Close and Dispose safe to call more than once. After either
 			// one, every member that goes through manager throws NullReferenceException; the
-			// loaders catch this and return InternalServerError.
+			// loaders catch this and return INTERNAL_API_EXCEPTION.
 			if (manager != null)
 			{
 				manager.OnSystemGlobalClientsUpdated -= new QueryEventHandler( manager_OnSystemGlobalClientsUpdated );
@@ -2667,7 +2667,7 @@ namespace DradaVel
 								accountList.Add(account);
 								// Hashtable.Add throws on a duplicate key. A repeated account code
 								// from the server ends up in the catch and returns
-								// InternalServerError, with the list and table holding only the
+								// INTERNAL_API_EXCEPTION, with the list and table holding only the
 								// rows read before the duplicate.
 								hashAccounts.Add(account.Code, account);
 							}

@@ -187,7 +187,7 @@ namespace PelvaTor
 
         /// <summary>
         /// Asks the server for this account's current balances. The row is changed only on
-        /// `NoError`. Any exception becomes `Send` and leaves both balances as they were.
+        /// `OK`. Any exception becomes `INTERNAL_API_EXCEPTION` and leaves both balances as they were.
         /// </summary>
         public TzCommandError FillBalances(TzClientManager manager)
         {

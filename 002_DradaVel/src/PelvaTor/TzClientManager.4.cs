@@ -1043,7 +1043,7 @@ namespace PelvaTor
                         {
                             Guid cmdGUID = query.CmdGUID;
                             // A reply with an empty GUID cannot be matched to a command. It is
-                            // marked CorruptedDataStream and handed to every waiting data query,
+                            // marked FAULT and handed to every waiting data query,
                             // so each waiter wakes with an error instead of blocking for a reply
                             // that will never arrive.
                             if (cmdGUID == Guid.Empty)
@@ -1179,7 +1179,7 @@ namespace PelvaTor
                         catch (Exception ex)
                         {
                             // A read that throws is turned into a reply with an empty GUID and
-                            // CorruptedDataStream. ReadQuery then wakes all pending data queries
+                            // FAULT. ReadQuery then wakes all pending data queries
                             // rather than leaving them waiting.
                             bCorrectRead = true;
                             query.CmdGUID = Guid.Empty;

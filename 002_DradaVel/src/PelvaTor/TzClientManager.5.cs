@@ -148,7 +148,7 @@ namespace PelvaTor
                                 if (!isConnected)
                                 {
                                     // Clearing sended skips reading a reply for this query, so the
-                                    // Connection result set here stays.
+                                    // DISCONNECT result set here stays.
                                     sended = false;
                                     query = new TzQuery();
                                     query.Copy(sendQuery);
@@ -199,7 +199,7 @@ namespace PelvaTor
                             query.Result = TzCommandError.IN_PROGRESS;
                         }
 
-                        // On the PipeFill path this measures only the time spent raising the start
+                        // On the IN_PROGRESS path this measures only the time spent raising the start
                         // event.
                         DateTime endTime = DateTime.Now;
                         TimeSpan span2 = endTime.Subtract(beginTime);

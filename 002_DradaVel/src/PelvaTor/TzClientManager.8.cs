@@ -129,7 +129,7 @@ namespace PelvaTor
                         {
                             dtAccount = resultQuery.DS.Tables["Account"];
                             // The balance columns are cast directly to decimal. A missing row or a
-                            // DBNull throws here and becomes InvalidRemote.
+                            // DBNull throws here and becomes INTERNAL_API_EXCEPTION.
                             balance = (decimal)dtAccount.Rows[0]["balance"];
                             balanceFC = (decimal)dtAccount.Rows[0]["balanceFC"];
                         }
@@ -228,7 +228,7 @@ namespace PelvaTor
                             aParty.Reset();
                             // The server reports success with zero party rows when the ID is not
                             // found. In that case the party stays in its Reset state, and the call
-                            // still returns NoError.
+                            // still returns OK.
                             if (dtParties.Rows.Count > 0)
                             {
                                 aParty.Import(dtParties.Rows[0]);
@@ -313,7 +313,7 @@ namespace PelvaTor
                             // commit
                             committed.Reset();
                             // With no party row returned, the party stays reset and the method
-                            // still reports NoError.
+                            // still reports OK.
                             if (dtParty.Rows.Count > 0)
                             {
                                 committed.Import(dtParty.Rows[0]);
@@ -394,7 +394,7 @@ namespace PelvaTor
                             // commit
                             party.Reset();
                             // No matching party number leaves a fresh, reset PartyRow in the out
-                            // parameter, with NoError returned. Callers cannot tell "not found"
+                            // parameter, with OK returned. Callers cannot tell "not found"
                             // from the error code alone.
                             if (dtParties.Rows.Count > 0)
                             {
@@ -470,7 +470,7 @@ namespace PelvaTor
                             dtPerson = resultQuery.DS.Tables["Person"];
                             dtPayMethods = resultQuery.DS.Tables["PayMethod"];
                             // Rows[0] is read without a count check. An empty reply throws and is
-                            // reported as InvalidRemote.
+                            // reported as INTERNAL_API_EXCEPTION.
                             debtor.Import(dtParty.Rows[0]);
                             debtor.Person.Import(dtPerson.Rows[0]);
                             // Rows returned by the server are appended to debtor.PayMethods.

@@ -95,7 +95,7 @@ namespace PelvaTor
         private ArrayList allowedHandleList = new ArrayList(); // Handle des fenêtres, à autoriser
         private ArrayList allowedFormList = new ArrayList(); // Windows.Forms.Form, non Desktop
     	/// <summary>
-    	/// The current command starts as None, which means no command is pending when the manager
+    	/// The current command starts as CMD_ERROR, which means no command is pending when the manager
     	/// is created.
     	/// </summary>
     	private TzCommand cmd = TzCommand.CMD_ERROR;

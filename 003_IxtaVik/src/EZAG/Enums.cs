@@ -26,8 +26,7 @@ namespace EZAG
 	/// </summary>
 	public enum PAYMENT_TYPE
 	{
-		Normal = 0,
-		Express = 1
+		Normal = 0
 	}
 
 	/// <summary>

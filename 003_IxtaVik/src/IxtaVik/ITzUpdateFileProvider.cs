@@ -15,8 +15,6 @@ namespace IxtaVik
         Stream GetWriteStream(string fileName);
         void CreateDirectory();
         string Combine(string path1, string path2);
-        void DeleteDirectory();
         void DeleteFile(string fileName);
-        bool Connect(out string message);
     }
 }

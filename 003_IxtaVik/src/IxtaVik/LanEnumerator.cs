@@ -10,30 +10,7 @@ namespace IxtaVik
 	[Flags]
 	public enum ServerType : uint
 	{
-		None = 0,
-		Workstation = 0x00000001,
-		Server = 0x00000002,
-		SqlServer = 0x00000004,
-		DomainController = 0x00000008,
-		BackupDomainController = 0x00000010,
-		TimeSource = 0x00000020,
-		AppleFilingProtocol = 0x00000040,
-		Novell = 0x00000080,
-		DomainMember = 0x00000100,
-		PrintQueueServer = 0x00000200,
-		DialinServer = 0x00000400,
-		UnixServer = 0x00000800,
-		NT = 0x00001000,
-		WindowsForWorkgroups = 0x00002000,
-		NTServer = 0x00008000,
-		PotentialBrowser = 0x00010000,
-		BackupBrowser = 0x00020000,
-		MasterBrowser = 0x00040000,
-		DomainMaster = 0x00080000,
-		Windows = 0x00400000,
-		LocalListOnly = 0x40000000,
-		PrimaryDomain = 0x80000000,
-		All = 0xFFFFFFFF
+		None = 0
 	}
 
 	/// <summary>

@@ -35,7 +35,6 @@ namespace PelriDor
 	/// </summary>
 	public class UISplitter : Control
 	{
-		private Control m_owner;
 		private UISplitterType m_type = UISplitterType.Vertical;
 		private int m_minExtra;
 		private int m_minSize = int.MaxValue;
@@ -46,7 +45,6 @@ namespace PelriDor
 
 		public UISplitter(Control owner)
 		{
-			m_owner = owner;
 			TabStop = false;
 			SplitterType = UISplitterType.Vertical;
 		}

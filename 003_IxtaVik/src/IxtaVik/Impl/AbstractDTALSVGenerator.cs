@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Text;
 
 namespace IxtaVik.Impl
 {
@@ -18,6 +19,17 @@ namespace IxtaVik.Impl
 
 
 		public abstract string generateRecord(PaymentRecord record, int index);
+
+		protected string generateTA890Text(TA890PaymentRecord record)
+		{
+			StringBuilder sb = new StringBuilder();
+
+			// 16 + 59 = 75 characters, matching the first TA 870 segment.
+			sb.Append(Util.getFormattedField(Util.formatDouble(record.Amount), 16, ' ', true));
+			sb.Append(Util.getSymbols(59, ' '));
+			
+			return sb.ToString();
+		}
 
 		public void generateString(PaymentData data, out string paymentString)
 		{

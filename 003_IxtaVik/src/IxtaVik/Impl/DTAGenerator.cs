@@ -1,4 +1,3 @@
-using System;
 using System.Text;
 
 namespace IxtaVik.Impl
@@ -193,17 +192,6 @@ namespace IxtaVik.Impl
 				sb.Append(Util.getFormattedField(record.BankPaymentInstructionLine4, 30, ' ', true));
 				sb.Append(Util.getSymbols(6, ' '));
 			}
-
-			return sb.ToString();
-		}
-
-		private string generateTA890Text(TA890PaymentRecord record)
-		{
-			StringBuilder sb = new StringBuilder();
-
-			// Total amount: 16 + 59 = 75 characters after the header.
-			sb.Append(Util.getFormattedField(Util.formatDouble(record.Amount), 16, ' ', true));
-			sb.Append(Util.getSymbols(59, ' '));
 
 			return sb.ToString();
 		}

@@ -109,16 +109,5 @@ namespace IxtaVik.Impl
 			
 			return sb.ToString();
 		}
-		
-		private string generateTA890Text(TA890PaymentRecord record)
-		{
-			StringBuilder sb = new StringBuilder();
-
-			// 16 + 59 = 75 characters, matching the first TA 870 segment.
-			sb.Append(Util.getFormattedField(Util.formatDouble(record.Amount), 16, ' ', true));
-			sb.Append(Util.getSymbols(59, ' '));
-			
-			return sb.ToString();
-		}
 	}
 }

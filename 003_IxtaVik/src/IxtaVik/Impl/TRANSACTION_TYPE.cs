@@ -23,7 +23,6 @@ namespace IxtaVik.Impl
 	/// </summary>
 	public enum TA_827_PAYMENT
 	{
-		PAYMENT = 0,
-		SALARY = 1
+		PAYMENT = 0
 	}
 }
