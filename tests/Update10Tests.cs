@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using Drarafen.Utils.Update10;
 using Microsoft.CSharp;
 using Xunit;
@@ -35,6 +36,17 @@ namespace Suite.Tests
             var accessor = new AssemblyAccessor(dll);
             Assert.Equal("2.3.4.5", accessor.AssemblyVersion);
             Assert.Equal("Test Co", accessor.AssemblyCompany);
+        }
+
+        [Fact]
+        public void DownloadedContentIsWrittenOnceAndNotOverwritten()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".exe");
+            new StringContent("setup").ReadAsFileAsync(file, false).Wait();
+            Assert.Equal("setup", File.ReadAllText(file));
+            Action again = () => new StringContent("other").ReadAsFileAsync(file, false);
+            Assert.Throws<InvalidOperationException>(again);
+            File.Delete(file);
         }
 
         [Fact]
