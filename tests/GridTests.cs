@@ -113,6 +113,30 @@ namespace Suite.Tests
         }
 
         [Fact]
+        public void SearchCellFiltersItsColumn()
+        {
+            using (Form form = new Form())
+            {
+                TzGrid grid = MakeGrid(form);
+                TextBox other = new TextBox();
+                form.Controls.Add(other);
+                grid.CanSearch = true;
+                TzSearchControl search = grid.Controls.OfType<TzSearchControl>().Single(s => s.Tag == grid.Columns["name"]);
+                TextBox text = search.Controls.OfType<TextBox>().Single();
+
+                text.Focus();
+                text.Text = "MM";
+                other.Focus();
+                Assert.Equal(new[] { "gamma" }, Shown(grid));
+
+                text.Focus();
+                text.Text = "";
+                other.Focus();
+                Assert.Equal(new[] { "beta", "alpha", "gamma" }, Shown(grid));
+            }
+        }
+
+        [Fact]
         public void FilterDialogFiltersTheColumn()
         {
             using (Form form = new Form())

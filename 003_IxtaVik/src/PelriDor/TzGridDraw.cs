@@ -47,7 +47,7 @@ namespace PelriDor
 		{
 			g.Clear(grid.BackColor);
 			TzRows rows = grid.ShownRows;
-			int y = grid.HeaderHeight;
+			int y = grid.RowsTop;
 			for (int i = grid.FirstVisibleRowNumber; i < rows.Count && y < grid.ClientSize.Height; i++)
 			{
 				TzRow row = rows[i];
