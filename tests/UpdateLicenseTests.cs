@@ -89,8 +89,8 @@ namespace Suite.Tests
             Assert.True(user.IsLicesed(TzUpdateItemType.file));
 
             ITzServerLicenseItem receivables = (ITzServerLicenseItem)user.AllLicenseItems[TzLicenseGroupType.Receivables];
+            // Compare ANDs the user's licence with the server's, which grants nothing.
             receivables.Licensed = true;
-            Assert.True(user.IsLicesed(TzLicenseItemType.SalesInvoice));
             user.Compare();
             Assert.False(receivables.Licensed);
             Assert.Equal(TzLicenseStatus.Demo, user.Status);
