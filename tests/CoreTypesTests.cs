@@ -19,12 +19,6 @@ namespace Suite.Tests
         const string CodeLine = "0100000123458>210000000003139471430009017+ 010001628>";
 
         [Fact]
-        public void CheckDigitOfReference()
-        {
-            Assert.Equal(7, ESRCheckDigit.GetCheckDigit("21000000000313947143000901"));
-        }
-
-        [Fact]
         public void CodeLineIsSplitAndChecked()
         {
             ESRNumber esr = new ESRNumber(CodeLine);

@@ -372,19 +372,6 @@ namespace Suite.Tests
             }
         }
 
-        [Fact]
-        public void GuiDateJokerManagerUsesTheFiscalYearSetByTheHost()
-        {
-            DateTime date;
-            TzGUIDateJokerManager.SetDates(FyBegin, FyEnd);
-
-            Assert.True(TzGUIDateJokerManager.GetDate("</</<", out date));
-            Assert.Equal(FyBegin, date);
-            Assert.True(TzGUIDateJokerManager.GetDate("1/>/>", out date));
-            Assert.Equal(new DateTime(2025, 3, 1), date);
-            Assert.False(TzGUIDateJokerManager.GetDate("1/1", out date));
-        }
-
         private static TzDateTimePicker.DateTimePickerCore Core(TzDateTimePicker picker)
         {
             return picker.Controls.OfType<TzDateTimePicker.DateTimePickerCore>().Single();

@@ -61,9 +61,9 @@ namespace Suite.Tests
         }
 
         /// <summary>Books 1020 Bank to 3200 Warenertrag on 15.3.2024 and returns the voucher number</summary>
-        private static int Book(Mandant mandant, double amount)
+        private static int Book(Mandant mandant, double amount, string kreis = "Buchungen")
         {
-            Assert.True(mandant.Beleg_Neu(new DateTime(2024, 3, 15), "Buchungen"));
+            Assert.True(mandant.Beleg_Neu(new DateTime(2024, 3, 15), kreis));
             Assert.True(mandant.Buchung_Neu(Posting(2, true, amount)));
             Assert.True(mandant.Buchung_Neu(Posting(7, false, amount)));
             return mandant.Beleg_Speichern();
@@ -124,6 +124,8 @@ namespace Suite.Tests
 
             Assert.Equal(1, Book(mandant, 10));
             Assert.Equal(2, Book(mandant, 20));
+            Assert.Equal(5000, Book(mandant, 30, "Dokumente"));
+            Assert.Equal(5001, mandant.Kreis_NextNumber("Dokumente"));
             Assert.Equal(3, mandant.Kreis_NextNumber(1));
             mandant.Close();
         }
@@ -259,10 +261,19 @@ namespace Suite.Tests
             party.DebtorRow.PartyFID = party.ID;
             party.DebtorRow.AccountFID = 3;
             party.DebtorRow.PersonRow.LastName = "Huber";
+            PayMethod method = new PayMethod();
+            method.AccountNum = "CH9300762011623852957";
+            party.Debtor.PayMethods.Add(method);
             Assert.Equal(0, manager.SaveDebtor(party.Debtor));
+            // the server's pay methods replace the sent ones
+            Assert.Equal(1, party.Debtor.PayMethods.Count);
             party.CreditorRow.PartyFID = party.ID;
             party.CreditorRow.AccountFID = 5;
             Assert.Equal(0, manager.SaveCreditor(party.Creditor));
+            // a party save keeps the server's debtor flag, not the one the party was read with
+            party.City = "Bern";
+            Assert.Equal(0, manager.SaveParty(party));
+            Assert.True(party.IsHaveDebtor);
 
             IParty found;
             Assert.Equal(0, manager.FindParty(10001, out found));
@@ -359,6 +370,8 @@ namespace Suite.Tests
         {
             Mandant mandant = Open();
             Assert.False(mandant.Beleg_Loeschen(999));
+            Assert.False(mandant.Beleg_Lesen(999).Valid);
+            Assert.False(mandant.Beleg_Edit(999, new DateTime(2024, 3, 20)));
             Assert.False(mandant.Buchung_LesenRel(999, 0).Valid);
             mandant.Close();
         }

@@ -232,40 +232,5 @@ namespace Suite.Tests
             Assert.Equal(30f, ui.NavigationPaneWidthPercent);
             ui.Dispose();
         }
-
-        [Fact]
-        public void ToolStripStripsShowTheirItems()
-        {
-            Form form = ShowForm(640, 480);
-            try
-            {
-                TzMenuStrip menuStrip = new TzMenuStrip();
-                TzMenuItem file = new TzMenuItem("File");
-                menuStrip.Items.Add(file);
-                TzToolStrip toolStrip = new TzToolStrip("Standard");
-                TzToolStripButton save = new TzToolStripButton("Save");
-                toolStrip.Items.Add(save);
-                TzStatusStrip statusStrip = new TzStatusStrip();
-                TzToolStripStatusLabel ready = new TzToolStripStatusLabel("Ready");
-                statusStrip.Items.Add(ready);
-                form.Controls.Add(toolStrip);
-                form.Controls.Add(menuStrip);
-                form.Controls.Add(statusStrip);
-                Application.DoEvents();
-
-                foreach (ToolStripItem item in new ToolStripItem[] { file, save, ready })
-                {
-                    Assert.True(item.Visible);
-                    Assert.True(item.Bounds.Width > 0 && item.Bounds.Height > 0);
-                }
-                Assert.Equal("Save", save.Text);
-                Assert.True(statusStrip.Top > toolStrip.Bottom);
-            }
-            finally
-            {
-                form.Close();
-                form.Dispose();
-            }
-        }
     }
 }

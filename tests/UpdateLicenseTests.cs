@@ -70,7 +70,7 @@ namespace Suite.Tests
             Assert.Equal(TzLicenseStatus.Demo, TzLicenseServer.Status);
             Assert.Equal(TzLicenseProtectResult.NotLicensed, TzLicenseServer.ProtectResult);
             // A refused import grants nothing.
-            Assert.NotEqual(0, server.ImportXMLLicense("<license/>"));
+            Assert.NotEqual(0, TzLicenseServer.UpdateLicense(-1, "<license/>"));
             Assert.Equal(TzLicenseStatus.Demo, TzLicenseServer.Status);
         }
 

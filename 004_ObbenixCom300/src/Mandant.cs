@@ -589,7 +589,7 @@ namespace ObbenixCom300
 
         /// <summary>
         /// Returns the cached voucher when the number matches; otherwise loads it and makes it
-        /// current. On a failed lookup this returns a fresh, unloaded Transaction rather than null.
+        /// current. On a failed lookup this returns null.
         /// </summary>
         private ITransaction FindTransaction(int BelegNr)
         {
@@ -605,6 +605,8 @@ namespace ObbenixCom300
                 _curBeleg = t;
                 _curBuchungIdx = 0;
             }
+            else
+                t = null;
 
             return t;
         }

@@ -521,11 +521,17 @@ namespace ObbenixSLIB
             return person;
         }
 
+        /// <summary>Stores a party; isHaveDebtor and isHaveCreditor keep what SaveSide and DeleteSide set</summary>
         private TzCommandError SaveParty(TzSession s, DataSet request, DataSet reply)
         {
-            DataRow party = Store(s, "Party", request.Tables["Party"].Rows[0], null);
+            DataRow source = request.Tables["Party"].Rows[0];
+            DataRow stored = TzServerData.IsNewKey(source["partyID"]) ? null : data.Find("Party", source["partyID"]);
+            object[] sides = { stored == null ? false : stored["isHaveDebtor"], stored == null ? false : stored["isHaveCreditor"] };
+            DataRow party = Store(s, "Party", source, null);
             if (party == null)
                 return TzCommandError.PARTY_NOT_FOUND;
+            party["isHaveDebtor"] = sides[0];
+            party["isHaveCreditor"] = sides[1];
             DataRow person = StorePerson(s, request, party["partyID"], (int)TzPersonRole.PartyPerson);
             data.Save();
             data.CopyTo(reply, "Party", One(party), "Party");
@@ -612,9 +618,10 @@ namespace ObbenixSLIB
         }
 
         /// <summary>
-        /// Stores a transaction and replaces its postings with the ones sent. A new one takes the
-        /// next number of its number range (the one it names, else the fiscal year's range of its
-        /// type), which advances and goes back in the reply.
+        /// Stores a transaction and replaces its postings with the ones sent. A new one without a
+        /// number takes the next number of its number range (the one it names, else the fiscal
+        /// year's range of its type); one with a number keeps it, and the range of its fiscal year
+        /// whose next number it is advances. The range goes back in the reply.
         /// </summary>
         private DataRow StoreTransaction(TzSession s, DataSet request, DataSet reply, object key, object invoiceID)
         {
@@ -629,7 +636,9 @@ namespace ObbenixSLIB
                 DataRow range = data.Find("NumRange", transaction["numRangeFID"]);
                 DataRow year = data.Find("FiscalYear", transaction["fiscalYearFID"]);
                 int type = transaction.IsNull("transactionTypeFID") ? 0 : (int)transaction["transactionTypeFID"];
-                if (range == null && year != null && type >= 0 && type < numRangeColumns.Length)
+                if (!TzServerData.IsNewKey(transaction["docNum"]))
+                    range = data.Select("NumRange", "fiscalYearFID", transaction["fiscalYearFID"]).Find(delegate(DataRow row) { return Equals(row["currNum"], transaction["docNum"]); });
+                else if (range == null && year != null && type >= 0 && type < numRangeColumns.Length)
                     range = data.Find("NumRange", year[numRangeColumns[type]]);
                 if (range != null)
                 {

@@ -1812,11 +1812,10 @@ namespace DradaVel
 							table2 = readQuery.DS.Tables["Person"];
 							table3 = readQuery.DS.Tables["PayMethod"];
 
-							// Unlike SaveParty, the object is not reset here, so the server's pay
-							// methods are appended to the ones already in payMethodList, and each
-							// save adds the returned list again.
+							// The server's pay methods replace the ones in payMethodList.
 							obj.Import(table1.Rows[0]);
 							obj.PersonRow.Import(table2.Rows[0]);
+							obj.payMethodList.Clear();
 
 							foreach(DataRow row in table3.Rows)
 							{
@@ -1908,10 +1907,10 @@ namespace DradaVel
 							table2 = readQuery.DS.Tables["Person"];
 							table3 = readQuery.DS.Tables["PayMethod"];
 
-							// As in SaveDebtor, there is no reset before import, so the returned
-							// pay methods are appended to the existing payMethodList.
+							// As in SaveDebtor, the returned pay methods replace the payMethodList.
 							obj.Import(table1.Rows[0]);
 							obj.PersonRow.Import(table2.Rows[0]);
+							obj.payMethodList.Clear();
 
 							foreach(DataRow row in table3.Rows)
 							{

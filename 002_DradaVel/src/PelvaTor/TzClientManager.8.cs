@@ -473,8 +473,8 @@ namespace PelvaTor
                             // reported as INTERNAL_API_EXCEPTION.
                             debtor.Import(dtParty.Rows[0]);
                             debtor.Person.Import(dtPerson.Rows[0]);
-                            // Rows returned by the server are appended to debtor.PayMethods.
-                            // Nothing in this method clears that collection before the import.
+                            // Rows returned by the server replace debtor.PayMethods.
+                            debtor.PayMethods.Clear();
                             foreach (DataRow row in dtPayMethods.Rows)
                             {
                                 PayMethodRow rowPayMethod = new PayMethodRow();
@@ -551,8 +551,8 @@ namespace PelvaTor
                             dtPayMethods = resultQuery.DS.Tables["PayMethod"];
                             creditor.Import(dtParty.Rows[0]);
                             creditor.Person.Import(dtPerson.Rows[0]);
-                            // Rows returned by the server are appended to creditor.PayMethods.
-                            // Nothing in this method clears that collection before the import.
+                            // Rows returned by the server replace creditor.PayMethods.
+                            creditor.PayMethods.Clear();
                             foreach (DataRow row in dtPayMethods.Rows)
                             {
                                 PayMethodRow rowPayMethod = new PayMethodRow();

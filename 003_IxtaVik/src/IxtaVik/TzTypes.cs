@@ -804,10 +804,10 @@ namespace IxtaVik
         /// <param name="newLicense">muss im XML-Format vorliegen</param>
         public static int UpdateLicense(int userID, string newLicense)
         {
-            m_lastErrorCode = LicenseInstance.ImportXMLLicense(newLicense);
+            int errorCode = LicenseInstance.ImportXMLLicense(newLicense);
             EvaluateLicense(userID);
 
-            return m_lastErrorCode;
+            return m_lastErrorCode = errorCode;
         }
 
 
@@ -818,9 +818,9 @@ namespace IxtaVik
 
         public static int ImportEmergency(int userID, string emergencyCode)
         {
-            m_lastErrorCode = LicenseInstance.ImportEmergency(emergencyCode);
+            int errorCode = LicenseInstance.ImportEmergency(emergencyCode);
             EvaluateLicense(userID);
-            return m_lastErrorCode;
+            return m_lastErrorCode = errorCode;
         }
 
         /// <summary>
