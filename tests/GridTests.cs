@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using PelriDor;
 using TzTableDescriptor;
@@ -61,6 +62,13 @@ namespace Suite.Tests
         {
             Message msg = new Message();
             return grid.ProcessKeys(ref msg, keys);
+        }
+
+        // Mouse and drag messages reach the grid through its protected On... overrides.
+        private static void Raise(TzGrid grid, string method, EventArgs e)
+        {
+            typeof(TzGrid).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null)
+                .Invoke(grid, new object[] { e });
         }
 
         [Fact]
@@ -151,6 +159,42 @@ namespace Suite.Tests
                     ((Button)dialog.AcceptButton).PerformClick();
                 }
                 Assert.Equal(new[] { "gamma" }, Shown(grid));
+            }
+        }
+
+        [Fact]
+        public void RightClickMenuHidesTheColumnUnderTheMouse()
+        {
+            using (Form form = new Form())
+            {
+                TzGrid grid = MakeGrid(form);
+                MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, grid.Columns["name"].Width + 5, 5, 0);
+                Raise(grid, "OnMouseDown", right);
+                Raise(grid, "OnMouseUp", right);
+                Assert.True(grid.ContextMenu.Visible);
+
+                grid.ContextMenu.Items[1].PerformClick();
+                Assert.False(grid.Columns["amount"].Visible);
+                Assert.True(grid.Columns["name"].Visible);
+            }
+        }
+
+        [Fact]
+        public void HeaderDroppedOnAnotherColumnMovesIt()
+        {
+            using (Form form = new Form())
+            {
+                TzGrid grid = MakeGrid(form);
+                Assert.True(grid.AllowDrop);
+                object info = Activator.CreateInstance(typeof(TzGrid).Assembly.GetType("PelriDor.TzFieldInfo"), "amount", "Amount", 100, grid);
+                DataObject data = new DataObject(info);
+                Point drop = grid.PointToScreen(new Point(5, 5));
+                DragEventArgs over = new DragEventArgs(data, 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.None);
+                Raise(grid, "OnDragOver", over);
+                Assert.Equal(DragDropEffects.Move, over.Effect);
+
+                Raise(grid, "OnDragDrop", over);
+                Assert.Equal("amount", grid.Columns[0].Name);
             }
         }
 

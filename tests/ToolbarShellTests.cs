@@ -134,6 +134,51 @@ namespace Suite.Tests
             }
         }
 
+        // A key pressed in the form, as the message loop hands it to the message filters
+        // (0x100 WM_KEYDOWN, 0x104 WM_SYSKEYDOWN: with Alt).
+        private static bool Key(Form form, int msg, Keys key)
+        {
+            Message m = Message.Create(form.Handle, msg, (IntPtr)key, IntPtr.Zero);
+            return Application.FilterMessage(ref m);
+        }
+
+        [Fact]
+        public void MenuKeysOpenAndCloseMenusAndClickItems()
+        {
+            Form form = ShowForm(400, 300);
+            try
+            {
+                UIBarManager manager = new UIBarManager();
+                manager.Parent = form;
+                manager.TopContainer = new UIBarContainer(UIBarPosition.Top);
+                manager.AddMenu();
+                UIMenuButton file = new UIMenuButton("&File");
+                manager.Menu.Items.Add(file);
+                int opened = 0, saved = 0;
+                file.Items.Add("&Open", delegate { opened++; });
+                file.Items.Add("Save", delegate { saved++; }).Shortcut = Shortcut.F5;
+                Application.DoEvents();
+
+                Assert.True(Key(form, 0x104, Keys.F));
+                Assert.True(file.IsPopup);
+                Assert.True(Key(form, 0x100, Keys.Escape));
+                Assert.False(file.IsPopup);
+
+                Key(form, 0x104, Keys.F);
+                Assert.True(Key(form, 0x100, Keys.O));
+                Assert.Equal(1, opened);
+                Assert.False(file.IsPopup);
+
+                Assert.True(Key(form, 0x100, Keys.F5));
+                Assert.Equal(1, saved);
+            }
+            finally
+            {
+                form.Close();
+                form.Dispose();
+            }
+        }
+
         [Fact]
         public void ShellSwitchesPaneOnButtonClickAndSplitterMovesBoundary()
         {

@@ -88,6 +88,7 @@ namespace IxtaVikExample
             // Tag of the chosen item.
             TzButtonEdit customers = new TzButtonEdit();
             customers.Columns.Add(new TzColumn("name", "Customer"));
+            customers.DefaultColumnIndex = 0;
             foreach (string name in new[] { "Alder AG", "Birch GmbH", "Cedar SA" })
             {
                 TzRow item = customers.NewItem();

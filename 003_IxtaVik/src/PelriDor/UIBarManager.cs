@@ -13,7 +13,7 @@ namespace PelriDor
    /// their layout in step with the parent's size.
    /// </summary>
    [Designer(typeof(BarManagerDisigner))]
-   public class UIBarManager : Component
+   public class UIBarManager : Component, IMessageFilter
    {
       #region компоненты
       private Container components = null;
@@ -593,6 +593,7 @@ namespace PelriDor
             // Detaching runs before disposal, so handlers and parent links are gone before the
             // containers are disposed.
             DeInitializeAll();
+            Application.RemoveMessageFilter(this);
             if(TopContainer != null)
                TopContainer.Dispose();
             if(LeftContainer != null)
@@ -620,6 +621,7 @@ namespace PelriDor
          // UIBarManager
          //
          components = new System.ComponentModel.Container();
+         Application.AddMessageFilter(this);
       }
       #endregion
       #region Events
@@ -640,6 +642,49 @@ namespace PelriDor
       private void m_parent_SizeChanged(object sender, EventArgs e)
       {
          UpdateControl();
+      }
+      /// <summary>
+      /// Keys pressed in the parent's form: Alt with a menu button's hot key opens its menu, an
+      /// item's Shortcut clicks it.
+      /// </summary>
+      public bool PreFilterMessage(ref Message m)
+      {
+         Control target = Control.FromChildHandle(m.HWnd);
+         if((m.Msg != 0x0100 && m.Msg != 0x0104) || m_menu == null || m_parent == null || target == null || target.FindForm() != m_parent.FindForm()) //WM_KEYDOWN, WM_SYSKEYDOWN
+            return false;
+         Keys key = (Keys)(int)m.WParam;
+         for(int i = 0; i < m_menu.Items.Count; i++)
+         {
+            UIMenuButton button = m_menu.Items[i] as UIMenuButton;
+            if(button == null)
+               continue;
+            if(m.Msg == 0x0104 && button.HotKey.ToUpper() == ((char)key).ToString())
+            {
+               button.OnMouseDown(new MouseEventArgs(MouseButtons.None, 0, 0, 0, 0));
+               button.JustOpen = false;
+               return true;
+            }
+            UIMenuItem item = FindShortcut(button.Items, key | Control.ModifierKeys);
+            if(item != null)
+            {
+               item.OnClick(EventArgs.Empty);
+               return true;
+            }
+         }
+         return false;
+      }
+
+      private static UIMenuItem FindShortcut(UIContextMenuItemsCollection items, Keys keys)
+      {
+         for(int i = 0; i < items.Count; i++)
+         {
+            if((Keys)items[i].Shortcut == keys)
+               return items[i];
+            UIMenuItem inner = items[i].HasInnerMenu ? FindShortcut(items[i].Items, keys) : null;
+            if(inner != null)
+               return inner;
+         }
+         return null;
       }
       #endregion
       #endregion

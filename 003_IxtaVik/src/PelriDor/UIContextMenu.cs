@@ -247,7 +247,8 @@ namespace PelriDor
 
 		/// <summary>
 		/// A press anywhere but on an open menu of this chain or on a bar closes the chain; the
-		/// message still goes to its target.
+		/// message still goes to its target. Escape closes the chain too, and an item's hot key
+		/// clicks it in the innermost open menu.
 		/// </summary>
 		public bool PreFilterMessage(ref Message m)
 		{
@@ -270,6 +271,30 @@ namespace PelriDor
 					}
 					CascadeClose();
 					break;
+				case 0x0100: //WM_KEYDOWN
+				case 0x0104: //WM_SYSKEYDOWN
+					return ProcessKey((Keys)(int)m.WParam);
+			}
+			return false;
+		}
+
+		private bool ProcessKey(Keys key)
+		{
+			if (key == Keys.Escape)
+			{
+				CascadeClose();
+				return true;
+			}
+			UIContextMenu menu = this;
+			while (menu.m_openChildMenu != null && menu.m_openChildMenu.Visible)
+				menu = menu.m_openChildMenu;
+			for (int i = 0; i < menu.m_items.Count; i++)
+			{
+				if (menu.m_items[i].Visible && menu.m_items[i].HotKey.ToUpper() == ((char)key).ToString())
+				{
+					menu.m_items[i].OnClick(EventArgs.Empty);
+					return true;
+				}
 			}
 			return false;
 		}
