@@ -85,7 +85,7 @@ namespace Suite.Tests
         }
 
         // Calls a control's protected On... handler, the way the message loop does.
-        private static void Raise(Control control, string method, EventArgs e)
+        internal static void Raise(Control control, string method, EventArgs e)
         {
             control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null,
                 new[] { e.GetType() }, null).Invoke(control, new object[] { e });

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using PelriDor;
 using TzTableDescriptor;
@@ -62,13 +61,6 @@ namespace Suite.Tests
         {
             Message msg = new Message();
             return grid.ProcessKeys(ref msg, keys);
-        }
-
-        // Mouse and drag messages reach the grid through its protected On... overrides.
-        private static void Raise(TzGrid grid, string method, EventArgs e)
-        {
-            typeof(TzGrid).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { e.GetType() }, null)
-                .Invoke(grid, new object[] { e });
         }
 
         [Fact]
@@ -169,8 +161,8 @@ namespace Suite.Tests
             {
                 TzGrid grid = MakeGrid(form);
                 MouseEventArgs right = new MouseEventArgs(MouseButtons.Right, 1, grid.Columns["name"].Width + 5, 5, 0);
-                Raise(grid, "OnMouseDown", right);
-                Raise(grid, "OnMouseUp", right);
+                EditorTests.Raise(grid, "OnMouseDown", right);
+                EditorTests.Raise(grid, "OnMouseUp", right);
                 Assert.True(grid.ContextMenu.Visible);
 
                 grid.ContextMenu.Items[1].PerformClick();
@@ -190,10 +182,10 @@ namespace Suite.Tests
                 DataObject data = new DataObject(info);
                 Point drop = grid.PointToScreen(new Point(5, 5));
                 DragEventArgs over = new DragEventArgs(data, 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.None);
-                Raise(grid, "OnDragOver", over);
+                EditorTests.Raise(grid, "OnDragOver", over);
                 Assert.Equal(DragDropEffects.Move, over.Effect);
 
-                Raise(grid, "OnDragDrop", over);
+                EditorTests.Raise(grid, "OnDragDrop", over);
                 Assert.Equal("amount", grid.Columns[0].Name);
             }
         }

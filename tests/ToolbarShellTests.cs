@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using PelriDor;
 using Xunit;
@@ -10,15 +9,6 @@ namespace Suite.Tests
 {
     public class ToolbarShellTests
     {
-        // Sends a mouse or click message to a control the way WinForms does, through its
-        // protected On... method.
-        private static void Raise(Control control, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null,
-                new[] { e is MouseEventArgs ? typeof(MouseEventArgs) : typeof(EventArgs) }, null)
-                .Invoke(control, new object[] { e });
-        }
-
         private static MouseEventArgs Left(int x, int y)
         {
             return new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
@@ -76,8 +66,8 @@ namespace Suite.Tests
                 save.Click += delegate { clicks++; };
                 toolBar.OnItemClick += delegate(object s, UIBarItemEventsArgs e) { clickedItem = e.Item; };
                 Point center = new Point(save.Bounds.X + save.Width / 2, save.Bounds.Y + save.Height / 2);
-                Raise(toolBar, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, center.X, center.Y, 0));
-                Raise(toolBar, "OnClick", EventArgs.Empty);
+                EditorTests.Raise(toolBar, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, center.X, center.Y, 0));
+                EditorTests.Raise(toolBar, "OnClick", EventArgs.Empty);
 
                 Assert.Equal(1, clicks);
                 Assert.Same(save, clickedItem);
@@ -203,7 +193,7 @@ namespace Suite.Tests
 
                 UINavigationBar bar = ui.NavigationPane.NavigationBar;
                 Rectangle r = stock.Rect;
-                Raise(ui.NavigationPane, "OnMouseDown", Left(bar.Left + r.X + r.Width / 2, bar.Top + r.Y + r.Height / 2));
+                EditorTests.Raise(ui.NavigationPane, "OnMouseDown", Left(bar.Left + r.X + r.Width / 2, bar.Top + r.Y + r.Height / 2));
                 Application.DoEvents();
                 Assert.Same(stock, ui.SelectedButton);
                 Assert.Equal("Stock", ui.NavigationCaption);
@@ -214,8 +204,8 @@ namespace Suite.Tests
                 UISplitter splitter = panel.Controls.OfType<UISplitter>().Single();
                 Control data = panel.Controls.OfType<UIPaneData>().Single();
                 int navWidth = ui.NavigationPane.Width;
-                Raise(splitter, "OnMouseDown", Left(1, 10));
-                Raise(splitter, "OnMouseUp", Left(51, 10));
+                EditorTests.Raise(splitter, "OnMouseDown", Left(1, 10));
+                EditorTests.Raise(splitter, "OnMouseUp", Left(51, 10));
                 Assert.InRange(ui.NavigationPane.Width, navWidth + 49, navWidth + 51);
                 Assert.Equal(ui.NavigationPane.Right + splitter.Width, data.Left);
             }
