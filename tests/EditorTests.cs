@@ -52,7 +52,7 @@ namespace Suite.Tests
         /// Runs open (which shows a modal dialog) while a timer hands the first new form of type
         /// T to act, which must close it. Returns how often act ran.
         /// </summary>
-        private static int WithDialog<T>(Action open, Action<T> act) where T : Form
+        internal static int WithDialog<T>(Action open, Action<T> act) where T : Form
         {
             int handled = 0;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();

@@ -205,6 +205,21 @@ namespace Suite.Tests
         }
 
         [Fact]
+        public void TheRightPasswordLogsInAfterAWrongOne()
+        {
+            Mandant mandant = new Mandant();
+            bool opened = true;
+            // a refusal's message box is closed from a timer
+            Assert.Equal(1, EditorTests.WithDialog<System.Windows.Forms.Form>(
+                () => opened = mandant.Open(false, address, "admin", "wrong", "100", 2024, 3), box => box.Close()));
+            Assert.False(opened);
+            Assert.Equal(0, EditorTests.WithDialog<System.Windows.Forms.Form>(
+                () => opened = mandant.Open(false, address, "admin", "admin", "100", 2024, 3), box => box.Close()));
+            Assert.True(opened);
+            mandant.Close();
+        }
+
+        [Fact]
         public void ReferenceListsAndFinds()
         {
             Manager manager = Login();

@@ -147,12 +147,16 @@ namespace Suite.Tests
                 int opened = 0, saved = 0;
                 file.Items.Add("&Open", delegate { opened++; });
                 file.Items.Add("Save", delegate { saved++; }).Shortcut = Shortcut.F5;
+                TextBox field = new TextBox();
+                form.Controls.Add(field);
+                field.Focus();
                 Application.DoEvents();
 
                 Assert.True(Key(form, 0x104, Keys.F));
                 Assert.True(file.IsPopup);
                 Assert.True(Key(form, 0x100, Keys.Escape));
                 Assert.False(file.IsPopup);
+                Assert.True(field.Focused);
 
                 Key(form, 0x104, Keys.F);
                 Assert.True(Key(form, 0x100, Keys.O));

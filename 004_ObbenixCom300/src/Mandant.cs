@@ -130,13 +130,11 @@ namespace ObbenixCom300
                 return true;
             }
 
-            // A manager that exists but is no longer logged in is not logged in again, so the call
-            // fails until Close resets it.
             if (null == manager)    // Wenn wir keine Connection haben, einen neuen Manager erzeugen
             {
                 manager = new Manager();
-                manager.Login(ConnectionPath, UserName, Password, out sErrMsg);
             }
+            manager.Login(ConnectionPath, UserName, Password, out sErrMsg);
 
             if (false == manager.IsLogined)
             {

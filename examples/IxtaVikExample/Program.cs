@@ -87,8 +87,10 @@ namespace IxtaVikExample
             // The customer column looks its value up in a list (TzButtonEdit); the cell holds the
             // Tag of the chosen item.
             TzButtonEdit customers = new TzButtonEdit();
-            customers.Columns.Add(new TzColumn("name", "Customer"));
+            TzColumn customerName = new TzColumn("name", "Customer");
+            customers.Columns.Add(customerName);
             customers.DefaultColumnIndex = 0;
+            customers.AddSearchColumn(customerName);
             foreach (string name in new[] { "Alder AG", "Birch GmbH", "Cedar SA" })
             {
                 TzRow item = customers.NewItem();

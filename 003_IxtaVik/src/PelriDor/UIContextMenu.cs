@@ -22,6 +22,7 @@ namespace PelriDor
 		private UIMenuItem m_currentItem;
 		private bool m_clickClose = true;
 		private ToolTip m_tooltip;
+		private Control m_focusOwner;
 
 		public UIContextMenu(string name)
 		{
@@ -95,6 +96,13 @@ namespace PelriDor
 			}
 			ResizeMenu();
 			this.Location = location;
+			// A menu opened from a form remembers where that form's focus was (see OnVisibleChanged).
+			for (int i = 0; m_parentMenu == null && i < Application.OpenForms.Count; i++)
+			{
+				Form form = Application.OpenForms[i];
+				if (!(form is UIContextMenu) && form.ContainsFocus)
+					m_focusOwner = form.ActiveControl ?? form;
+			}
 			this.Show();
 			// The location is set again once the window exists, as the window manager may have
 			// placed it.
@@ -184,6 +192,20 @@ namespace PelriDor
 					return m_items[i];
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The window shown keeps the keyboard focus when hidden; it goes back to the control
+		/// that had it when the menu opened.
+		/// </summary>
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (!this.Visible && m_focusOwner != null)
+			{
+				m_focusOwner.Focus();
+				m_focusOwner = null;
+			}
 		}
 
 		protected override void OnPaint(PaintEventArgs e)
