@@ -42,6 +42,16 @@ namespace Suite.Tests
 
         #region reading pane
 
+        // A reading pane without its configuration menu, shown in form.
+        private static TzReadingPane ShowPane(Form form)
+        {
+            TzReadingPane pane = new TzReadingPane();
+            pane.ConfigActive = false;
+            form.Controls.Add(pane);
+            form.Show();
+            return pane;
+        }
+
         private static ReadingItem Item(string name, params ReadingSubItem[] subItems)
         {
             ReadingItem item = new ReadingItem();
@@ -58,11 +68,8 @@ namespace Suite.Tests
             using (Form form = new Form())
             {
                 form.Size = new Size(800, 600);
-                TzReadingPane pane = new TzReadingPane();
-                pane.ConfigActive = false;
+                TzReadingPane pane = ShowPane(form);
                 pane.Caption = "Account";
-                form.Controls.Add(pane);
-                form.Show();
                 pane.Items.Add(Item("general", new ReadingSubItem("no", "Number"), new ReadingSubItem("name", "Name")));
                 pane.Items.Add(Item("flags", new ReadingSubItem("locked", 0)));
                 pane.Items["flags"].SubItems["locked"].Value = true;
@@ -104,10 +111,7 @@ namespace Suite.Tests
         {
             using (Form form = new Form())
             {
-                TzReadingPane pane = new TzReadingPane();
-                pane.ConfigActive = false;
-                form.Controls.Add(pane);
-                form.Show();
+                TzReadingPane pane = ShowPane(form);
                 ReadingSubItem flag = new ReadingSubItem("paid", "Paid");
                 flag.Value = false;
                 ReadingSubItem hidden = new ReadingSubItem("note", 0, false);
@@ -138,10 +142,7 @@ namespace Suite.Tests
             using (Form form = new Form())
             {
                 form.Size = new Size(600, 400);
-                TzReadingPane pane = new TzReadingPane();
-                pane.ConfigActive = false;
-                form.Controls.Add(pane);
-                form.Show();
+                TzReadingPane pane = ShowPane(form);
                 int clicks = 0;
                 pane.OpenButtonClicked += delegate { clicks++; };
                 pane.IsButtonVisible = true;
@@ -190,10 +191,7 @@ namespace Suite.Tests
         {
             using (Form form = new Form())
             {
-                TzReadingPane pane = new TzReadingPane();
-                pane.ConfigActive = false;
-                form.Controls.Add(pane);
-                form.Show();
+                TzReadingPane pane = ShowPane(form);
                 pane.Items.Add(Item("first", new ReadingSubItem("x", "X"), new ReadingSubItem("y", "Y")));
                 pane.Items.Add(Item("second"));
                 pane.Items[0].SubItems.RemoveAt(0);

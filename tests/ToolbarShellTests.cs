@@ -25,6 +25,16 @@ namespace Suite.Tests
             return form;
         }
 
+        // A bar manager on form with its menu bar in the top container.
+        private static UIBarManager MenuBarManager(Form form)
+        {
+            UIBarManager manager = new UIBarManager();
+            manager.Parent = form;
+            manager.TopContainer = new UIBarContainer(UIBarPosition.Top);
+            manager.AddMenu();
+            return manager;
+        }
+
         [Fact]
         public void BarManagerDocksBarsAndToolButtonClickRaisesClick()
         {
@@ -86,10 +96,7 @@ namespace Suite.Tests
             Form form = ShowForm(400, 300);
             try
             {
-                UIBarManager manager = new UIBarManager();
-                manager.Parent = form;
-                manager.TopContainer = new UIBarContainer(UIBarPosition.Top);
-                manager.AddMenu();
+                UIBarManager manager = MenuBarManager(form);
                 UIMenuButton file = new UIMenuButton("&File");
                 manager.Menu.Items.Add(file);
                 int opened = 0;
@@ -138,10 +145,7 @@ namespace Suite.Tests
             Form form = ShowForm(400, 300);
             try
             {
-                UIBarManager manager = new UIBarManager();
-                manager.Parent = form;
-                manager.TopContainer = new UIBarContainer(UIBarPosition.Top);
-                manager.AddMenu();
+                UIBarManager manager = MenuBarManager(form);
                 UIMenuButton file = new UIMenuButton("&File");
                 manager.Menu.Items.Add(file);
                 int opened = 0, saved = 0;
@@ -226,10 +230,7 @@ namespace Suite.Tests
             Form form = ShowForm(400, 300);
             try
             {
-                UIBarManager manager = new UIBarManager();
-                manager.Parent = form;
-                manager.TopContainer = new UIBarContainer(UIBarPosition.Top);
-                manager.AddMenu();
+                UIBarManager manager = MenuBarManager(form);
                 UIMenuBar first = manager.Menu;
 
                 Assert.Throws<ArgumentException>(() => manager.TopContainer.Items.Add(new UIMenuBar()));
