@@ -72,16 +72,16 @@ namespace Drarafen.Utils.Update10
                 {
                     File.Copy(Latest.SetupLocalUrl, m_tempSetupName, true);
                     progressDownload.Value = cHEIGHT_FINAL;
+                    btnInstallAndReLaunch.Visibility = Visibility.Visible;
                 }
-                catch
+                catch (Exception ex)
                 {
+                    MessageBox.Show(string.Format("FileCopy from {0}\nto {1}\n{2}", Latest.SetupLocalUrl, m_tempSetupName, ex.Message));
                 }
 
                 lblHeader.Text = Config.AppName;
                 Background = Brushes.DarkGreen;
                 progressDownload.Visibility = Visibility.Collapsed;
-
-                btnInstallAndReLaunch.Visibility = Visibility.Visible;
             }
             else
             {
@@ -126,6 +126,12 @@ namespace Drarafen.Utils.Update10
         {
             if (e.Cancelled)
             {
+                return;
+            }
+
+            if (e.Error != null)
+            {
+                MessageBox.Show(string.Format("WebRequest to {0}\n{1}", Latest.SetupRemoteUrl, e.Error.Message));
                 return;
             }
 
