@@ -23,9 +23,10 @@ namespace Drarafen.Utils.Update10
             {
                 fileStream = new FileStream(pathname, FileMode.Create, FileAccess.Write, FileShare.None);
                 return content.CopyToAsync(fileStream).ContinueWith(
-                    delegate
+                    delegate (Task copyTask)
                     {
                         fileStream.Close();
+                        copyTask.GetAwaiter().GetResult();
                         return;
                     });
             }
