@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Windows.Controls;
 using System.Windows;
 using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 namespace Drarafen.Utils.Update10
 {
     [System.Runtime.InteropServices.ComVisible(true)]
@@ -53,14 +54,21 @@ namespace Drarafen.Utils.Update10
                 {
                     var response = _requestTask.Result;
                     response.EnsureSuccessStatusCode();
-                    response.Content.ReadAsFileAsync(_filePath, true).ContinueWith(readTask =>
+                    return response.Content.ReadAsFileAsync(_filePath, true).ContinueWith(readTask =>
                     {
+                        readTask.Wait();
                         Process installer = new Process
                         {
                             StartInfo = { FileName = _filePath, UseShellExecute = true }
                         };
                         installer.Start();
                     });
+                }).Unwrap().ContinueWith(t =>
+                {
+                    if (t.Exception != null || t.IsCanceled)
+                    {
+                        MessageBox.Show("Client für Remote-Desktop konnte nicht gestartet werden.");
+                    }
                 });
             }
             catch
