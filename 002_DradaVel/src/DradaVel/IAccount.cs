@@ -82,14 +82,14 @@ namespace DradaVel
 
 
 		/// <summary>
-		/// The manager is marshalled as a SafeArray; the integer result's meaning is set by the
+		/// The manager is marshalled as an interface pointer; the integer result's meaning is set by the
 		/// implementation.
 		/// </summary>
 		[DispId(101)]
-		int FillBalances( [In, MarshalAs(UnmanagedType.SafeArray) ] IManager manager );
+		int FillBalances( [In, MarshalAs(UnmanagedType.Interface) ] IManager manager );
 
 		[DispId(102)]
-		int FillBalancesByDate([In, MarshalAs(UnmanagedType.SafeArray) ] IManager manager, [In]DateTime date);
+		int FillBalancesByDate([In, MarshalAs(UnmanagedType.Interface) ] IManager manager, [In]DateTime date);
 	}
 
 	#endregion
