@@ -1458,11 +1458,11 @@ namespace PelvaTor
                 tcpClient.Close();
                 // перед закрытием обязательно убедиться, что поток закончил работу с сокетом,
                 // иначе может произойти SocketException #10038
-                if (receiveThreadSync != null)
+                if (receiveThreadSync != null && receiveThread != Thread.CurrentThread)
                 {
                     receiveThreadSync.WaitOne(1000, true);
                 }
-                if ((receiveThread != null) && receiveThread.IsAlive)
+                if ((receiveThread != null) && receiveThread != Thread.CurrentThread && receiveThread.IsAlive)
                 {
                     receiveThread.Abort();
                     receiveThread.Join();                    
