@@ -122,6 +122,7 @@ namespace Suite.Tests
             Assert.Equal("03624031500000101002345601002345601000000000000000", text.Substring(0, 50));
             Assert.Equal("22000001", text.Substring(700 + 35, 8));
             Assert.Equal("CHF0000000123456 CHFCH300007891", text.Substring(700 + 50, 31));
+            Assert.Equal("CHF0000000001000", text.Substring(1400 + 50, 16));
             Assert.Equal("97000003", text.Substring(2100 + 35, 8));
             Assert.Equal("CHF0000020000000124456", text.Substring(2100 + 50, 22));
 

@@ -182,7 +182,7 @@ namespace EZAG
             // example, ("42", 6, "0") gives "000042".
             if (isRightJustified)
             {
-                temp = GetStrFixLen(stringToFill, System.Math.Abs(inputString.Length - lenght));
+                temp = GetStrFixLen(stringToFill, System.Math.Max(0, lenght - inputString.Length));
                 temp += inputString;
             }
             else
@@ -227,7 +227,7 @@ namespace EZAG
         /// </summary>
         internal static string GetAmountStr(decimal amount, int lenght)
         {
-            String str = Decimal.Round(amount, 2).ToString();
+            String str = Decimal.Round(amount, 2).ToString("F2");
             String lowerStr = "0123456789";
             String upperStr = String.Empty;
 
