@@ -82,10 +82,9 @@ namespace EZAG
 		{
 			get
 			{
-				// The clearing number is trimmed and then sized to 15 characters with spaces. It
-				// must be set before ToString is called, because Trim is called on the stored
-				// value.
-				return EZAGPaymentRecord.GetStrFixLen(m_clearNum.Trim(),15,Constants.SPACE,false);
+				// The clearing number is trimmed and then sized to 15 characters with spaces. When
+				// it has not been set, the field is written as spaces only.
+				return EZAGPaymentRecord.GetStrFixLen(m_clearNum == null ? string.Empty : m_clearNum.Trim(),15,Constants.SPACE,false);
 			}
 			set
 			{
