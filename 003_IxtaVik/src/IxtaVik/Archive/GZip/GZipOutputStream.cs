@@ -16,6 +16,8 @@ namespace IxtaVik.Archive.GZip
 
         private bool headerWritten_;
 
+        private bool finished_;
+
         #region Constructors
 		
 		public GZipOutputStream(System.IO.Stream baseOutputStream): this(baseOutputStream, 4096)
@@ -69,6 +71,9 @@ namespace IxtaVik.Archive.GZip
 		
 		public override void Finish()
 		{
+			if ( finished_ )
+				return;
+			
 			// Empty input still gets a header, so the output is a complete gzip stream.
 			if ( !headerWritten_ )
 				WriteHeader();
@@ -96,6 +101,7 @@ namespace IxtaVik.Archive.GZip
 					};				
 			}
 			
+			finished_ = true;
 			baseOutputStream_.Write(gzipFooter, 0, gzipFooter.Length);
 		}
 
