@@ -416,7 +416,7 @@ namespace IxtaVik
 			[TzDescription("Name of linked default paymethod")][TzReference( "payMethodName", TzDebtorFilter.payMethodFID, TzPayMethodFilter.name)][TzValidationField]payMethodName,
 			[TzDescription("Account code of linked default paymethod")][TzReference( "payMethodAccountCode", TzDebtorFilter.payMethodFID, TzPayMethodFrnFilter.accountCode)][TzValidationField]payMethodAccountCode,
 			[TzDescription("Bank code of linked default paymethod")][TzReference( "payMethodBankCode", TzDebtorFilter.payMethodFID, TzPayMethodFrnFilter.bankCode)][TzValidationField]payMethodBankCode,
-			[TzDescription("Account number of linked default paymethod")][TzReference( "payMethodAccountNum", TzCreditorFilter.payMethodFID, TzPayMethodFilter.accountNum)][TzValidationField]payMethodAccountNum,
+			[TzDescription("Account number of linked default paymethod")][TzReference( "payMethodAccountNum", TzDebtorFilter.payMethodFID, TzPayMethodFilter.accountNum)][TzValidationField]payMethodAccountNum,
 			[TzDescription("Code of linked payterm")][TzReference("payTermCode", TzDebtorFilter.payTermFID, TzPayTermFilter.code)][TzValidationField]payTermCode,
 			[TzDescription("Name of linked user")][TzReference( "userName", TzDebtorFilter.userFID, TzUserAccountFilter.name)][TzValidationField]userName,
 			/// <summary>
