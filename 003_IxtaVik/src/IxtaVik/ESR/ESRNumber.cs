@@ -92,7 +92,7 @@ namespace IxtaVik.ESR
                     case "-":
                     case "<":
                         if (esrString[index].ToString() != "<"
-                            || esrString[index].ToString() != "-")
+                            && esrString[index].ToString() != "-")
                         {
                             Amount = Amount.Insert(0, esrString[index].ToString());
                         }
