@@ -313,6 +313,12 @@ namespace Suite.Tests
             Assert.Contains("WHERE", sql);
             Assert.DoesNotContain("30T", sql);
             Assert.Contains("30T", info.Seen.Parameters[0].Value.ToString());
+
+            // a negation set before the first item stays in the WHERE clause
+            var negated = new TzCriteria();
+            negated.GroupOperator(TzSQLGroupOperator.AND_NOT);
+            negated.Add(TzPayTermFilter.code, TzSQLOperator.EQUAL, "'30T'");
+            Assert.StartsWith(" WHERE NOT ", negated.ToString());
         }
 
         [Fact]

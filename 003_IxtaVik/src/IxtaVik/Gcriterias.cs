@@ -175,7 +175,7 @@ namespace IxtaVik
         {
             if (Count > 0)
             {
-                System.Text.StringBuilder text = new System.Text.StringBuilder(" WHERE " + isBrecket(0, true) + this[0] + isBrecket(0, false));
+                System.Text.StringBuilder text = new System.Text.StringBuilder(" WHERE " + GetOperator(0) + ' ' + isBrecket(0, true) + this[0] + isBrecket(0, false));
 
                 for (int i = 1; i < Count; i++)
                     text.Append(' ' + GetOperator(i) + ' ' + isBrecket(i, true) + this[i] + isBrecket(i, false) + ' ');
