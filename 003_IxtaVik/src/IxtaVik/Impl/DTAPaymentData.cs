@@ -16,7 +16,7 @@ namespace IxtaVik.Impl
         {
             get
             {
-                return (PAYMENT_DATA_TYPE.LSV);
+                return (PAYMENT_DATA_TYPE.DTA);
             }
         }
     }

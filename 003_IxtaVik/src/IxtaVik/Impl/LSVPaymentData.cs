@@ -7,7 +7,7 @@ namespace IxtaVik.Impl
 	internal class LSVPaymentData : PaymentData
 	{
 		/// <summary>
-		/// Keeps the given list as is. Type always reports DTA.
+		/// Keeps the given list as is.
 		/// </summary>
 		public LSVPaymentData(IList records)
 		{
@@ -16,7 +16,7 @@ namespace IxtaVik.Impl
 
 	    public override PAYMENT_DATA_TYPE Type
 	    {
-		    get { return PAYMENT_DATA_TYPE.DTA; }
+		    get { return PAYMENT_DATA_TYPE.LSV; }
 	    }
     }
 }
