@@ -128,7 +128,7 @@ namespace IxtaVik.Impl
         
         public virtual char getChar()
         {
-            return getX(1, false).ToCharArray()[0];
+            return getX(1, false).PadRight(1).ToCharArray()[0];
         }
         
         public virtual DateTime getDate()
