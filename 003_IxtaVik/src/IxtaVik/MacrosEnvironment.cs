@@ -48,7 +48,7 @@ namespace IxtaVik
                     Methods.Add(sm.MethodName);
                 }
 
-                Uri u = new Uri(sm.GetType().Assembly.CodeBase);
+                Uri u = new Uri(sm.MethodProvider.GetType().Assembly.CodeBase);
                 if (!MacrosAssemblies.Contains(u.LocalPath))
                 {
                     MacrosAssemblies.Add(u.LocalPath);
