@@ -18,7 +18,7 @@ namespace IxtaVik
 
         // функция определяет,
         // находится ли заданная точка во внутренней области региона.
-        [DllImport("user32.dll")]
+        [DllImport("gdi32.dll")]
         public static extern bool PtInRegion(
                                             IntPtr hrgn, // дескриптор региона
                                             int X, // координата точки по оси X
@@ -48,7 +48,7 @@ namespace IxtaVik
         );
 
         [DllImport("User32.dll")]
-        static extern int SendMessage(IntPtr hWnd, uint msg);
+        static extern int SendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
         
 
         /// <summary>
@@ -134,7 +134,7 @@ namespace IxtaVik
         /// <param name="handle"></param>
         public static void GenerateButtonClick(IntPtr handle)
         {
-            NativeWindowMethods.SendMessage(handle, WM_LBUTTONDOWN);
+            NativeWindowMethods.SendMessage(handle, WM_LBUTTONDOWN, IntPtr.Zero, IntPtr.Zero);
         }
     }
 }
