@@ -170,13 +170,13 @@ namespace IxtaVik
                 drPosting[TzPostingFilter.amount].Value = GetAmount(posting.Amount, executionDate, periodType, ref isDebit);
                 drPosting[TzPostingFilter.isDebit].Value = isDebit;
 
-                // Every posting but the last keeps the amount it computed; the last one gets
-                // sumAmount, which holds only the previous posting's amount and not a running
-                // total.
+                // Every posting but the last keeps the amount it computed; the last one gets the
+                // balance of the postings before it (credits minus debits), so the transaction
+                // balances whatever side each posting is on.
                 if (count < m_postings.Count)
-                    sumAmount = drPosting[TzPostingFilter.amount].DecimalValue;
+                    sumAmount += isDebit ? -drPosting[TzPostingFilter.amount].DecimalValue : drPosting[TzPostingFilter.amount].DecimalValue;
                 else
-                    drPosting[TzPostingFilter.amount].Value = sumAmount;
+                    drPosting[TzPostingFilter.amount].Value = isDebit ? sumAmount : -sumAmount;
 
                 // isDebit is recomputed from the posting because the first GetAmount call changed
                 // it; the account below is chosen from this second result.
