@@ -318,14 +318,13 @@ namespace IxtaVik
                         // info is unused here. The lookup may still throw for an unknown table
                         // name.
                         TzTableInfo info = TzTableProvider.Instance[name];
-                        // Once set from the first placeholder, aliasTableName stays set. With a
-                        // null alias, later placeholders for different tables all become the first
-                        // table's name.
-                        if (string.IsNullOrEmpty(aliasTableName))
+                        // With a null alias, each placeholder becomes its own table's name.
+                        string alias = aliasTableName;
+                        if (string.IsNullOrEmpty(alias))
                         {
-                            aliasTableName = name;
+                            alias = name;
                         }
-                        sql = sql.Replace(match, "[" + aliasTableName + "]");
+                        sql = sql.Replace(match, "[" + alias + "]");
                     }
                 }
                 lst.Clear();
