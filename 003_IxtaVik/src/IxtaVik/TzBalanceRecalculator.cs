@@ -47,10 +47,10 @@ namespace IxtaVik
 			{
 				return err;
 			}
-			// A client with no fiscal years leaves m_fiscalYearBalances from any earlier call
-			// untouched.
+			// A client with no fiscal years gets an empty m_fiscalYearBalances.
 			if (fiscalYears.Rows.Count == 0)
 			{
+				m_fiscalYearBalances = new Hashtable();
 				return TzCommandError.OK;
 			}
 			TzDataTable accounts = null;
@@ -200,8 +200,8 @@ namespace IxtaVik
 					changed = true;
 					dbm.Table = TzTable.Account;
 					dbm.UpdFlt = dbm.UpdFlt.Empty | TzAccountFilter.startingBalanceFC;
-					// Writes through dbm.DataRow left from the last balance update, not through
-					// the account row being read.
+					// Writes through the fresh Account row that dbm.Table made; the update targets
+					// acc by its accountID.
 					dbm.DataRow[TzAccountFilter.startingBalanceFC].Value = acc[TzAccountFilter.startingBalance].Value;
 					dbm.Criteria.Add(TzAccountFilter.accountID, TzSQLOperator.EQUAL, acc.PKey.IntValue);
 					err = dbm.dbUpdate();
