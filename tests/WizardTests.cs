@@ -390,6 +390,14 @@ namespace Suite.Tests
                 Assert.Equal(1, closed);
                 Assert.Same(Part<TzWizardPage>(control, "pageSelect"), wizard.SelectedPage);
                 Assert.True(wizard.NextEnabled);
+
+                // a file that holds no bank table keeps the page too
+                string notBank = Path.GetTempFileName();
+                File.WriteAllText(notBank, "not a bank file\r\n");
+                control.LocalFilePath = notBank;
+                wizard.Next();
+                File.Delete(notBank);
+                Assert.Same(Part<TzWizardPage>(control, "pageSelect"), wizard.SelectedPage);
                 form.Close();
             }
         }

@@ -369,12 +369,14 @@ namespace IxtaVik
             else if (!File.Exists(LocalFilePath))
             {
                 MessageBox.Show(TzLocalization.CreateText(282203, "File not found. Please select bank file"));
-                // Setting Tag to false is the page's signal to stay on the current step; the web
-                // path never sets it, even when loading returned null.
+                // Setting Tag to false is the page's signal to stay on the current step; it is
+                // also set below when loading returned null.
                 e.Tag = false;
             }
             else
                 m_bankTable = GetBankTable(new TzLocalFileDownloader(), LocalFilePath);
+            if (m_bankTable == null)
+                e.Tag = false;
             wizard.NextEnabled = true;
         }
 
