@@ -35,9 +35,8 @@ namespace IxtaVik
             foreach (Process p in procs)
             {
                 // Matches on the full executable path, so a different program that shares the
-                // process name is ignored. MainModule can throw for processes this one may not
-                // inspect.
-                if (p.Id != current.Id && p.MainModule.FileName == current.MainModule.FileName)
+                // process name is ignored. Processes this one may not inspect are skipped.
+                if (p.Id != current.Id && ModulePath(p) == current.MainModule.FileName)
                 {
                     // A minimized window is restored. Any other window is only brought to the
                     // front.
@@ -54,6 +53,22 @@ namespace IxtaVik
             }
 
             return false;
+        }
+
+        private static string ModulePath(Process p)
+        {
+            try
+            {
+                return p.MainModule.FileName;
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                return null;
+            }
+            catch (InvalidOperationException)
+            {
+                return null;
+            }
         }
 
 
