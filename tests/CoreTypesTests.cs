@@ -279,6 +279,13 @@ namespace Suite.Tests
             Assert.Equal(TzZipLevel.Maximum, back.ZipLevel);
             Assert.Equal(new DateTime(2024, 3, 15), back.MandalinkDocDate);
             Assert.True(back.IsAutoFileName);
+
+            // a settings text edited by hand, with a comment below the root, reads back too
+            string xml = TzConfigManager.Serialize(settings);
+            xml = xml.Insert(xml.IndexOf('>') + 1, "<!-- edited by hand -->");
+            TzExportSettings edited = new TzExportSettings();
+            TzConfigManager.Deserialize(edited, xml);
+            Assert.Equal("/tmp/export", edited.DataPath);
         }
     }
 }

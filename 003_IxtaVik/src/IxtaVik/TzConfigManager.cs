@@ -823,10 +823,13 @@ namespace IxtaVik
             object[] attribs = configValue.ArrayType.GetCustomAttributes(typeof(TzConfigClassAttribute), true);
             bool hasAttribute = (attribs != null && attribs.Length > 0);
 
-            // Children are read in document order; their names are not checked, so any child node
-            // becomes an entry.
-            foreach (XmlElement elem in propertyElement.ChildNodes)
+            // Children are read in document order; their names are not checked, so any child
+            // element becomes an entry; comments and other non-element nodes are skipped.
+            foreach (XmlNode node in propertyElement.ChildNodes)
             {
+                XmlElement elem = node as XmlElement;
+                if (elem == null)
+                    continue;
                 if (hasAttribute)
                 {
                     // The array's element type needs a parameterless constructor for attributed
@@ -942,10 +945,11 @@ namespace IxtaVik
 
 			XmlElement resultElement = null;
 			//see if the element already exists as we don't want to create duplicate elements
-			foreach(XmlElement element in currentElement.ChildNodes)
+			foreach(XmlNode node in currentElement.ChildNodes)
 			{
+				XmlElement element = node as XmlElement;
 				// Child names are compared after trimming; the first match wins.
-				if(element.Name.Trim() == name)
+				if(element != null && element.Name.Trim() == name)
 				{
 					resultElement = element;
 					break;
