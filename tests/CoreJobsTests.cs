@@ -367,6 +367,12 @@ namespace Suite.Tests
             Assert.Equal(TzSQLOperator.LIKE_ESCAPE, shortName.op);
             Assert.Equal("a%b?", shortName.objValue);
             Assert.Equal("50/%/_x//y", Find(criteria, TzPartyFilter.name).objValue);
+
+            // a slash before a plain character stays, and a later wildcard still works
+            view[TzCreditorDataView.shortName].CriteriaField.SingleValue = "a/b*";
+            criteria = new TzCriteria();
+            view.SetCriteriaField(criteria, DateTime.Today, DateTime.Today);
+            Assert.Equal("a//b%", Find(criteria, TzPartyFilter.shortName).objValue);
         }
     }
 

@@ -394,6 +394,11 @@ namespace IxtaVik
 				{
 					case "_":
 					case "%":
+						if (maskChar)
+						{
+							returnString += "//";
+							maskChar = false;
+						}
 						returnString += "/" + c.ToString();
 						break;
 					case "/":
@@ -440,6 +445,11 @@ namespace IxtaVik
 							}
 						}
 					default:
+						if (maskChar)
+						{
+							returnString += "//";
+							maskChar = false;
+						}
 						returnString += c.ToString();
 						break;
 				}
