@@ -165,7 +165,7 @@ namespace IxtaVik
 		[TzSQLQuery( "CAST((CASE WHEN EXISTS (SELECT [Acc].accountID FROM [Account] [Acc] WHERE [Acc].currencyFID = [%Currency%].currencyID) THEN 1 ELSE 0 END) as bit)")]
 		isUsedCurrencyInAccount,
 
-		[TzSQLQuery( "CAST((CASE WHEN EXISTS(SELECT [VATGrp].vatFID FROM [VATGroupDetail] [VATGrp] WHERE [VATGrp].vatFID =[%VAT%].vatID OR NOT EXISTS(SELECT [VATPst].vatFID FROM [Posting] [VATPst] WHERE [VATPst].vatFID = [%VAT%].vatID)) THEN 1 ELSE 0 END) as bit)")]
+		[TzSQLQuery( "CAST((CASE WHEN EXISTS(SELECT [VATGrp].vatFID FROM [VATGroupDetail] [VATGrp] WHERE [VATGrp].vatFID =[%VAT%].vatID) OR EXISTS(SELECT [VATPst].vatFID FROM [Posting] [VATPst] WHERE [VATPst].vatFID = [%VAT%].vatID) THEN 1 ELSE 0 END) as bit)")]
 		isUsedVAT,
 
 		[TzSQLQuery( "ISNULL((SELECT [IsDef].defLanguageFID FROM [IsDefault] [IsDef] WHERE [IsDef].clientFID = [%Language%].clientFID), -1)")]
