@@ -147,10 +147,12 @@ namespace IxtaVik
         }
 
         /// <summary>
-        /// DateTime keeps only the date part. A null value throws.
+        /// DateTime keeps only the date part. A null or database null value gives NULL.
         /// </summary>
         private static string GetSqlValue(object sqlValue)
         {
+            if (sqlValue == null || sqlValue is DBNull)
+                return "NULL";
             if (sqlValue.GetType().Equals(typeof(DateTime)))
                return "'"+ ((DateTime)sqlValue).ToString("yyyyMMdd") + "'";
             if (sqlValue.GetType().Equals(typeof(bool)))
