@@ -762,7 +762,7 @@ namespace IxtaVik
             string paramName = "@" + enumValue.ToString() + (fieldParam != TzFieldParam.NONE ? "_" + fieldParam : "") + "_" + paramCounter;
             
             // Values are kept in paramTable until CreateSqlCommand copies them into the command.
-            // paramCounter and paramTable are cleared only in Reset, not between queries.
+            // paramCounter is cleared only in Reset, not between queries.
             paramTable.Add(paramName, objValue);
             return paramName;
         }
@@ -996,6 +996,7 @@ namespace IxtaVik
                     }
                 }
             }
+            paramTable.Clear();
         }
 
         /// <summary>
@@ -1337,6 +1338,7 @@ namespace IxtaVik
                 return false;
 
             string sCriteria = CreateCriteriaString();
+            Criteria.Reset();
 
             StringBuilder sqlText = new StringBuilder("SELECT " + result + " FROM [" + tableName + "] "
                                                       + GetJoinString() + " "
@@ -1570,7 +1572,10 @@ namespace IxtaVik
                 InsFlt.Reset();
                 SelFlt.Reset();
                 UpdFlt.Reset();
+                SumFlt.Reset();
+                GrpFlt.Reset();
                 criteria.Reset();
+                order.Reset();
                 fieldParams.Clear();
                 dataRow.Reset();
                 paramTable.Clear();
