@@ -403,8 +403,11 @@ namespace IxtaVik
                 accounts.Columns.Add("code", typeof(string));
                 DataTable coaTreeViews = ds.Tables["COATreeView"];
                 foreach (DataRow account in ds.Tables["Account"].Rows) {
-                    // The filter is built as "coaTreeViewID = <value>". A null coaTreeViewFID
-                    // turns it into an incomplete expression.
+                    // The filter is built as "coaTreeViewID = <value>"; accounts without a
+                    // coaTreeViewFID are skipped and get no code.
+                    if (account.IsNull("coaTreeViewFID")) {
+                        continue;
+                    }
                     DataRow[] foundRows = coaTreeViews.Select("coaTreeViewID = " + account["coaTreeViewFID"]);
                     if (foundRows.Length > 0) {
                         account["code"] = foundRows[0]["code"];
