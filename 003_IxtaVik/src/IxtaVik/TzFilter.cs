@@ -161,7 +161,8 @@ namespace IxtaVik
         private void AddType(Type valueType, bool empty)
         {
             CheckType(valueType);
-            m_EnumTypes.Add(valueType);
+            if (!m_EnumTypes.Contains(valueType))
+                m_EnumTypes.Add(valueType);
             if (!empty)
             {
                 List<Enum> validEnums = TzAttributProvider.GetEnums(valueType);
@@ -269,6 +270,9 @@ namespace IxtaVik
         /// </summary>
         public void CreateFilter(string strFilter)
         {
+            if (readOnly)
+                throw new Exception("Filter readonly");
+
             this.m_EnumTypes.Clear();
             this.m_Enums.Clear();
             typeChecked = false;
@@ -281,9 +285,8 @@ namespace IxtaVik
 
             strFilter = strFilter.Substring(7, strFilter.Length - 7);
 
-            // Each segment has the form "TypeName[a,b]". Type.GetType resolves a name without an
-            // assembly only from the calling assembly or mscorlib, and that is the form ToString
-            // writes.
+            // Each segment has the form "TypeName[a,b]". ToString writes the type name without an
+            // assembly; it is resolved from this assembly, mscorlib or any loaded assembly (FindType).
             string[] values = strFilter.Split(';');
             foreach (string value in values)
             {
@@ -291,6 +294,10 @@ namespace IxtaVik
                 int iSecondBracket = value.IndexOf("]");
                 string sType = value.Substring(0, iFirstBracket);
                 Type type = Type.GetType(sType);
+                if (type == null)
+                    type = FindType(sType);
+                if (type == null)
+                    throw new Exception("Enum type");
                 this.AddType(type, true);
                 string sValue = value.Substring(iFirstBracket + 1, iSecondBracket - iFirstBracket - 1);
                 // Empty brackets register the type with no values.
@@ -322,6 +329,29 @@ namespace IxtaVik
             typeChecked = true;
         }
 
+        private static Type FindType(string typeName)
+        {
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type found = assembly.GetType(typeName);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static bool SameItems<T>(List<T> a, List<T> b)
+        {
+            if (a.Count != b.Count)
+                return false;
+            foreach (T item in a)
+            {
+                if (!b.Contains(item))
+                    return false;
+            }
+            return true;
+        }
+
         public override bool Equals(object obj)
         {
             if (obj == null)
@@ -330,9 +360,9 @@ namespace IxtaVik
                 return false;
 
             TzFilter ob = (TzFilter)obj;
-            if (!Object.Equals(this.m_Enums, ob.m_Enums))
+            if (!SameItems(this.m_Enums, ob.m_Enums))
                 return false;
-            if (!Object.Equals(this.m_EnumTypes, ob.m_EnumTypes))
+            if (!SameItems(this.m_EnumTypes, ob.m_EnumTypes))
                 return false;
             if (!this.typeChecked.Equals(ob.typeChecked))
                 return false;
@@ -442,7 +472,7 @@ namespace IxtaVik
                 return true;
             if ((Object.ReferenceEquals(one, null)) || (Object.ReferenceEquals(two, null)))
                 return false;
-            return one.GetHashCode() == two.GetHashCode();
+            return one.Equals(two);
         }
 
         public static bool operator !=(TzFilter one, TzFilter two)
