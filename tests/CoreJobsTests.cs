@@ -537,6 +537,11 @@ namespace Suite.Tests
             sb.Strings["mainTitle"] = "Report of [Client#]";
             Assert.Equal("Report of C-7", sb.ParseString("mainTitle"));
             Assert.Equal("x [y]", new TzDSStringBuilder().ParseText("x [y]"));
+
+            // the third column's dates and year keep their own aliases
+            var amount = new TzCOAAmountDSStringBuilder();
+            amount.Strings["balanceTitle"] = "[from3]-[until3] [FY3]";
+            Assert.Equal("[from3]-[until3] [FY3]", amount.GetLocalizedString("balanceTitle"));
         }
     }
 

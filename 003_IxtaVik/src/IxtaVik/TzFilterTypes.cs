@@ -148,7 +148,7 @@ namespace IxtaVik
         /// <summary>
         /// All periods
         /// </summary>
-        All = 4
+        All = Year | Quarters | Monthes
     }
     // *************************************** ZFILTER ENUM ***************************************
 
@@ -175,7 +175,7 @@ namespace IxtaVik
         /// Date from of the third amount for COA
         /// </summary>
         [TzAliasLocName(534672, "from3")]
-        [TzDSStringAlias(TzCOAAmountStringAliases.dateFrom2, "ReportFilter", "dateFrom3", "from3")]
+        [TzDSStringAlias(TzCOAAmountStringAliases.dateFrom3, "ReportFilter", "dateFrom3", "from3")]
         [TzLocalization(534708, "Date From Amount 3")]
         dateFrom3,
         /// <summary>
@@ -259,7 +259,7 @@ namespace IxtaVik
         /// End date of the third amount for COA
         /// </summary>
         [TzAliasLocName(534684, "until3")]
-        [TzDSStringAlias(TzCOAAmountStringAliases.dateUntil2, "ReportFilter", "dateUntil3", "until3")]
+        [TzDSStringAlias(TzCOAAmountStringAliases.dateUntil3, "ReportFilter", "dateUntil3", "until3")]
         [TzLocalization(534720, "Date Until Amount 3")]
         dateUntil3,
         /// <summary>
@@ -343,7 +343,7 @@ namespace IxtaVik
         /// Fiscal year period name of the third amount for COA
         /// </summary>
         [TzAliasLocName(534696, "FY3")]
-        [TzDSStringAlias(TzCOAAmountStringAliases.FY2, "ReportFilter", "columnName3", "FY3")]
+        [TzDSStringAlias(TzCOAAmountStringAliases.FY3, "ReportFilter", "columnName3", "FY3")]
         [TzLocalization(534732, "Fiscal Year Amount 3")]
         FY3,
         /// <summary>
@@ -538,7 +538,7 @@ namespace IxtaVik
         dateFrom2,
         /// <summary>
         /// This is the third and last start date of the periods. Its TzDSStringAlias names the
-        /// member itself, unlike dateFrom3 in the amount enum.
+        /// member itself, as dateFrom3 in the amount enum does.
         /// </summary>
         [TzAliasLocName(534508, "from3")]
         [TzDSStringAlias(TzCOAPeriodsStringAliases.dateFrom3, "ReportFilter", "dateFrom3", "from3")]
