@@ -106,8 +106,8 @@ namespace IxtaVik
 			if(fd.ShowDialog() == DialogResult.OK) 
 			{
 				tb_Location.Text = fd.SelectedPath;
-				// Path changes only here. Text typed into tb_Location or set on unchecking the box
-				// is not copied into it.
+				// Path is also copied from tb_Location when Create is clicked, so text typed there
+				// or set on unchecking the box is kept too.
 				path = tb_Location.Text;
 			}
 			fd.Dispose();
@@ -131,6 +131,7 @@ namespace IxtaVik
 
 		private void btn_Create_Click(object sender, System.EventArgs e)
 		{
+			path = tb_Location.Text;
 			// Setting DialogResult closes the modal form.
 			this.DialogResult = DialogResult.OK;
 		}
