@@ -91,11 +91,19 @@ namespace IxtaVik
         }
         protected override void OnClosing(CancelEventArgs e)
         {
-            // Closing is always cancelled and turned into a hide, so the instance stays usable.
+            // Closing is cancelled and turned into a hide, so the instance stays usable.
             e.Cancel = true;
 
             base.OnClosing(e);
-            base.Hide();
+        }
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            // The application exit and a Windows shutdown are let through.
+            if (e.CloseReason == CloseReason.ApplicationExitCall || e.CloseReason == CloseReason.WindowsShutDown)
+                e.Cancel = false;
+            base.OnFormClosing(e);
+            if (e.Cancel)
+                base.Hide();
         }
         /// <summary>
         /// Clean up any resources being used.

@@ -114,6 +114,13 @@ namespace PelriDor
 				m_bAuto = true;
 				Hide();
 			}
+			protected override void OnFormClosing(FormClosingEventArgs e)
+			{
+				// The application exit and a Windows shutdown are let through.
+				if (e.CloseReason == CloseReason.ApplicationExitCall || e.CloseReason == CloseReason.WindowsShutDown)
+					e.Cancel = false;
+				base.OnFormClosing(e);
+			}
 			#endregion
 
 

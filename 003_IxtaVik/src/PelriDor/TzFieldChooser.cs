@@ -141,6 +141,12 @@ namespace PelriDor {
 			e.Cancel = true;
 			base.OnClosing(e);
 		}
+		protected override void OnFormClosing(FormClosingEventArgs e) {
+			// The application exit and a Windows shutdown are let through.
+			if (e.CloseReason == CloseReason.ApplicationExitCall || e.CloseReason == CloseReason.WindowsShutDown)
+				e.Cancel = false;
+			base.OnFormClosing(e);
+		}
 		private void btn_Restore_Click(object sender, EventArgs e) {
 			// The grid restores its required layout first; the chooser closes afterward.
 			gridParent.RestoreRequired();
