@@ -40,8 +40,9 @@ namespace IxtaVik
 		}
 		set
 		{
-            // The setter writes to hash only, so a new key set here is never added to list. It
-            // won't be enumerated and has no index.
+            // A new key set here is also appended to list, so it is enumerated and has an index.
+            if ( !hash.ContainsKey( key ) )
+                list.Add( key );
             hash[key] = value;
         }
 	}
@@ -50,7 +51,7 @@ namespace IxtaVik
 	{
 		get 
 		{
-			return hash.Keys;
+			return ArrayList.ReadOnly( list );
 		}
 	}
 
@@ -58,7 +59,10 @@ namespace IxtaVik
 	{
 		get
 		{
-			return hash.Values;
+			ArrayList values = new ArrayList( list.Count );
+			foreach ( object key in list )
+				values.Add( hash[key] );
+			return values;
 		}
 	}
 
