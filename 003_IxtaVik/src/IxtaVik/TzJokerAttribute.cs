@@ -96,7 +96,11 @@ namespace IxtaVik
             }
             if (dr.Table.Columns[m_fieldName].DataType == typeof(System.DateTime))
             {
-                // A DBNull in a DateTime column makes this cast throw.
+                // A DBNull in a DateTime column yields an empty string.
+                if (dr.IsNull(m_fieldName))
+                {
+                    return string.Empty;
+                }
                 return ((System.DateTime)dr[m_fieldName]).ToString("dd.MM.yy");
             }
             else
