@@ -255,6 +255,17 @@ namespace Suite.Tests
                 key.Close();
             }
         }
+
+        [Fact]
+        public void TextsReachOthersOfAnIdAfterTheFirstIsDisposed()
+        {
+            var first = new TzLocalizationString(990003, "a");
+            var second = new TzLocalizationString(990003, "b");
+            first.Dispose();
+            TzLocalization.Instance.SetLocalization(new TzLocalizationInfo(990003, "neu", ""));
+            Assert.Equal("neu", second.Text);
+            second.Dispose();
+        }
     }
 
     public class CoreConfigTests

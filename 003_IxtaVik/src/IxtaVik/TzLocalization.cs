@@ -444,7 +444,7 @@ namespace IxtaVik
 
             if (thereisobject)
             {
-                OnRegisteredObject(objectLocalization);
+                OnRegisteredObject(localizationString);
             }
 
             return true;
@@ -501,6 +501,10 @@ namespace IxtaVik
             }
             else if (objectLocalization.LinkPrev == null && objectLocalization.LinkNext != null)
             {
+                lock (hashRegisteredStrings.SyncRoot)
+                {
+                    hashRegisteredStrings[key] = objectLocalization.LinkNext;
+                }
                 objectLocalization.LinkNext.LinkPrev = null;
             }
             else
