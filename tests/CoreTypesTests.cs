@@ -207,6 +207,17 @@ namespace Suite.Tests
                 header[20] ^= 0x01;
                 a.Send(header);
                 Assert.False(new TzQuery().Read(b));
+
+                // a header that arrives in two pieces is read whole
+                TzQuery ping = new TzQuery(TzCommand.CMD_SYSTEM_MESSAGE) { Empty = true };
+                ping.Send(a);
+                Assert.True(new TzQuery().Read(b));
+                byte[] wire = ping.HeaderBytes;
+                a.Send(wire, 10, SocketFlags.None);
+                System.Threading.Tasks.Task.Run(() => { System.Threading.Thread.Sleep(300); a.Send(wire, 10, wire.Length - 10, SocketFlags.None); });
+                TzQuery split = new TzQuery();
+                Assert.True(split.Read(b));
+                Assert.Equal(ping.CmdGUID, split.CmdGUID);
             }
         }
     }

@@ -489,6 +489,19 @@ namespace IxtaVik
             stream.Position = 0;
         }
 
+        private int ReceiveExact(Socket socket, byte[] buffer, int size)
+        {
+            int total = 0;
+            while (total < size)
+            {
+                int received = socket.Receive(buffer, total, size - total, SocketFlags.None);
+                if (received == 0)
+                    break;
+                total += received;
+            }
+            return total;
+        }
+
         private void GetDataSet(System.IO.Stream stream)
         {
             stream.Position = 0;
@@ -505,6 +518,7 @@ namespace IxtaVik
             }
             catch (XmlException)
             {		
+                Result = TzCommandError.FAULT;
             }
         }
 
@@ -772,7 +786,7 @@ namespace IxtaVik
 
             byte[] fixedHeader = new byte[QUERY_HEADER_SIZE];
 
-            int received = socket.Receive(fixedHeader, QUERY_HEADER_SIZE, SocketFlags.None);
+            int received = ReceiveExact(socket, fixedHeader, QUERY_HEADER_SIZE);
 
             if (received == QUERY_HEADER_SIZE)
             {
@@ -868,9 +882,9 @@ namespace IxtaVik
                 {
                     byte[] fileHeaderBytes = new byte[QUERY_FILE_HEADER_SIZE];
                     // Read file header -255 bytes for name and 4 bytes for size = 259
-                    received = socket.Receive(fileHeaderBytes, QUERY_FILE_HEADER_SIZE, SocketFlags.None);
+                    received = ReceiveExact(socket, fileHeaderBytes, QUERY_FILE_HEADER_SIZE);
 
-                    if(received > 0)
+                    if(received == QUERY_FILE_HEADER_SIZE)
                     {
                         TzQueryAttachment attach = GetFileHeader(fileHeaderBytes);
                         using (FileStream fs = new FileStream(attach.filePath, FileMode.Open))
