@@ -500,7 +500,7 @@ namespace Suite.Tests
             var doc = new XmlDocument();
             doc.Load(new MemoryStream((byte[])ds.Tables["Report"].Rows[0]["reportBody"]));
             XmlNodeList controls = doc.GetElementsByTagName("Control");
-            Assert.Equal("Acme-Berlin", controls[0].Attributes["Text"].Value);
+            Assert.Equal("Acme - Berlin", controls[0].Attributes["Text"].Value);
             Assert.Equal("Firm.Name", controls[1].Attributes["Text"].Value);
 
             var noReport = new DataSet();

@@ -73,7 +73,7 @@ namespace IxtaVik
                                             strText += ds_out.Tables[strTable].Rows[0][strField].ToString().Trim();
                                     }
                                     else
-                                        strText += strValues[0].ToString().Trim();
+                                        strText += strValues[0].ToString();
 
                                 }
                                 contrNode.Attributes.GetNamedItem("Text").Value = strText;
