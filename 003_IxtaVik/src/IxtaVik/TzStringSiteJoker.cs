@@ -54,7 +54,7 @@ namespace IxtaVik{
 					TzJokerAttribute tzJokerAtrib = (TzJokerAttribute)Attribute.GetCustomAttribute(memInfo, typeof(TzJokerAttribute));
 					// Code is compared with the whitespace-free code part, so "$1 : x" matches the
 					// Code "$1".
-					if(tzJokerAtrib.Code == m_string)
+					if(tzJokerAtrib != null && tzJokerAtrib.Code == m_string)
 					{
 						m_attribute = tzJokerAtrib;
 						m_attribute.Variables = alVariables;
