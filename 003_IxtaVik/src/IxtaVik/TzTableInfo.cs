@@ -244,6 +244,7 @@ namespace IxtaVik
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
