@@ -21,6 +21,7 @@ namespace IxtaVik
 			/// Accumulated time from earlier Pause calls, added to each later Stop.
 			/// </summary>
 			public TimeSpan addons = new TimeSpan();
+			public bool paused;
             public string message;
 			public override string ToString() 
 			{
@@ -43,6 +44,7 @@ namespace IxtaVik
                 hashData.Add(id, data);
             }
             data.message = message;
+            data.paused = false;
             // Restarting an existing id keeps its accumulated addons, which is what lets Resume
             // continue after Pause.
             data.timeBegin = data.timeEnd = System.DateTime.Now;
@@ -51,7 +53,7 @@ namespace IxtaVik
         public static void Stop(int id)
         {
             Data data = GetData(id);
-            if (data != null)
+            if (data != null && !data.paused)
             {
                 data.timeEnd = System.DateTime.Now;
                 // Stop without a preceding Start for the id does nothing.
@@ -76,7 +78,10 @@ namespace IxtaVik
             Stop(id);
             Data data = GetData(id);
             if (data != null)
+            {
                 data.addons = data.interval;
+                data.paused = true;
+            }
         }
 
         public static void Resume(int id)
