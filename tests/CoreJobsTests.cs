@@ -411,6 +411,8 @@ namespace Suite.Tests
             Row(dt, 11, 1, 10, 0, 7m, false, 3);
             Row(dt, 10, 1, 0, 11, 5m, true, 3);
             Row(dt, 1, 0, 0, 2, 0m, true, 0);
+            dt.Rows[1]["debitAmount"] = 4m;
+            dt.Rows[2]["creditAmount"] = 3m;
 
             DataTable sorted = TzTreeBuilder.Sort(dt);
             Assert.Equal(new[] { 1, 10, 11, 2 }, Ids(sorted));
@@ -419,6 +421,8 @@ namespace Suite.Tests
             Assert.Equal(2, sorted.Rows[1]["level"]);
             Assert.Equal(12m, parent["balance"]);
             Assert.Equal(6m, parent["prevBalance"]);
+            Assert.Equal(4m, parent["debitAmount"]);
+            Assert.Equal(3m, parent["creditAmount"]);
             Assert.False((bool)parent["isEmpty"]);
             Assert.Equal(3, parent["accountType"]);
         }

@@ -85,6 +85,8 @@ namespace IxtaVik
                 dr["balance"] = leaf.balance;
                 dr["balanceCF"] = leaf.balanceCF;
                 dr["prevBalance"] = leaf.prevBalance;
+                dr["debitAmount"] = leaf.debitAmount;
+                dr["creditAmount"] = leaf.creditAmount;
                
                 dr["isInvisible"] = leaf.isInvisible;
                 dr["isEmpty"] = leaf.isEmpty;
