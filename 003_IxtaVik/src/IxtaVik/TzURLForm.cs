@@ -12,6 +12,7 @@ namespace IxtaVik
         [TzConfigItem]
         public string UrlLinks = string.Empty;
         private const string urlSeparator = ";";
+        private bool urlListFilled;
 
         public TzURLForm()
         {
@@ -47,10 +48,23 @@ namespace IxtaVik
 
         protected override void OnActivated(EventArgs e)
         {
-            // The list box is rebuilt from UrlLinks on each activation. Edits live only in the
-            // list box until OK copies them back.
-            FillUrlListBox();
+            // The list box is rebuilt from UrlLinks on the first activation after the form is shown.
+            // Edits live only in the list box until OK copies them back.
+            if (!urlListFilled)
+            {
+                FillUrlListBox();
+                urlListFilled = true;
+            }
             base.OnActivated(e);
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            if (!Visible)
+            {
+                urlListFilled = false;
+            }
+            base.OnVisibleChanged(e);
         }
 
         protected override void Dispose(bool disposing)
