@@ -896,7 +896,9 @@ namespace IxtaVik
         {
             Version v = new Version(version);
             // Only major, minor and build are kept, e.g. "2.5.7.1234" becomes "2.5.7"; an input
-            // with two parts gives build -1, e.g. "2.5.-1".
+            // with two parts is kept as it is, e.g. "2.5".
+            if (v.Build < 0)
+                return string.Concat(string.Empty, v.Major, '.', v.Minor);
             return string.Concat(string.Empty, v.Major, '.', v.Minor, '.', v.Build);
         }
 
