@@ -109,9 +109,9 @@ namespace IxtaVik
 
         public int CompareTo(Object obj)
         {
-            // A null or non-TzVersion argument compares as equal, not as less.
+            // A null argument sorts before any version; a non-TzVersion argument compares as equal.
             if (obj == null)
-                return 0;
+                return 1;
 
             if (obj is TzVersion)
             {
