@@ -345,10 +345,16 @@ namespace PelriDor
 				{
 					Invoke_AmountChanged();
 				}
-				else
+				else if (!m_AmountField.ReadOnly && !m_ExchangeRateField.ReadOnly)
 				{
-					ReCalculateAmount();
+					ReCalculate();
 				}
+				else if (!m_AmountField.ReadOnly)
+					ReCalculateAmount();
+				else if (!m_ExchangeRateField.ReadOnly)
+					ReCalculateRate();
+				else
+					ReCalculateFCAmount();
 				m_LockAmount.Locked = false;
 			}			
 		}
