@@ -648,7 +648,7 @@ namespace PelriDor
 		public void BackTo(TzPanelItem page)
 		{
 			ActivateItem(page);
-			selectedItem.OnShowFromNext(this);
+			selectedItem.OnShowFromBack(this);
 		}
 	}
 }
