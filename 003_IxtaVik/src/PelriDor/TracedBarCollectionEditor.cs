@@ -26,8 +26,16 @@ namespace PelriDor
          foreach(Assembly assembly in assemblies)
          {
             // GetTypes throws ReflectionTypeLoadException when an assembly's types cannot all be
-            // loaded, which aborts the whole list.
-            Type[] types = assembly.GetTypes();
+            // loaded; such an assembly is skipped.
+            Type[] types;
+            try
+            {
+               types = assembly.GetTypes();
+            }
+            catch(ReflectionTypeLoadException)
+            {
+               continue;
+            }
             foreach(Type type in types)
             {
                // IsSubclassOf excludes the base type itself, so it is never offered even when it
