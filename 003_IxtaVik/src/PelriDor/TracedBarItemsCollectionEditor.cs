@@ -25,7 +25,15 @@ namespace PelriDor
 
          foreach(Assembly assembly in assemblies)
          {
-             Type[] types = assembly.GetTypes();
+             Type[] types;
+             try
+             {
+                 types = assembly.GetTypes();
+             }
+             catch(ReflectionTypeLoadException)
+             {
+                 continue;
+             }
              foreach(Type type in types)
              {
                  // Only subclasses are listed, and the base type itself is never included.
