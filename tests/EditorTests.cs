@@ -125,6 +125,16 @@ namespace Suite.Tests
         }
 
         [Fact]
+        public void ButtonEditKeepsItsButtonWhenResized()
+        {
+            TzButtonEdit edit = MakeLookup();
+            using (Form form = ShowHost(edit))
+            {
+                Assert.Equal(100, edit.Controls["Button"].Width);
+            }
+        }
+
+        [Fact]
         public void ButtonEditSetValueFindsTheRowAndRaisesSelectedItemChanged()
         {
             TzButtonEdit edit = MakeLookup();
@@ -279,6 +289,11 @@ namespace Suite.Tests
             value = null;
             Assert.True(edit.ParseFilter("-5", ref value, ref min, ref max, ref isEqual, ref isInvert));
             Assert.Equal("-5", value);
+
+            // a lone "!" is read as an empty value
+            value = null;
+            Assert.True(edit.ParseFilter("!", ref value, ref min, ref max, ref isEqual, ref isInvert));
+            Assert.Equal("", value);
             edit.Dispose();
         }
 

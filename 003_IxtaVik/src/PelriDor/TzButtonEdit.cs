@@ -173,7 +173,7 @@ namespace PelriDor
 				}
 
 				// Определяем признак точного сравнения
-				if (text[0] == '=')
+				if (text.Length > 0 && text[0] == '=')
 				{
 					isEqual = true;
 					text = text.Remove(0, 1);
@@ -183,12 +183,12 @@ namespace PelriDor
 					isEqual = false;
 				}
 
-				if (text[0] == '>')
+				if (text.Length > 0 && text[0] == '>')
 				{
 					// The text after '>' or '<' is trimmed, so "> =5" is handled the same as
 					// ">=5".
 					text = text.Substring(1).Trim();
-					if (text[0] == '=')
+					if (text.Length > 0 && text[0] == '=')
 					{
 						isEqual = true;
 						text = text.Remove(0, 1);
@@ -196,10 +196,10 @@ namespace PelriDor
 					minValue = text;
 					return true;
 				}
-				else if (text[0] == '<')
+				else if (text.Length > 0 && text[0] == '<')
 				{
 					text = text.Substring(1).Trim();
-					if (text[0] == '=')
+					if (text.Length > 0 && text[0] == '=')
 					{
 						isEqual = true;
 						text = text.Remove(0, 1);
@@ -1110,6 +1110,7 @@ namespace PelriDor
 
 			//Ширина кнопки по умолчанию
 			m_ButtonWidth = (this.Width / 2);
+			CalcButtonWidthPercent();
 
 			//Стиль кнопок
 			FlatStyle = FlatStyle.System;
