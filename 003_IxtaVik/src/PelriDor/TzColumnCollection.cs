@@ -47,8 +47,14 @@ namespace PelriDor
       }
       set
       {
-        // The setter writes by storage index, not through hashIndex like the getter.
-        this.List[index] = value;
+        // The setter maps the logical index through hashIndex like the getter.
+        int slot = (int)hashIndex[index];
+        TzColumn old = (TzColumn)this.List[slot];
+        this.List[slot] = value;
+        InitColumn(value);
+        if (old != null && !object.ReferenceEquals(old, value))
+          DoneColumn(old);
+        ReHashName();
       }
     }
 
@@ -88,8 +94,8 @@ namespace PelriDor
     public void ChangePlace(int StartPos, int FinishPos)
     {
 
-      if (FinishPos<-1 || StartPos<-1 ||
-          FinishPos>Count || StartPos>Count)
+      if (FinishPos<-1 || StartPos<0 ||
+          FinishPos>Count || StartPos>=Count)
         //если неверно указаны позиции
         return;
 
