@@ -187,11 +187,16 @@ namespace PelriDor
 		private void m_Button_Click(object sender, EventArgs e)
 		{
 			// Only OK copies the dialog's date; Cancel leaves the picker as it was.
+			string joker = m_Form.Joker;
 			if (m_Form.ShowDialog() == DialogResult.OK)
 			{
 				locker = true;
 				m_DateTime.Value = m_Form.Value;
 				locker = false;
+			}
+			else
+			{
+				m_Form.Joker = joker;
 			}
 		}
 		
