@@ -466,6 +466,26 @@ namespace Suite.Tests
         }
 
         [Fact]
+        public void DatePickerCalendarOpensWithoutLimits()
+        {
+            TzDateTimePicker picker = new TzDateTimePicker();
+            using (Form form = ShowHost(picker))
+            {
+                picker.Value = new DateTime(2024, 5, 10);
+                Raise(Core(picker), "OnKeyDown", new KeyEventArgs(Keys.Down | Keys.Alt));
+                TzDateTimePicker.TzTopLevelCalendar calendar = Application.OpenForms.OfType<TzDateTimePicker.TzTopLevelCalendar>().Single(f => f.Visible);
+                try
+                {
+                    Assert.Equal(new DateTime(2024, 5, 10), calendar.Controls.OfType<MonthCalendar>().Single().SelectionStart);
+                }
+                finally
+                {
+                    calendar.Close();
+                }
+            }
+        }
+
+        [Fact]
         public void DatePickerCalendarDropDownCopiesTheChosenDay()
         {
             TzDateTimePicker picker = new TzDateTimePicker();

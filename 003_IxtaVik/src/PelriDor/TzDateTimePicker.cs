@@ -610,15 +610,17 @@ namespace PelriDor
 				// MonthCalendar rejects a MinDate above its MaxDate, and the reverse. When the new
 				// minimum is lower than the current one the minimum goes first, otherwise the
 				// maximum goes first, so the pair never crosses between the two assignments.
-				if( m_parent.MinValue < monthCalendar.MinDate )
+				DateTime minDate = m_parent.MinValue < DateTimePicker.MinDateTime ? DateTimePicker.MinDateTime : m_parent.MinValue;
+				DateTime maxDate = m_parent.MaxValue > DateTimePicker.MaxDateTime ? DateTimePicker.MaxDateTime : m_parent.MaxValue;
+				if( minDate < monthCalendar.MinDate )
 				{
-					monthCalendar.MinDate = m_parent.MinValue;
-					monthCalendar.MaxDate = m_parent.MaxValue;
+					monthCalendar.MinDate = minDate;
+					monthCalendar.MaxDate = maxDate;
 				}
 				else
 				{
-					monthCalendar.MaxDate = m_parent.MaxValue;
-					monthCalendar.MinDate = m_parent.MinValue;
+					monthCalendar.MaxDate = maxDate;
+					monthCalendar.MinDate = minDate;
 				}
 
 				// The selection is clamped to the calendar's range, because MonthCalendar does not
@@ -704,11 +706,11 @@ namespace PelriDor
 					// do not close the calendar.
 					if( e.Y > 35 )///< Sadece takvimim uzerinde DoubleClick ise iptal et.
 					{
-						// Milliseconds within the current minute. Two clicks 0.3 s apart, at
-						// 12.100 s and 12.400 s, give a span of 300.
-						long tick		= DateTime.Now.Second * 1000 + DateTime.Now.Millisecond;
+						// Milliseconds on a continuous clock. Two clicks 0.3 s apart give a
+						// span of 300.
+						long tick		= DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond;
 						long tickSpan	= tick - m_lastClickTime;
-						m_lastClickTime	= DateTime.Now.Second * 1000 + DateTime.Now.Millisecond;
+						m_lastClickTime	= tick;
 
 						// The threshold is the system double-click time less 150 ms, never below
 						// 100. A double-click time of 500 gives 350.
@@ -1335,9 +1337,13 @@ namespace PelriDor
 
 			private void SetTempDate()
 			{
-				if( date_Month > 0 && date_Day > 0 && date_Day <= DateTime.DaysInMonth( date_Year, date_Month ) && date_Month > 0 && date_Month <= 12 )
+				int year_ = date_Year;
+				if( year_ < 100 )
+					year_ += year_ < 30 ? 2000 : 1900;
+
+				if( date_Month > 0 && date_Day > 0 && date_Day <= DateTime.DaysInMonth( year_, date_Month ) && date_Month > 0 && date_Month <= 12 )
 				{
-					DateTime aTempDate = new DateTime( date_Year, date_Month, date_Day );
+					DateTime aTempDate = new DateTime( year_, date_Month, date_Day );
 
 					bool isValueChanged = (aTempDate != tempDate);
 					tempDate = aTempDate;
