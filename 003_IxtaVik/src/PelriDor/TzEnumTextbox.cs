@@ -62,6 +62,7 @@ namespace PelriDor
 
       public TzEnumGroupBox(string text, Enum itemEnum, TzFilterControl filterControl)
     {
+        FilterControl = filterControl;
         this.Text = text;        
       	m_itemEnum = itemEnum;
     }
