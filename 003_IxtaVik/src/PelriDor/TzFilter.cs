@@ -78,6 +78,7 @@ namespace PelriDor
                             _edit = null;
                         }
                         _check = new TzGridCheckBox();
+                        _check.ValueChanged += new EventHandler(_check_ValueChanged);
                         _check.Visible = true;
                         currentControl = _check;
                     }
@@ -180,6 +181,8 @@ namespace PelriDor
                 // reported.
                 checkFiltered = false;
                 checkChanged = false;
+                if (this._check != null)
+                    this._check.ValueChanged -= new EventHandler(_check_ValueChanged);
 
                 // IsCorrectValue never returns null. Anything but a string, bool or TzSearchInfo,
                 // null included, becomes an empty TzSearchInfo, so the block below always runs and
@@ -228,8 +231,8 @@ namespace PelriDor
                 }
                 if (this._check != null)
                 {
-                    // Subscribed after Checked is set above, so on the first assignment any change
-                    // event from that programmatic set does not mark checkChanged.
+                    // Resubscribed after Checked is set above, so any change event from that
+                    // programmatic set does not mark checkChanged.
                     this._check.ValueChanged += new EventHandler(_check_ValueChanged);
                 }
             }
