@@ -269,7 +269,7 @@ namespace PelriDor
 		private void locCaption_UpdateBoundsRequired(object sender, TzLocalizeEventArgs args)
 		{
 			// The localizer needs the control's bounds in screen coordinates.
-			Rectangle boudns = new Rectangle(this.PointToScreen(this.Location), this.Size);
+			Rectangle boudns = new Rectangle(this.PointToScreen(Point.Empty), this.Size);
 			args.Bounds = boudns;
 		}
 		#region IControlsInfo Members

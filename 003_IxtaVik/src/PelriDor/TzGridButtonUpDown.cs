@@ -164,7 +164,7 @@ namespace PelriDor
 
 		private void locCaption_UpdateBoundsRequired(object sender, IxtaVik.TzLocalizeEventArgs args)
 		{
-			Rectangle bounds = new Rectangle(this.PointToScreen(Location), Size);
+			Rectangle bounds = new Rectangle(this.PointToScreen(Point.Empty), Size);
 			args.Bounds = bounds;
 		}
 		#endregion
