@@ -143,7 +143,7 @@ namespace PelriDor
 								ref bool isInvert)
 		{
 			// An empty filter returns false, unlike the number editor, which accepts it. A text of
-			// only "!" or "=" throws when the next character is read.
+			// only "!" or "=" also returns false.
 			if (text.Length > 0)
 			{ 
 				if (text[0] == '!')
@@ -155,7 +155,7 @@ namespace PelriDor
 				{
 					isInvert = false;
 				}
-				if (text[0] == '=')
+				if (text.Length > 0 && text[0] == '=')
 				{
 					isEqual = true;
 					text = text.Remove(0, 1);
@@ -164,10 +164,14 @@ namespace PelriDor
 				{
 					isEqual = false;
 				}	
+				if (text.Length == 0)
+				{
+					return false;
+				}
 				if (text[0] == '>')
 				{
 					text = text.Substring(1).Trim();
-					if (text[0] == '=')
+					if (text.Length > 0 && text[0] == '=')
 					{
 						isEqual = true;
 						text = text.Remove(0, 1);
@@ -188,7 +192,7 @@ namespace PelriDor
 				if (text[0] == '<')
 				{
 					text = text.Substring(1).Trim();
-					if (text[0] == '=')
+					if (text.Length > 0 && text[0] == '=')
 					{
 						isEqual = true;
 						text = text.Remove(0, 1);
