@@ -83,38 +83,40 @@ namespace PelriDor
 					text = text.Remove(0, 1).Trim();
 				}
 				else isInvert = false;
-				// A text of just "!" is empty after stripping, so indexing here throws.
-				if(text[0] == '=')
+				// A text of just "!" is empty after stripping, so the length is checked before indexing.
+				if(text.Length > 0 && text[0] == '=')
 				{
 					isEqual = true;
 					text = text.Remove(0, 1).Trim();
 				}
 				else isEqual = false;
+				// Nothing left after the prefixes counts as an empty filter, as in TzGridDatePicker.
+				if(text.Length == 0)
+					return true;
 
 				if(DateTime.TryParse(text, out exactDate))
 				{
 					value = exactDate;
 					return true;
 				}
-				if(text[0] == '>' && DateTime.TryParse(text.Substring(1).Trim(), out minDate))
+				if(text.Length > 0 && text[0] == '>' && DateTime.TryParse(text.Substring(1).Trim(), out minDate))
 				{
 					minValue = minDate;
 					return true;
 				}
-				if(text[0] == '<' && DateTime.TryParse(text.Substring(1).Trim(), out maxDate))
+				if(text.Length > 0 && text[0] == '<' && DateTime.TryParse(text.Substring(1).Trim(), out maxDate))
 				{
 					maxValue = maxDate;
 					return true;
 				}
-				// text[1] is read only after text[0] matched; a lone ">" already failed the check
-				// above.
-				if(text[0] == '>'  && text[1] == '=' && DateTime.TryParse(text.Substring(2).Trim(), out minDate))
+				// text[1] is read only when the text has a second character.
+				if(text.Length > 1 && text[0] == '>'  && text[1] == '=' && DateTime.TryParse(text.Substring(2).Trim(), out minDate))
 				{
 					minValue = minDate;
 					isEqual = true;
 					return true;
 				}
-				if(text[0] == '<'  && text[1] == '=' && DateTime.TryParse(text.Substring(2).Trim(), out maxDate))
+				if(text.Length > 1 && text[0] == '<'  && text[1] == '=' && DateTime.TryParse(text.Substring(2).Trim(), out maxDate))
 				{
 					maxValue = maxDate;
 					isEqual = true;
