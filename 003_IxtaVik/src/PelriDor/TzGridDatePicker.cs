@@ -62,7 +62,7 @@ namespace PelriDor
 				}
 				else isInvert = false;
 
-				if(text[0] == '=')
+				if(text.Length > 0 && text[0] == '=')
 				{
 					isEqual = true;
 					text = text.Remove(0, 1).Trim();
@@ -118,15 +118,14 @@ namespace PelriDor
 					maxValue = maxDate;
 					return true;
 				}
-				// text[1] is read only after text[0] matched, and a lone ">" already failed the
-				// test above, so index 1 can still be missing.
-				if(text[0] == '>'  && text[1] == '=' && DateTime.TryParse(text.Substring(2).Trim(), out minDate))
+				// text[1] is read only when the text has a second character.
+				if(text.Length > 1 && text[0] == '>'  && text[1] == '=' && DateTime.TryParse(text.Substring(2).Trim(), out minDate))
 				{
 					minValue = minDate;
 					isEqual = true;
 					return true;
 				}
-				if(text[0] == '<'  && text[1] == '=' && DateTime.TryParse(text.Substring(2).Trim(), out maxDate))
+				if(text.Length > 1 && text[0] == '<'  && text[1] == '=' && DateTime.TryParse(text.Substring(2).Trim(), out maxDate))
 				{
 					maxValue = maxDate;
 					isEqual = true;
