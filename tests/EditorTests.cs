@@ -297,6 +297,22 @@ namespace Suite.Tests
             edit.Dispose();
         }
 
+        [Fact]
+        public void GridEditParseFilterTakesALoneMarkAsAnEmptyFilter()
+        {
+            using (TzGridEdit edit = new TzGridEdit())
+            {
+                Assert.NotNull(edit.FilterControl);
+                object value = null, min = null, max = null;
+                bool isEqual = false, isInvert = false;
+
+                Assert.False(edit.ParseFilter("!", ref value, ref min, ref max, ref isEqual, ref isInvert));
+                Assert.False(edit.ParseFilter("=", ref value, ref min, ref max, ref isEqual, ref isInvert));
+                Assert.True(edit.ParseFilter("!=ab", ref value, ref min, ref max, ref isEqual, ref isInvert));
+                Assert.Equal("ab", value);
+            }
+        }
+
         #endregion
 
         #region date joker and picker

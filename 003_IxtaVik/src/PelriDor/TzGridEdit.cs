@@ -161,12 +161,15 @@ namespace PelriDor
 			}
 			else isInvert = false;
 
-			if (text[0] == '=')
+			if (text.Length > 0 && text[0] == '=')
 			{
 				isEqual = true;
 				text = text.Remove(0, 1).Trim();
 			}
 			else isEqual = false;
+
+			// A lone "!" or "=" leaves no filter text, which counts as an empty filter.
+			if (text.Length == 0) return false;
 
 			if (singleValue)
 			{
@@ -176,7 +179,7 @@ namespace PelriDor
 			{
 				text = text.Substring(1).Trim();
 
-				if (text[0] == '=')
+				if (text.Length > 0 && text[0] == '=')
 				{
 					isEqual = true;
 					text = text.Remove(0, 1);
@@ -188,7 +191,7 @@ namespace PelriDor
 			{
 				text = text.Substring(1).Trim();
 
-				if (text[0] == '=')
+				if (text.Length > 0 && text[0] == '=')
 				{
 					isEqual = true;
 					text = text.Remove(0, 1);
