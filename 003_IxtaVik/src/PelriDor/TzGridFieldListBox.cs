@@ -210,9 +210,9 @@ namespace PelriDor {
 				t_bitmap.Dispose();
 				t_gr.Dispose();
 			}
-			// The bitmap excludes the scrollbar's width; a zero width or height here would make
-			// the Bitmap constructor throw.
-			t_bitmap = new Bitmap(Width - vScrollBar.Width, Height);
+			// The bitmap excludes the scrollbar's width; each side is kept at least 1 pixel, since a
+			// zero width or height would make the Bitmap constructor throw.
+			t_bitmap = new Bitmap(Math.Max(1, Width - vScrollBar.Width), Math.Max(1, Height));
 			t_gr = System.Drawing.Graphics.FromImage(t_bitmap);
 			Draw();
 			base.OnResize(e);
