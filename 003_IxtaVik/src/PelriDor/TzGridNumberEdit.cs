@@ -75,7 +75,7 @@ namespace PelriDor
 			{
 				isInvert = false;
 			}
-			if (text[0] == '=')
+			if (text.Length > 0 && text[0] == '=')
 			{
 				isEqual = true;
 				text = text.Remove(0, 1).Trim();
@@ -89,6 +89,11 @@ namespace PelriDor
 			if (Decimal.TryParse(text, out decValue))
 			{
 				value = decValue;
+				return true;
+			}
+			else if (text.Length == 0)
+			{
+				// A lone "!" or "=" is accepted like a blank filter.
 				return true;
 			}
 			else if (text[0] == '>' && Decimal.TryParse(text.Substring(1).Trim(), out decMinValue))
