@@ -89,10 +89,9 @@ namespace PelriDor
             }
             if (left + 5 < DisplayRectangle.Right)
             {
-                // The width is measured from the cell's left edge rather than from left, so the
-                // text rectangle can extend past the cell; the clip and the EllipsisCharacter
-                // trimming bound it.
-                RectangleF textRect = new RectangleF(left, DisplayRectangle.Top + 2, DisplayRectangle.Width - left - 2, DisplayRectangle.Height);
+                // The width is measured from left to the cell's right edge, so the text
+                // rectangle stays inside the cell; the EllipsisCharacter trimming bounds it.
+                RectangleF textRect = new RectangleF(left, DisplayRectangle.Top + 2, DisplayRectangle.Right - left - 2, DisplayRectangle.Height);
                 stringFormat.Alignment = StringAlignment.Near;
                 stringFormat.LineAlignment = StringAlignment.Near;
                 // White text is chosen only when the background is exactly Color.Blue.
