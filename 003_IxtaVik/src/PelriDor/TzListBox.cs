@@ -16,6 +16,9 @@ namespace PelriDor
         [DllImport("user32.dll")]
         private static extern IntPtr GetWindowDC(IntPtr hWnd);
 
+        [DllImport("user32.dll")]
+        private static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
         protected override void WndProc(ref Message m)
         {
             // Default non-client painting runs first, then the custom border is drawn over it.
@@ -26,10 +29,18 @@ namespace PelriDor
             {
                 // GetWindowDC covers the whole window including the non-client area, so the origin
                 // is the outer corner.
-                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromHdc(GetWindowDC(m.HWnd)))
+                IntPtr hdc = GetWindowDC(m.HWnd);
+                try
                 {
-                    TzControlPaint.DrawBorder(g, 0, 0, Width - 1, Height - 1);
-					DrawInnerBorder(g);
+                    using (System.Drawing.Graphics g = System.Drawing.Graphics.FromHdc(hdc))
+                    {
+                        TzControlPaint.DrawBorder(g, 0, 0, Width - 1, Height - 1);
+					    DrawInnerBorder(g);
+                    }
+                }
+                finally
+                {
+                    ReleaseDC(m.HWnd, hdc);
                 }
             }
         }
