@@ -65,10 +65,20 @@ namespace PelriDor
         {
             if (disposing)
             {
-                // Clears the event handler list before the base disposes the strip.
-                this.Events.Dispose();
+                if (locText != null)
+                {
+                    locText.LocalizeString -= new TzLocalizeStringEventHandler(locText_LocalizeString);
+                    locText.Dispose();
+                    locText = null;
+                }
+                UISchema.SchemaChanged -= new UISchema.SchemaChangedEventHandler(ApplySchema);
             }
             base.Dispose(disposing);
+            if (disposing)
+            {
+                // Clears the event handler list after the base disposes the strip.
+                this.Events.Dispose();
+            }
         }
 
         private void ApplySchema()

@@ -81,6 +81,13 @@ namespace PelriDor
 		{
 			if (disposing)
 			{
+				if (locText != null)
+				{
+					locText.LocalizeString -= new TzLocalizeStringEventHandler(locText_LocalizeString);
+					locText.Dispose();
+					locText = null;
+				}
+				UISchema.SchemaChanged -= new UISchema.SchemaChangedEventHandler(ApplySchema);
 				// Clears the component's event handler list so the handlers stored there no longer
 				// reference their subscribers.
 				Events.Dispose();
@@ -239,6 +246,13 @@ namespace PelriDor
                 catch
                 {
                 }
+                if (locText != null)
+                {
+                    locText.LocalizeString -= new TzLocalizeStringEventHandler(locText_LocalizeString);
+                    locText.Dispose();
+                    locText = null;
+                }
+                UISchema.SchemaChanged -= new UISchema.SchemaChangedEventHandler(ApplySchema);
                 Events.Dispose();
             }
 
