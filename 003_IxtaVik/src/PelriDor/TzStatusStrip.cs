@@ -1530,7 +1530,7 @@ namespace PelriDor
                 if (item == null)
                     itemText = combo.Items[e.Index].ToString();
                 else
-                    itemText = item.Tag.ToString();
+                    itemText = item.ToString();
             }
 
             Font font = this.m_defItemFont;
