@@ -102,7 +102,7 @@ namespace PelriDor{
             }
         }
 
-        [DefaultValue(false)]
+        [DefaultValue(true)]
         [Description("Determines if the user can paste text into the InputTextBox.")]
         public bool AllowPaste {
             get { return allowPaste; }
@@ -300,7 +300,12 @@ namespace PelriDor{
             if (m.Msg == WM_PASTE)
             {
                 if (!AllowPaste) return; // cancel paste
-                if (!IsValidateText(Clipboard.GetText())) return;
+                string clip = Clipboard.GetText();
+                string result = Text.Substring(0, SelectionStart) + clip + Text.Substring(SelectionStart + SelectionLength);
+                if (!IsValidateText(result)) return;
+                if (InputType == TzInputType.Number)
+                    foreach (char c in clip)
+                        if (AcceptCharacters.IndexOf(c) == -1) return;
             }
 
             base.WndProc(ref m);
