@@ -804,11 +804,12 @@ namespace PelriDor
 						new SolidBrush(UISchema.Current.ContextMenuDisabledTextColor) :
 						new SolidBrush(UISchema.Current.ContextMenuNormalTextColor);
 
-					// This radio dot is drawn for RadioCheck items that are not Checked. It uses
+					// This hollow radio ring is drawn for RadioCheck items that are not Checked. It uses
 					// the same sizing as the dot in DrawCheck.
 					Rectangle dotRectangle = Rectangle.Inflate(rRadio, -rRadio.Width / 3,-rRadio.Width / 3);
 					dotRectangle.Width = dotRectangle.Height;
-					g.FillEllipse(brush, dotRectangle);
+					using (Pen ringPen = new Pen(brush.Color))
+						g.DrawEllipse(ringPen, dotRectangle);
 				}
 
 				if (menuItem.Items.Count > 0)
