@@ -75,8 +75,8 @@ namespace PelriDor
             // docks the container into the parent.
             m_topContainer = value;
             m_topContainer.BarManager = this;
-            // InitializeAll adds the Resize and SchemaChanged handlers again on every call, so
-            // each setter call stacks another subscription.
+            // InitializeAll replaces the Resize and SchemaChanged handlers on every call, so
+            // each subscription is held only once.
             InitializeAll();
          }
       }
@@ -208,8 +208,13 @@ namespace PelriDor
       /// </summary>
       public UIBarPosition GetBarFromPoints(Rectangle frmRectangle, out int dockLine)
       {
-         // TopContainer is dereferenced before its null check, so a top container must exist.
-         Form frm = TopContainer.FindForm();
+         // The form is taken from the top container, or from the parent when there is none.
+         Form frm = TopContainer != null ? TopContainer.FindForm() : (m_parent != null ? m_parent.FindForm() : null);
+         if(frm == null)
+         {
+            dockLine = 0;
+            return UIBarPosition.None;
+         }
 
          if(TopContainer != null && TopContainer.Bottom + frm.Top >= frmRectangle.Y)
          {
@@ -261,6 +266,7 @@ namespace PelriDor
 					// dock at the outer edges before any Fill content.
 					m_topContainer.SendToBack();
 
+					TopContainer.Resize -= new System.EventHandler(InvokeResizing);
 					TopContainer.Resize += new System.EventHandler(InvokeResizing);
          }
 
@@ -274,6 +280,7 @@ namespace PelriDor
 					m_leftContainer.Dock = DockStyle.Left;
 					m_leftContainer.SendToBack();
 
+					LeftContainer.Resize -= new System.EventHandler(InvokeResizing);
 					LeftContainer.Resize += new System.EventHandler(InvokeResizing);
          }
          if(RightContainer != null)
@@ -286,6 +293,7 @@ namespace PelriDor
 					m_rightContainer.Dock = DockStyle.Right;
 					m_rightContainer.SendToBack();
 
+					RightContainer.Resize -= new System.EventHandler(InvokeResizing);
 					RightContainer.Resize += new System.EventHandler(InvokeResizing);
          }
          if(BottomContainer != null)
@@ -298,11 +306,14 @@ namespace PelriDor
 					m_bottomContainer.Dock = DockStyle.Bottom;
 					m_bottomContainer.SendToBack();
 
+					BottomContainer.Resize -= new System.EventHandler(InvokeResizing);
 					BottomContainer.Resize += new System.EventHandler(InvokeResizing);
          }
 
          UpdateControl();
+         UISchema.SchemaChanged -= new UISchema.SchemaChangedEventHandler(UISchema_SchemaChanged);
          UISchema.SchemaChanged += new UISchema.SchemaChangedEventHandler(UISchema_SchemaChanged);
+         m_parent.Resize -= new EventHandler(m_parent_SizeChanged);
          m_parent.Resize += new EventHandler(m_parent_SizeChanged);
       }
 
