@@ -45,9 +45,9 @@ namespace PelriDor
 		
 						// We construct the invokation with the bar as parameter
 						CodeMethodInvokeExpression methodInvoke = new CodeMethodInvokeExpression(methodRef);
-						// Each bar goes in as a primitive expression argument to a call named
+						// Each bar goes in as a serialized reference expression argument to a call named
 						// "TopContainer.Items.Add" on this.
-						methodInvoke.Parameters.Add(new CodePrimitiveExpression(cDockToolBar));
+						methodInvoke.Parameters.Add(SerializeToExpression(manager, cDockToolBar));
 						// We add the invokation to our CodeStatements 
 						baseStatements.Add(methodInvoke);
 					}
