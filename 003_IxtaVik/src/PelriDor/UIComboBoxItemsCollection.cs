@@ -68,8 +68,13 @@ namespace PelriDor {
 		public int IndexOf(object obj)
 		{
 			// The list holds UIComboBoxItem wrappers, so a raw tag passed here is compared against
-			// those wrappers.
-			return List.IndexOf(obj);
+			// each wrapper's Tag.
+			for (int i = 0; i < List.Count; i++)
+			{
+				UIComboBoxItem item = (UIComboBoxItem) List[i];
+				if (item == obj || object.Equals(item.Tag, obj)) return i;
+			}
+			return -1;
 		}
 		#endregion
 		#region UIComboBoxItemsCollection class: protected methods
