@@ -105,8 +105,8 @@ namespace PelriDor
         //////////
         public override void MeasureItem()
         {
-            // The measuring Graphics comes from the parent, so Parent must be set; it is never
-            // disposed here.
+            // The measuring Graphics comes from the parent, so Parent must be set; it is
+            // disposed once the text is measured.
             System.Drawing.Graphics g = Parent.CreateGraphics();
             StringFormat sf = new StringFormat();
             sf.Alignment = StringAlignment.Center;
@@ -123,6 +123,8 @@ namespace PelriDor
                 // width.
                 size = g.MeasureString(Text, this.Font, Parent.ItemsRectangle.Width, sf).ToSize();
             }
+            sf.Dispose();
+            g.Dispose();
 
 
             if (IsVertical)
