@@ -177,6 +177,8 @@ namespace PelriDor
 
 			// Measure and add a bit to the size, to adjust to buttonimages.
 			Size measureSize = (g.MeasureString(this.Text, this.Font, Parent.ItemsRectangle.Width, sf)).ToSize();
+			sf.Dispose();
+			g.Dispose();
 			// Adds 10 pixels along the text direction only, to leave room beside the text.
 			if(IsVertical)
 				measureSize.Height += 10;

@@ -464,6 +464,8 @@ namespace PelriDor
 				f.FormatFlags = StringFormatFlags.NoWrap;		
 			}
 			Size s = g.MeasureString(Text, Font, Parent.ItemsRectangle.Width, f).ToSize();
+			f.Dispose();
+			g.Dispose();
 
 			if (this.IsVertical)
 			{
