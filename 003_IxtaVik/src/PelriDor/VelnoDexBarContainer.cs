@@ -210,7 +210,7 @@ namespace PelriDor
                         }
                         else
                         {
-                            bar.DockLine--;
+                            bar.DockLine = numLine - prevNumLine;
                             return false;
                         }
                     }
