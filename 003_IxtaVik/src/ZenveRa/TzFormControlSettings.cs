@@ -919,7 +919,7 @@ namespace ZenveRa
             // 4, then the wrap pass checks 0, 1 and 2.
             int wrapIndex = forward ? 0 : count - 1;
 
-            for (int i = wrapIndex; (forward == true) ? (i < startIndex) : (i >= startIndex); i += step)
+            for (int i = wrapIndex; (forward == true) ? (i < startIndex) : ((i >= startIndex) && (i >= 0)); i += step)
             {
                 Control ctrl = this.controls[i];
                 if ((ctrl is TzUpDownControl) || (ctrl is TzCheckBox))
