@@ -103,6 +103,30 @@ namespace Suite.Tests
         }
 
         [Fact]
+        public void ReportManagementImportsVatReportAheadOfItsSavedReport()
+        {
+            // Set 1 keeps its saved VAT report ahead of the official one; set 2 has no VAT report.
+            TzReportTreeConfig config = new TzReportTreeConfig();
+            config.str_GL = "<ObbenixSerialization><IxtaVik.TzConfigTreeView><Nodes><Nodes0><Name value=\"\" /><TagID value=\"30\" /><ItemType value=\"Item\" /><Expanded value=\"False\" /><Nodes /></Nodes0></Nodes></IxtaVik.TzConfigTreeView></ObbenixSerialization>";
+            DataSet ds = ReportSets();
+            ds.Tables["RepLanguage"].Rows[0]["reportTreeConfig"] = TzConfigManager.Serialize(config);
+            ds.Tables["Report"].Rows.Add(30, (int)TzReportType.GL_VAT_OFFICIAL_SAVED, "VAT Q1", true, "<vat-q1/>", 1);
+            ds.Tables["Report"].Rows.Add(31, (int)TzReportType.GL_VAT_OFFICIAL, "VAT", true, "<vat/>", 1);
+            using (TzFormReportManagement form = OpenReportManagement(ds, 2))
+            {
+                TzWizard wizard = Part<TzWizard>(form, "wizard");
+                Part<TzRadioButton>(form, "rb_importFromOtherSet").Checked = true;
+                wizard.Next();
+                wizard.Next();
+
+                DataTable items = form.ResultImportDataSet.Tables["ImportItem"];
+                Assert.Single(items.Select("sourceReportFID = 31 AND targetReportFID = -1"));
+                Assert.Single(items.Select("sourceReportFID = 30 AND targetReportFID = -1"));
+                form.Close();
+            }
+        }
+
+        [Fact]
         public void ReportManagementExportsChosenReportAndImportsItBack()
         {
             DataSet ds = ReportSets();

@@ -597,8 +597,8 @@ namespace ZenveRa
                     {
                         RepInfo repInfo = this.ht_reportsFrom[TzReportType.GL_VAT_OFFICIAL][0];
                         TreeNode newNode = new TreeNode(repInfo.TreeNode.Text, 3, 3);
-                        this.tv_To.ConfigManager.GetGroupNode(TzReportGroup.GL).Nodes.Add(newNode);
-                        this.tv_To.ConfigManager.SaveNode(newNode, newNode.Text);
+                        TreeNode groupNode = this.tv_To.ConfigManager.GetGroupNode(TzReportGroup.GL);
+                        (groupNode != null ? groupNode.Nodes : this.tv_To.Nodes).Add(newNode);
 
                         RepInfo r = new RepInfo();
                         repInfo.CopyTo(r);
@@ -607,6 +607,8 @@ namespace ZenveRa
                         r.ID.Value = -1;
                         r.ReportIdFrom = repInfo.ID.IntValue;
                         r.TreeNode = newNode;
+                        newNode.Tag = r;
+                        this.tv_To.ConfigManager.SaveNode(newNode, newNode.Text);
 
                         repInfo.ReportAction = reportAction;
                         repInfo.TreeNodeTo = newNode;
