@@ -259,6 +259,31 @@ namespace Suite.Tests
         }
 
         [Fact]
+        public void ReportTreeWithAllGroupsReloadsSavedVatReport()
+        {
+            TzReportInfo saved = new TzReportInfo();
+            saved["reportID"].Value = 30;
+            saved["reportType"].Value = (int)TzReportType.GL_VAT_OFFICIAL_SAVED;
+            saved["name"].Value = "VAT Q1";
+            TzReportTreeConfig config = new TzReportTreeConfig();
+            // The first Save stores an entry for the saved VAT report; the second Load reads it.
+            for (int load = 0; load < 2; load++)
+            {
+                using (Form form = new Form())
+                {
+                    TzReportTree tree = new TzReportTree();
+                    form.Controls.Add(tree);
+                    form.Show();
+                    tree.ConfigManager = new TzTreeConfigManager(config);
+                    tree.ConfigManager.Load(tree, TzReportGroup.ALL, new List<TzReportInfo> { saved }, new List<TzReportInfo>());
+                    Assert.NotNull(NodeNamed(tree.Nodes, "VAT Q1"));
+                    tree.ConfigManager.Save(tree);
+                    form.Close();
+                }
+            }
+        }
+
+        [Fact]
         public void ReportTreeMovesReportIntoFolderAndLayoutReloads()
         {
             TzReportTreeConfig config = new TzReportTreeConfig();

@@ -273,7 +273,7 @@ namespace ZenveRa
                 TzReportGroup reportGroupActual = TzReportUtils.GetReportGroup(reportType);
                 
                 TzReportGroup parentGroup = reportGroup;
-                if (reportGroup == TzReportGroup.ALL)
+                if (reportGroup == TzReportGroup.ALL && node != null)
                 {
                     TreeNode nodeCP = node;
                     while (nodeCP.Parent != null)//go up to one node before root
@@ -284,7 +284,7 @@ namespace ZenveRa
                 }
                 // A report whose group differs from the group it was saved under is moved to its
                 // actual group's node.
-                if (reportGroupActual != parentGroup)
+                if (node != null && reportGroupActual != parentGroup && GetGroupNode(reportGroupActual) != null)
                 {
                     ht_nodesChangedGroup.Add(node, GetGroupNode(reportGroupActual));
                 }
@@ -718,7 +718,11 @@ namespace ZenveRa
 
                     // With at, the node becomes the last child of nodeAt. Otherwise it becomes a
                     // sibling before or after nodeAt.
-                    TzConfigArray array = at ? ht_node_ConfigNode[nodeAt].Nodes : ht_node_ParentConfigArray[nodeAt];
+                    TzConfigArray array = at
+                        ? (ht_ReportGroup_Nodes.ContainsValue(nodeAt)
+                            ? ht_ReportGroup_ConfigTree[(TzReportGroup)nodeAt.Tag].Nodes
+                            : ht_node_ConfigNode[nodeAt].Nodes)
+                        : ht_node_ParentConfigArray[nodeAt];
 
                     if (at)
                     {
