@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Suite.Tests
 {
-    // ---- J14: text jokers ----
+    // ---- text jokers ----
     public class CoreTextJokerTests
     {
         static DataTable InvoiceTable()
@@ -61,7 +61,7 @@ namespace Suite.Tests
         }
     }
 
-    // ---- J18: events for the SAPI ----
+    // ---- events for the SAPI ----
     public class CoreDelegateTests
     {
         [Fact]
@@ -80,7 +80,7 @@ namespace Suite.Tests
         }
     }
 
-    // ---- J21: command line and plugin commands ----
+    // ---- command line and plugin commands ----
     public class CoreCommandLineTests
     {
         [Fact]
@@ -118,7 +118,7 @@ namespace Suite.Tests
         }
     }
 
-    // ---- J10: XML reader that trims dates ----
+    // ---- XML reader that trims dates ----
     public class CoreXmlReaderTests
     {
         [Fact]
@@ -137,7 +137,7 @@ namespace Suite.Tests
         }
     }
 
-    // ---- J6: versions ----
+    // ---- versions ----
     public class CoreVersionTests
     {
         [Fact]
@@ -214,7 +214,7 @@ namespace Suite.Tests
         }
     }
 
-    // ---- J6: file download ----
+    // ---- file download ----
     public class CoreDownloadTests
     {
         [Fact]
@@ -339,7 +339,7 @@ namespace Suite.Tests
         }
     }
 
-    // ---- J12: data views and the wildcard rewrite ----
+    // ---- data views and the wildcard rewrite ----
     public class CoreDataViewTests
     {
         static TzCriteriaItem Find(TzCriteria c, Enum field)
@@ -376,7 +376,7 @@ namespace Suite.Tests
         }
     }
 
-    // ---- J16: chart-of-accounts tree order and roll-up ----
+    // ---- chart-of-accounts tree order and roll-up ----
     public class CoreTreeBuilderTests
     {
         static DataTable Tree()
@@ -456,7 +456,7 @@ namespace Suite.Tests
         }
     }
 
-    // ---- J19: report helpers ----
+    // ---- report helpers ----
     public class CoreReportTests
     {
         [Fact]
@@ -549,7 +549,7 @@ namespace Suite.Tests
         }
     }
 
-    // ---- J13: validation without a server ----
+    // ---- validation without a server ----
     public class CoreValidationTests
     {
         class NoServer : IDBInfo
