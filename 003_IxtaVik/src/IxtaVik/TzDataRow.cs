@@ -14,7 +14,7 @@ namespace IxtaVik
         #region Member Variables
 
         // Standard Event Implementation ////
-        private EventHandler cn;
+        private EventHandler updateHandlers;
         /// <summary>
         /// Subscription changes are serialized by locking on the row itself; raising the event in
         /// InvokeUpdate reads the delegate without that lock.
@@ -25,14 +25,14 @@ namespace IxtaVik
             {
                 lock (this)
                 {
-                    cn += value;
+                    updateHandlers += value;
                 }
             }
             remove
             {
                 lock (this)
                 {
-                    cn -= value;
+                    updateHandlers -= value;
                 }
             }
         }
@@ -619,8 +619,8 @@ namespace IxtaVik
         public void InvokeUpdate()
         {
             // Raises OnUpdate with the row as sender; does nothing when there are no subscribers.
-            if (cn != null)
-                cn(this, EventArgs.Empty);
+            if (updateHandlers != null)
+                updateHandlers(this, EventArgs.Empty);
         }
 
         #endregion

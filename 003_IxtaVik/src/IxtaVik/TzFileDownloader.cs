@@ -14,7 +14,7 @@ namespace IxtaVik
 
         public const int BufferSize = 1024;
 
-        private TzFileProcessEventHandler cr = null;
+        private TzFileProcessEventHandler fileDownloadHandlers = null;
 
 		protected abstract Stream GetReadStream(string filePath);
 		public abstract bool Connect(string filePath, out string message);
@@ -22,8 +22,8 @@ namespace IxtaVik
         protected abstract long GetFileSize(string filePath);
         public event TzFileProcessEventHandler OnFileDownload
         {
-            add { this.cr += value; }
-            remove { this.cr -= value; }
+            add { this.fileDownloadHandlers += value; }
+            remove { this.fileDownloadHandlers -= value; }
         }
         public TzFileDownloader()
 		{
@@ -62,8 +62,8 @@ namespace IxtaVik
 		{
 			try
 			{
-				if (cr != null)
-					cr(new TzFileProcessEventArg(sourcePath, 0));
+				if (fileDownloadHandlers != null)
+					fileDownloadHandlers(new TzFileProcessEventArg(sourcePath, 0));
 
                 // The size is read before the stream opens so each chunk can be turned into a
                 // percent.
@@ -89,8 +89,8 @@ namespace IxtaVik
                              // The last zero-byte read still raises an event, carrying the full
                              // total.
                              int percent = TzFileDownloader.GetProcessPercent(fileSize, read, ref totalRead);
-							 if (cr != null)
-                                 cr(new TzFileProcessEventArg(sourcePath, percent));
+							 if (fileDownloadHandlers != null)
+                                 fileDownloadHandlers(new TzFileProcessEventArg(sourcePath, percent));
                             
                             if (read > 0)
                                 destination.Write(buf, 0, read);
@@ -104,8 +104,8 @@ namespace IxtaVik
 			}
 			finally
 			{
-				if (cr != null)
-					cr(new TzFileProcessEventArg(sourcePath, 100));
+				if (fileDownloadHandlers != null)
+					fileDownloadHandlers(new TzFileProcessEventArg(sourcePath, 100));
 			}
 			return true;
 		}

@@ -61,7 +61,7 @@ namespace IxtaVik
         public TzTemplateSettingsNameEventHandler LocalizeName;
         public TzTemplateSettingsNameEventHandler LocalizeDescription;
 
-        TzTemplateSettingsEventHandler ct;
+        TzTemplateSettingsEventHandler propertyChangedHandlers;
         /// <summary>
         /// The accessors are synchronized, so adding or removing handlers from several threads
         /// cannot lose a subscription.
@@ -71,13 +71,13 @@ namespace IxtaVik
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             add
             {
-                ct += value;
+                propertyChangedHandlers += value;
             }
 
             [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                ct -= value;
+                propertyChangedHandlers -= value;
             }
         }
 
@@ -295,7 +295,7 @@ namespace IxtaVik
         protected bool CheckEvent(object oldValue, object newValue)
         {
             bool result = true;
-            if (lockEvents.Unlocked && !oldValue.Equals(newValue) && ct != null)
+            if (lockEvents.Unlocked && !oldValue.Equals(newValue) && propertyChangedHandlers != null)
             {
                 // Locked during the handler, so a handler that sets properties on this template
                 // does not re-enter CheckEvent.
@@ -314,7 +314,7 @@ namespace IxtaVik
                         if (pi != null)
                         {
                             TzTemplateSettingsEventArgs e = new TzTemplateSettingsEventArgs(pi, oldValue, newValue);
-                            ct(this, e);
+                            propertyChangedHandlers(this, e);
                             result = (!e.Cancel);
                         }
                     }
@@ -387,7 +387,7 @@ namespace IxtaVik
         public object Clone()
         {
             TzTemplateSettings result = this.MemberwiseClone() as TzTemplateSettings;
-            result.ct = null;
+            result.propertyChangedHandlers = null;
             result.LocalizeName = null;
             result.LocalizeDescription = null;
             result.GUID = Guid.NewGuid();
