@@ -187,13 +187,13 @@ namespace IxtaVik
                 // Throws NullReferenceException if the member's enum type has no
                 // TzSetupTableAttribute.
                 stringBuilder.Append(setupTableAttribute.TableName);
-                Enum enumType = value;
+                Enum currentMember = value;
                 TzReferenceAttribute rec;
                 // Follows ReferenceEnum hops until it reaches a member with no reference
                 // attribute. A cycle in the reference metadata never ends.
                 while(true)
                 {
-                    rec = TzAttributProvider.GetReferenceAttribute(enumType);
+                    rec = TzAttributProvider.GetReferenceAttribute(currentMember);
                     if (rec == null)
                     {
                         break;
@@ -220,9 +220,9 @@ namespace IxtaVik
                     {
                         throw new Exception("JoinEnum must have JoinAttribute");
                     }
-                    enumType = rec.ReferenceEnum;
+                    currentMember = rec.ReferenceEnum;
                 }
-                fieldAttribute = TzAttributProvider.GetFieldAttribute(enumType);
+                fieldAttribute = TzAttributProvider.GetFieldAttribute(currentMember);
                 // If the final member has no field attribute, control falls through to the checks
                 // on the original value below.
                 if (fieldAttribute != null)
@@ -232,12 +232,12 @@ namespace IxtaVik
                         // Uses the first hop's SQL template only, with <?> replaced by the aliased
                         // column. For example, with alias "DocCli" and column "Name", <?> becomes
                         // [DocCli].Name.
-                        return CreateSqlText1(referenceAttribute.SQL, stringBuilder.ToString(), enumType) + (FullOrLong ? string.Empty : " AS " + GetShortName(value));
+                        return ReplaceReferencePlaceholder(referenceAttribute.SQL, stringBuilder.ToString(), currentMember) + (FullOrLong ? string.Empty : " AS " + GetShortName(value));
                     }
                     else
                     {
                         // Field is TzFieldAttribute & has SQLText
-                        return " ( " + CreateSqlText2(fieldAttribute.SQL, stringBuilder.ToString()) + ")" + (FullOrLong ? string.Empty : " AS " + GetShortName(value));
+                        return " ( " + ReplaceTablePlaceholders(fieldAttribute.SQL, stringBuilder.ToString()) + ")" + (FullOrLong ? string.Empty : " AS " + GetShortName(value));
                     }
                 }
             }
@@ -254,7 +254,7 @@ namespace IxtaVik
                 else
                 {
                     // Field is TzFieldAttribute & has SQLText
-                    return " ( " + CreateSqlText2(fieldAttribute.SQL, setupTableAttribute2.TableName) + ")" + (FullOrLong ? string.Empty : " AS " + GetShortName(value));
+                    return " ( " + ReplaceTablePlaceholders(fieldAttribute.SQL, setupTableAttribute2.TableName) + ")" + (FullOrLong ? string.Empty : " AS " + GetShortName(value));
                 }
             }
             TzSQLQueryAttribute sQLQueryAttribute = TzAttributProvider.GetSQLQueryAttribute(value);
@@ -262,7 +262,7 @@ namespace IxtaVik
             {
                 // Standalone query members return the SQL with [%table%] placeholders replaced by
                 // the bare table names.
-                return CreateSqlText2(sQLQueryAttribute.SQL, null);
+                return ReplaceTablePlaceholders(sQLQueryAttribute.SQL, null);
             }
 
             throw new Exception("GetFullLongNameCore");
@@ -270,7 +270,7 @@ namespace IxtaVik
         /// <summary>
         /// Convert source sql according to attributes
         /// </summary>
-        private static string CreateSqlText1(string sql, string tableName, Enum refEnum)
+        private static string ReplaceReferencePlaceholder(string sql, string tableName, Enum refEnum)
         {
             //Convert ref
             string replacementString = "[" + tableName + "]." + TzAttributProvider.GetShortName(refEnum);
@@ -301,7 +301,7 @@ namespace IxtaVik
         /// <summary>
         /// Convert source sql according to attributes
         /// </summary>
-        private static string CreateSqlText2(string sql, string aliasTableName)
+        private static string ReplaceTablePlaceholders(string sql, string aliasTableName)
         {
             // replace tables
             MatchCollection matches = Regex.Matches(sql, @"\[%(?<table>[\w]+)%\]");
@@ -685,10 +685,10 @@ namespace IxtaVik
             // prefix "Pay" gives alias "DocPayClient", with the ON pair [Doc].joinColumn and
             // [DocPayClient].keyColumn.
             string nextJoinTableAliaseName = setupTableAttribute.TableName;
-            Enum enumType = value;
+            Enum currentMember = value;
             for (; ; )
             {
-                TzReferenceAttribute referenceAttribute = TzAttributProvider.GetReferenceAttribute(enumType);
+                TzReferenceAttribute referenceAttribute = TzAttributProvider.GetReferenceAttribute(currentMember);
                 if (referenceAttribute == null)
                 {
                     break;
@@ -697,7 +697,7 @@ namespace IxtaVik
                 TzJoinAttribute joinAttribute = TzAttributProvider.GetJoinAttribute(joinEnum);
                 if (joinAttribute != null)
                 {
-                    string a = "[" + nextJoinTableAliaseName + "]";
+                    string leftAlias = "[" + nextJoinTableAliaseName + "]";
                     TzReferenceInfo info = joinAttribute.GetInfo(referenceAttribute.ReferenceEnum);
                     // Unlike GetFullLongNameCore, a null info from GetInfo is not checked here,
                     // and it surfaces as a NullReferenceException.
@@ -707,22 +707,22 @@ namespace IxtaVik
                         nextJoinTableAliaseName = nextJoinTableAliaseName + info.tablePreffix;
                     }
                     nextJoinTableAliaseName = nextJoinTableAliaseName + info.tableName;
-                    string b = "[" + info.tableName + "]";
-                    string c = "[" + nextJoinTableAliaseName + "]";
+                    string joinedTable = "[" + info.tableName + "]";
+                    string joinedAlias = "[" + nextJoinTableAliaseName + "]";
                     string join = string.Empty;
-                    string t1 = string.Empty;
-                    string t3 = string.Empty;
-                    join = b + " " + c;
-                    t1 = a + "." + TzAttributProvider.GetShortName(joinEnum);
-                    t3 = c + "." + TzAttributProvider.GetShortName(keyEnum);
-                    TzJoinString item = new TzJoinString(join.Trim(), t1.Trim(), t3.Trim());
+                    string leftField = string.Empty;
+                    string rightField = string.Empty;
+                    join = joinedTable + " " + joinedAlias;
+                    leftField = leftAlias + "." + TzAttributProvider.GetShortName(joinEnum);
+                    rightField = joinedAlias + "." + TzAttributProvider.GetShortName(keyEnum);
+                    TzJoinString item = new TzJoinString(join.Trim(), leftField.Trim(), rightField.Trim());
                     answer.Add(item);
                 }
                 else
                 {
                     throw new Exception("JoinEnum must have JoinAttribute");
                 }
-                enumType = referenceAttribute.ReferenceEnum;
+                currentMember = referenceAttribute.ReferenceEnum;
             }
             return answer;
         }
