@@ -634,8 +634,7 @@ namespace IxtaVik
         }
         public static TzDescriptionAttribute GetDescriptionAttributte(Enum value)
         {
-            TzDescriptionAttribute textAttribute =TzAttributProvider.GetAttribute(value, typeof(TzDescriptionAttribute)) as  TzDescriptionAttribute;
-            return textAttribute;
+            return TzAttributProvider.GetAttribute(value, typeof(TzDescriptionAttribute)) as  TzDescriptionAttribute;
         }
         public static TzCommandError GetCommandError(Enum value)
         {
@@ -649,8 +648,7 @@ namespace IxtaVik
         }
         public static TzReportAttribute GetReport(TzReportType type)
         {
-            TzReportAttribute reportAttribute = TzAttributProvider.GetAttribute(type,typeof(TzReportAttribute)) as TzReportAttribute;
-            return reportAttribute;
+            return TzAttributProvider.GetAttribute(type,typeof(TzReportAttribute)) as TzReportAttribute;
         }
         #endregion
 
@@ -709,12 +707,9 @@ namespace IxtaVik
                     nextJoinTableAliaseName = nextJoinTableAliaseName + info.tableName;
                     string joinedTable = "[" + info.tableName + "]";
                     string joinedAlias = "[" + nextJoinTableAliaseName + "]";
-                    string join = string.Empty;
-                    string leftField = string.Empty;
-                    string rightField = string.Empty;
-                    join = joinedTable + " " + joinedAlias;
-                    leftField = leftAlias + "." + TzAttributProvider.GetShortName(joinEnum);
-                    rightField = joinedAlias + "." + TzAttributProvider.GetShortName(keyEnum);
+                    string join = joinedTable + " " + joinedAlias;
+                    string leftField = leftAlias + "." + TzAttributProvider.GetShortName(joinEnum);
+                    string rightField = joinedAlias + "." + TzAttributProvider.GetShortName(keyEnum);
                     TzJoinString item = new TzJoinString(join.Trim(), leftField.Trim(), rightField.Trim());
                     answer.Add(item);
                 }
