@@ -113,21 +113,21 @@ namespace IxtaVik
             // Mar gives current 3, so curAmount = 3/12 of amount.
             int initial = 1;
             int current = 1;
-            int deff = 0;
+            int periodsSinceValueDate = 0;
             switch (periodType)
             {
                 case TzPeriodType.Days:
                     // Whole-day differences on dates, so times of day never matter.
                     initial += EndDate.Date.Subtract(BeginDate.Date).Days;
                     current += executionDate.Date.Subtract(BeginDate.Date).Days;
-                    deff += executionDate.Date.Subtract(ValueDate.Date).Days;
+                    periodsSinceValueDate += executionDate.Date.Subtract(ValueDate.Date).Days;
                     break;
                 case TzPeriodType.Monthes:
                     initial += ((EndDate.Year - BeginDate.Year) * 12) + (EndDate.Month - BeginDate.Month);
                     current += ((executionDate.Year - BeginDate.Year) * 12) + (executionDate.Month - BeginDate.Month);
-                    deff += ((executionDate.Year - ValueDate.Year) * 12) + (executionDate.Month - ValueDate.Month);
+                    periodsSinceValueDate += ((executionDate.Year - ValueDate.Year) * 12) + (executionDate.Month - ValueDate.Month);
                     break;
-                // Any other period type leaves initial = current = 1 and deff = 0, so the result
+                // Any other period type leaves initial = current = 1 and periodsSinceValueDate = 0, so the result
                 // is always 0 with the debit side flipped.
                 default:
                     break;
@@ -137,13 +137,13 @@ namespace IxtaVik
             // passes EndDate.
             decimal curAmount = (((decimal)current * amount) / ((decimal)initial));
 
-            // From the value date on (deff >= 0) the remainder is amount - curAmount on the
+            // From the value date on (periodsSinceValueDate >= 0) the remainder is amount - curAmount on the
             // opposite side; before it the result is -curAmount.
-            decimal bufAmount = deff >= 0
+            decimal bufAmount = periodsSinceValueDate >= 0
                 ? amount
                 : 0;
-            int mul = deff >= 0 ? 1 : -1;
-            isDebit = deff >= 0 
+            int mul = periodsSinceValueDate >= 0 ? 1 : -1;
+            isDebit = periodsSinceValueDate >= 0 
                 ? !isDebit 
                 : isDebit;
 

@@ -36,8 +36,8 @@ namespace IxtaVik
             if (AccessArea != TzAccessArea.NONE)
             {
                 // SarInfo is filled only for real access areas. With NONE it keeps its default.
-                TzAccessAreaAttribute aaa = TzAttributProvider.GetAccessAreaAttribute(AccessArea);
-                this.SarInfo = aaa.sarInfo;
+                TzAccessAreaAttribute accessAreaAttribute = TzAttributProvider.GetAccessAreaAttribute(AccessArea);
+                this.SarInfo = accessAreaAttribute.sarInfo;
                 if (SarInfo.kind == TzSarKind.ClientRights)
                 {
                     // The timestamp check is honored only for client-rights areas, and always when

@@ -310,13 +310,13 @@ namespace IxtaVik
                         List<Enum> enums = TzAttributProvider.GetEnums(type);
                         for (int i = 0; i < enums.Count; i++)
                         {
-                            Enum eum = enums[i];
-                            string sName = TzAttributProvider.GetName(eum);
+                            Enum enumValue = enums[i];
+                            string sName = TzAttributProvider.GetName(enumValue);
                             // Names are matched against TzAttributProvider.GetName, not the enum
                             // identifier. An unmatched name throws.
                             if (sName == val)
                             {
-                                this.AddValue(eum);
+                                this.AddValue(enumValue);
                                 bOK = true;
                                 break;
                             }
@@ -403,15 +403,15 @@ namespace IxtaVik
 
                 List<Enum> validEnums = TzAttributProvider.GetEnums(EnumType);
 
-                int iEum = 0;
+                int writtenCount = 0;
                 for (int n = 0; n < validEnums.Count; n++)
                 {
                     Enum evalue = validEnums[n];
                     if (this.Contains(evalue))
                     {
                         string sName = TzAttributProvider.GetName(evalue);
-                        strFilter += sName + (iEum == validEnums.Count - 1 ? "" : ",");
-                        iEum++;
+                        strFilter += sName + (writtenCount == validEnums.Count - 1 ? "" : ",");
+                        writtenCount++;
                     }
                 }
 
