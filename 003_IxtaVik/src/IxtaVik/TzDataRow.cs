@@ -477,7 +477,7 @@ namespace IxtaVik
                 if (!row.IsNull(column.Ordinal))
                 {
                     // Columns unknown to this table are ignored.
-                    TzDataCell cell = this[column.ColumnName] as TzDataCell;
+                    TzDataCell cell = this[column.ColumnName];
                     if (cell != null)
                         cell.Value = row[column.Ordinal];
                 }

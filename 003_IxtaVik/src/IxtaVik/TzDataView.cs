@@ -197,21 +197,21 @@ namespace IxtaVik
 
         public int UserFID
         {
-            get { return (int)m_dataRow[TzDataViewFilter.userFID].IntValue; }
+            get { return m_dataRow[TzDataViewFilter.userFID].IntValue; }
 
             set { m_dataRow[TzDataViewFilter.userFID].Value = value; }
         }
 
         public int ClientFID
         {
-            get { return (int)m_dataRow[TzDataViewFilter.clientFID].IntValue; }
+            get { return m_dataRow[TzDataViewFilter.clientFID].IntValue; }
 
             set { m_dataRow[TzDataViewFilter.clientFID].Value = value; }
 
         }
         public int TopValue
         {
-            get { return (int)m_dataRow[TzDataViewFilter.topValue].IntValue; }
+            get { return m_dataRow[TzDataViewFilter.topValue].IntValue; }
 
             // Clamps the value. Any value of 0 or below is stored as 0 (no limit), and 1 to 9
             // become 10. For example, 3 is stored as 10, -5 as 0 and 250 as 250.
@@ -232,7 +232,7 @@ namespace IxtaVik
 
         public bool UseImmediate
         {
-            get { return (bool)m_dataRow[TzDataViewFilter.useImmediate].BooleanValue; }
+            get { return m_dataRow[TzDataViewFilter.useImmediate].BooleanValue; }
 
             set { m_dataRow[TzDataViewFilter.useImmediate].Value = value; }
         }
@@ -389,7 +389,7 @@ namespace IxtaVik
             m_infoTable.Rows[0]["rowsCount"] = -1;
             m_infoTable.Rows[0]["action"] = (int)TzDVActionEnum.INIT;
             m_infoTable.Rows[0]["mode"] = (int)TzDataViewMode.GRID;
-            m_infoTable.Rows[0]["reportBodyFID"] = (int)-1;
+            m_infoTable.Rows[0]["reportBodyFID"] = -1;
             m_infoTable.Rows[0]["withSchema"] = false;
             m_infoTable.Rows[0]["virtualModeOn"] = true;
                      

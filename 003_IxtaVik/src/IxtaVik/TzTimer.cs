@@ -96,7 +96,7 @@ namespace IxtaVik
             // Stop changes only Data fields, not the table, so enumerating the keys here is
             // allowed.
             foreach (Int32 key in hashData.Keys)
-                Stop((int)key);
+                Stop(key);
         }
 
         public static string GetText(int id)

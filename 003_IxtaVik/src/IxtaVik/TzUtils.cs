@@ -967,7 +967,7 @@ namespace IxtaVik
             foreach (DataRow dr in dt.Rows)
                 foreach (DataColumn dc in dt.Columns)
                     if (dr.IsNull(dc))
-                        dr[dc] = (object)dc.DefaultValue;
+                        dr[dc] = dc.DefaultValue;
         }
         /// <summary>
         /// Create cient XML name
