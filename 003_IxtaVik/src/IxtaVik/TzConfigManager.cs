@@ -563,9 +563,7 @@ namespace IxtaVik
 			}
 			string itemName = GetItemName(item);
 			
-			XmlElement configElement = GetElement(itemName, currentElement, true);
-			
-			return configElement;
+			return GetElement(itemName, currentElement, true);
 		}
 
         /// <summary>
@@ -769,9 +767,7 @@ namespace IxtaVik
 			}
 			string itemName = GetItemName(item);
 			
-			XmlElement configElement = GetElement(itemName, currentElement,false);
-			
-			return configElement;
+			return GetElement(itemName, currentElement,false);
 		}
 
 		private XmlElement GetProperty(object item, TzConfigProperty property, XmlElement currentElement) 

@@ -823,8 +823,7 @@ namespace IxtaVik
         {
             TzDataTable table = new TzDataTable(TzTable.DataView);
             table.Rows.Add(m_dataRow);
-            DataTable rTable = table.Export();
-            return rTable;
+            return table.Export();
         }
 
 

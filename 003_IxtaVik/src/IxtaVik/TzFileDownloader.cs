@@ -278,8 +278,7 @@ namespace IxtaVik
 
         protected override System.Net.WebRequest OnGetWebRequest(string webAddress)
         {
-            System.Net.WebRequest webRequest = System.Net.WebRequest.Create(webAddress);
-            return webRequest;
+            return System.Net.WebRequest.Create(webAddress);
         }
 
         protected override long OnParseFileSize(System.Net.WebResponse response)

@@ -112,8 +112,7 @@ namespace IxtaVik
             object dataObject = hashData[id];
             if (dataObject != null)
             {
-                Data data = (Data)dataObject;
-                return data;
+                return (Data)dataObject;
             }
             else
                 return null;

@@ -17,8 +17,7 @@ namespace IxtaVik
         public static DataTable Sort(DataTable dt)
         {
             TzTreeBuilder tree = new TzTreeBuilder(dt);
-            DataTable dt_sorted = tree.Build();
-            return dt_sorted;
+            return tree.Build();
         }
 
         /// <summary>

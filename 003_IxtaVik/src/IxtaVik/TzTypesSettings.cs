@@ -349,9 +349,7 @@ namespace IxtaVik
             if (sProdVers.Split('.').Length == 3)
                 sProdVers += ".0";
 
-            Version ver = sProdVers != string.Empty ? new Version(sProdVers) : new Version(0, 0, 0, 0);
-
-            return ver;
+            return sProdVers != string.Empty ? new Version(sProdVers) : new Version(0, 0, 0, 0);
         }
 
         public static string GetAppDirectory()

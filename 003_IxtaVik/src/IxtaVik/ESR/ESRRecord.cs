@@ -78,8 +78,7 @@ namespace IxtaVik.ESR
             {
                 try
                 {
-                    int returnNumber = Convert.ToInt32(m_RecordString.Substring(m_partyNumIndex, m_partyNumLenght));
-                    return returnNumber;
+                    return Convert.ToInt32(m_RecordString.Substring(m_partyNumIndex, m_partyNumLenght));
                 }
                 catch
                 {
@@ -157,8 +156,7 @@ namespace IxtaVik.ESR
 
                     // For the field "0000012345" the integer part is 123 and the fraction 45/100,
                     // giving 123.45.
-                    decimal amount = Convert.ToDecimal(intAmount) + Convert.ToDecimal(Convert.ToDouble(fltAmount) / Math.Pow(10, m_decPlase));
-                    return amount;
+                    return Convert.ToDecimal(intAmount) + Convert.ToDecimal(Convert.ToDouble(fltAmount) / Math.Pow(10, m_decPlase));
                 }
                 catch
                 {

@@ -107,14 +107,12 @@ namespace IxtaVik.Impl
 
 		public static bool isISOCountryCode(string code) 
 		{
-			bool result=true;
-			return result;
+			return true;
 		}
 
 		public static bool isISOCurrencyCode(string code) 
 		{
-			bool result=true;
-			return result;
+			return true;
 		}
 
 		public static bool isIBAN(String accountNumber) 
