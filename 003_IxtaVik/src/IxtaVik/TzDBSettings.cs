@@ -119,10 +119,10 @@ namespace IxtaVik
             try
             {
                 //registry
-                Registry.LocalMachine.DeleteSubKeyTree("Software\\Obbenix Software\\Obbenix\\Obbenix Database");
+                Registry.LocalMachine.DeleteSubKeyTree(TzTypesSettings.REG_OBBENIX_DATABASE);
 
                 //client clears parameters from user
-                Registry.CurrentUser.DeleteSubKeyTree("Software\\Obbenix Software\\Obbenix\\Obbenix Database");
+                Registry.CurrentUser.DeleteSubKeyTree(TzTypesSettings.REG_OBBENIX_DATABASE);
             }
             catch
             {

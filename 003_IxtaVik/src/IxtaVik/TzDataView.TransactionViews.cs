@@ -46,7 +46,7 @@ namespace IxtaVik
             {
                 // A limit the user already set is kept; only an unset limit of 0 becomes 100.
                 if (TopValue == 0 && SetTopValue)
-                    TopValue = 100;
+                    TopValue = DefaultTopValue;
 
                 // false requests descending order, so the newest changes come first.
                 SetOrdering(StaticOrderField, false);
