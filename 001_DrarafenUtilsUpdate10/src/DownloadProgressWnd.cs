@@ -323,20 +323,20 @@ namespace Drarafen.Utils.Update10
             if (Path.GetExtension(m_tempSetupName).ToLower().Equals(".exe"))
             {
                 batPath = Environment.ExpandEnvironmentVariables(@"%temp%\" + Guid.NewGuid() + ".cmd");
-                StreamWriter wotr = new StreamWriter(batPath);
-                wotr.WriteLine("\"" + m_tempSetupName + "\"");
-                wotr.WriteLine("cd " + clDir);
-                wotr.WriteLine(clPath);
-                wotr.Close();
+                StreamWriter writer = new StreamWriter(batPath);
+                writer.WriteLine("\"" + m_tempSetupName + "\"");
+                writer.WriteLine("cd " + clDir);
+                writer.WriteLine(clPath);
+                writer.Close();
             }
             else if (Path.GetExtension(m_tempSetupName).ToLower().Equals(".msi"))
             {
                 batPath = Environment.ExpandEnvironmentVariables(@"%temp%\" + Guid.NewGuid() + ".cmd");
-                StreamWriter wotr = new StreamWriter(batPath);
-                wotr.WriteLine("msiexec /i \"" + m_tempSetupName + "\"");
-                wotr.WriteLine("cd " + clDir);
-                wotr.WriteLine(clPath);
-                wotr.Close();
+                StreamWriter writer = new StreamWriter(batPath);
+                writer.WriteLine("msiexec /i \"" + m_tempSetupName + "\"");
+                writer.WriteLine("cd " + clDir);
+                writer.WriteLine(clPath);
+                writer.Close();
             }
             else
             {
