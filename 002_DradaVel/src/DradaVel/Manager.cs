@@ -26,7 +26,7 @@ namespace DradaVel
 		/// <summary>
 		/// Событие, которое генериться при обновлении глобального объекта
 		/// </summary>
-		private QueryEventHandler		hl = null;
+		private QueryEventHandler		globalClientsUpdatedHandlers = null;
 
 		public event QueryEventHandler OnSystemGlobalClientsUpdated
 		{
@@ -35,12 +35,12 @@ namespace DradaVel
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			add
 			{
-				hl += value;
+				globalClientsUpdatedHandlers += value;
 			}
 			[MethodImpl(MethodImplOptions.Synchronized)]
 			remove
 			{
-				hl -= value;
+				globalClientsUpdatedHandlers -= value;
 			}
 		}
 
@@ -2719,7 +2719,7 @@ namespace DradaVel
 			// The cached globals are refreshed before subscribers are notified, so handlers of
 			// OnSystemGlobalClientsUpdated already see the new Client, FiscalYear and VatPeriod.
 			LoadGlobalClients( query );
-			TzDelegateProvider.GenerateEvent( hl, query );
+			TzDelegateProvider.GenerateEvent( globalClientsUpdatedHandlers, query );
 		}
 
 		#endregion System events
