@@ -1541,13 +1541,13 @@ namespace DradaVel
 						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["Party"];
-							DataTable ppp = readQuery.DS.Tables["PartyPerson"];
+							DataTable partyPersons = readQuery.DS.Tables["PartyPerson"];
 							DataTable debtor = readQuery.DS.Tables["Debtor"];
-							DataTable dp = readQuery.DS.Tables["DebtorPerson"];
-							DataTable dpm = readQuery.DS.Tables["DebtorPayMethod"];
+							DataTable debtorPersons = readQuery.DS.Tables["DebtorPerson"];
+							DataTable debtorPayMethods = readQuery.DS.Tables["DebtorPayMethod"];
 							DataTable creditor = readQuery.DS.Tables["Creditor"];
-							DataTable cp = readQuery.DS.Tables["CreditorPerson"];
-							DataTable cpm = readQuery.DS.Tables["CreditorPayMethod"];
+							DataTable creditorPersons = readQuery.DS.Tables["CreditorPerson"];
+							DataTable creditorPayMethods = readQuery.DS.Tables["CreditorPayMethod"];
 							obj.Reset();
 							// An empty "Party" reply leaves the object reset and still returns
 							// Success, so callers cannot tell "not found" from success by the
@@ -1558,14 +1558,14 @@ namespace DradaVel
 								// This assumes the reply has a "PartyPerson" row whenever a party
 								// row exists; if it does not, the index throws and the catch
 								// returns INTERNAL_API_EXCEPTION.
-								obj.PersonRow.Import(ppp.Rows[0]);
+								obj.PersonRow.Import(partyPersons.Rows[0]);
 
 								if (obj.IsHaveDebtor)
 								{
 									obj.DebtorRow.Import(debtor.Rows[0]);
-									obj.DebtorRow.PersonRow.Import(dp.Rows[0]);
+									obj.DebtorRow.PersonRow.Import(debtorPersons.Rows[0]);
 
-									foreach(DataRow row1 in dpm.Rows)
+									foreach(DataRow row1 in debtorPayMethods.Rows)
 									{
 										PayMethod method = new PayMethod();
 										method.Import(row1);
@@ -1582,9 +1582,9 @@ namespace DradaVel
 								if (obj.IsHaveCreditor)
 								{
 									obj.CreditorRow.Import(creditor.Rows[0]);
-									obj.CreditorRow.PersonRow.Import(cp.Rows[0]);
+									obj.CreditorRow.PersonRow.Import(creditorPersons.Rows[0]);
 
-									foreach(DataRow row2 in cpm.Rows)
+									foreach(DataRow row2 in creditorPayMethods.Rows)
 									{
 										PayMethod method = new PayMethod();
 										method.Import(row2);
@@ -1719,27 +1719,27 @@ namespace DradaVel
 						if ( result == TzCommandError.OK )
 						{
 							DataTable dt = readQuery.DS.Tables["Party"];
-							DataTable ppp = readQuery.DS.Tables["PartyPerson"];
+							DataTable partyPersons = readQuery.DS.Tables["PartyPerson"];
 							DataTable debtor = readQuery.DS.Tables["Debtor"];
-							DataTable dp = readQuery.DS.Tables["DebtorPerson"];
-							DataTable dpm = readQuery.DS.Tables["DebtorPayMethod"];
+							DataTable debtorPersons = readQuery.DS.Tables["DebtorPerson"];
+							DataTable debtorPayMethods = readQuery.DS.Tables["DebtorPayMethod"];
 							DataTable creditor = readQuery.DS.Tables["Creditor"];
-							DataTable cp = readQuery.DS.Tables["CreditorPerson"];
-							DataTable cpm = readQuery.DS.Tables["CreditorPayMethod"];
+							DataTable creditorPersons = readQuery.DS.Tables["CreditorPerson"];
+							DataTable creditorPayMethods = readQuery.DS.Tables["CreditorPayMethod"];
 							obj.Reset();
 							// This differs from LoadParty: with no debtor or creditor, their rows
 							// are not reset or linked to the party ID.
 							if (dt.Rows.Count > 0)
 							{
 								obj.Import(dt.Rows[0]);
-								obj.PersonRow.Import(ppp.Rows[0]);
+								obj.PersonRow.Import(partyPersons.Rows[0]);
 
 								if (obj.IsHaveDebtor)
 								{
 									obj.DebtorRow.Import(debtor.Rows[0]);
-									obj.DebtorRow.PersonRow.Import(dp.Rows[0]);
+									obj.DebtorRow.PersonRow.Import(debtorPersons.Rows[0]);
 
-									foreach(DataRow row1 in dpm.Rows)
+									foreach(DataRow row1 in debtorPayMethods.Rows)
 									{
 										PayMethod method = new PayMethod();
 										method.Import(row1);
@@ -1750,9 +1750,9 @@ namespace DradaVel
 								if (obj.IsHaveCreditor)
 								{
 									obj.CreditorRow.Import(creditor.Rows[0]);
-									obj.CreditorRow.PersonRow.Import(cp.Rows[0]);
+									obj.CreditorRow.PersonRow.Import(creditorPersons.Rows[0]);
 
-									foreach(DataRow row2 in cpm.Rows)
+									foreach(DataRow row2 in creditorPayMethods.Rows)
 									{
 										PayMethod method = new PayMethod();
 										method.Import(row2);
