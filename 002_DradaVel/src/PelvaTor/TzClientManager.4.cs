@@ -875,15 +875,15 @@ namespace PelvaTor
                     {
                         try
                         {
-                            Assembly ass = Assembly.LoadFile(file);
-                            Type[] types = ass.GetExportedTypes();
+                            Assembly assembly = Assembly.LoadFile(file);
+                            Type[] types = assembly.GetExportedTypes();
                             foreach (Type type in types)
                             {
                                 try
                                 {
                                     // Types without a public parameterless constructor throw here.
                                     // They are skipped along with any plugin whose Init throws.
-                                    Object obj = ass.CreateInstance(type.ToString());
+                                    Object obj = assembly.CreateInstance(type.ToString());
                                     if (obj is IClientPlugin)
                                     {
                                         IClientPlugin plugin = (IClientPlugin)obj;
@@ -1321,10 +1321,10 @@ namespace PelvaTor
         {
             if (ex is SocketException)
             {
-                SocketException sex = ex as SocketException;
+                SocketException socketException = ex as SocketException;
                 // Error 10004 is the cancelled blocking call seen when the socket is closed under
                 // a pending read. It is not treated as a lost connection.
-                if (sex.ErrorCode != 10004) // Blocking call was cancelled
+                if (socketException.ErrorCode != 10004) // Blocking call was cancelled
                 {
                     TzDelegateProvider.GenerateEvent(OnException, ex);
                     // isConnected is cleared before OnDisconnectRequired, so the receive loop
