@@ -1086,7 +1086,7 @@ namespace PelvaTor
             // Lookup is by exact key. Whether case matters depends on how the hash table was
             // created.
             if (hashAccounts.ContainsKey(accountCode))
-                return (AccountRow)hashAccounts[accountCode];
+                return hashAccounts[accountCode];
 
             return null;
         }
@@ -1107,7 +1107,7 @@ namespace PelvaTor
                 LoadCostCenters();
 
             if (hashCostCenters.ContainsKey(ccCode))
-                return (CostCenterRow)hashCostCenters[ccCode];
+                return hashCostCenters[ccCode];
 
             return null;
         }
@@ -1128,7 +1128,7 @@ namespace PelvaTor
                 LoadCurrencies();
 
             if (hashCurrencies.ContainsKey(isoCode))
-                return (CurrencyRow)hashCurrencies[isoCode];
+                return hashCurrencies[isoCode];
 
             return null;
         }
@@ -1149,7 +1149,7 @@ namespace PelvaTor
                 LoadCountries();
 
             if (hashCountries.ContainsKey(countryCode))
-                return (CountryRow)hashCountries[countryCode];
+                return hashCountries[countryCode];
 
             return null;
         }
@@ -1171,7 +1171,7 @@ namespace PelvaTor
                 LoadLanguages();
 
             if (hashLanguages.ContainsKey(languageCode))
-                return (LanguageRow)hashLanguages[languageCode];
+                return hashLanguages[languageCode];
 
             return null;
         }
@@ -1193,7 +1193,7 @@ namespace PelvaTor
                 LoadBanks();
 
             if (hashBanks.ContainsKey(bankCode))
-                return (BankRow)hashBanks[bankCode];
+                return hashBanks[bankCode];
 
             return null;
         }
@@ -1215,7 +1215,7 @@ namespace PelvaTor
                 LoadBankAccounts();
 
             if (hashBankAccounts.ContainsKey(bankAccountName))
-                return (BankAccountRow)hashBankAccounts[bankAccountName];
+                return hashBankAccounts[bankAccountName];
 
             return null;
         }
@@ -1238,7 +1238,7 @@ namespace PelvaTor
                 LoadNumRanges();
 
             if (hashNumRanges.ContainsKey(numRangeCode))
-                return (NumRangeRow)hashNumRanges[numRangeCode];
+                return hashNumRanges[numRangeCode];
 
             return null;
         }
