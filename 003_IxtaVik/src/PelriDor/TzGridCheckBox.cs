@@ -50,8 +50,8 @@ namespace PelriDor
                 {
                     m_checked = value;
                     Invalidate();
-                    if (bc != null)
-                        bc(this, EventArgs.Empty);
+                    if (valueChangedHandlers != null)
+                        valueChangedHandlers(this, EventArgs.Empty);
 
                 }
             }
@@ -265,8 +265,8 @@ namespace PelriDor
 
         public event EventHandler ValueChanged
         {
-            add { bc += value; }
-            remove { bc -= value; }
+            add { valueChangedHandlers += value; }
+            remove { valueChangedHandlers -= value; }
         }
 
         public TzFilterControl FilterControl
@@ -357,6 +357,6 @@ namespace PelriDor
 		#endregion
         
         private TzBoolFilter boolFilter; 
-        private EventHandler bc;
+        private EventHandler valueChangedHandlers;
     }
 }

@@ -6,40 +6,40 @@ namespace PelriDor {
 	/// the grid but does not subscribe to anything itself.
 	/// </summary>
 	internal class TzRowBuilder {
-		private ColumnDeleteEventHandler co;
-		private ColumnEventHandler cp;
-		private System.EventHandler cq;
+		private ColumnDeleteEventHandler removeColumnHandlers;
+		private ColumnEventHandler addColumnHandlers;
+		private System.EventHandler clearColumnsHandlers;
 		private TzGrid grid;
 		internal event ColumnDeleteEventHandler RemoveColumn {
 			// Synchronized accessors lock on this instance, so adding and removing handlers from
 			// different threads cannot lose a subscription.
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add {
-				co += value;
+				removeColumnHandlers += value;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove {
-				co -= value;
+				removeColumnHandlers -= value;
 			}
 		}
 		internal event ColumnEventHandler AddColumn {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add {
-				cp += value;
+				addColumnHandlers += value;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove {
-				cp -= value;
+				addColumnHandlers -= value;
 			}
 		}
 		internal event System.EventHandler ClearColumns {
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			add {
-				cq += value;
+				clearColumnsHandlers += value;
 			}
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 			remove {
-				cq -= value;
+				clearColumnsHandlers -= value;
 			}
 		}
 		public TzGrid Grid {
@@ -58,13 +58,13 @@ namespace PelriDor {
 		internal void InvokeColumnClearEvent() {
 			// The null check skips raising when nobody subscribed; the sender passed is always
 			// null, so handlers cannot rely on it.
-			if (cq != null) {
-				cq(null, System.EventArgs.Empty);
+			if (clearColumnsHandlers != null) {
+				clearColumnsHandlers(null, System.EventArgs.Empty);
 			}
 		}
 		internal void InvokeColumnAddEvent(TzColumn column) {
-			if (cp != null) {
-				cp(column);
+			if (addColumnHandlers != null) {
+				addColumnHandlers(column);
 			}
 		}
 		/// <summary>
@@ -72,8 +72,8 @@ namespace PelriDor {
 		/// reports.
 		/// </summary>
 		internal void InvokeColumnDeleteEvent(TzColumn column, int index) {
-			if (co != null) {
-				co(column, index);
+			if (removeColumnHandlers != null) {
+				removeColumnHandlers(column, index);
 			}
 		}
 	}

@@ -180,7 +180,7 @@ namespace PelriDor
       {
       }
 
-      private event EventHandler AH = null;
+      private event EventHandler resizeHandlers = null;
       /// <summary>
       /// Raised when any edge container resizes, with that container as the sender.
       /// </summary>
@@ -188,17 +188,17 @@ namespace PelriDor
       {
          add
          {
-            AH = (EventHandler)Delegate.Combine(AH,value);
+            resizeHandlers = (EventHandler)Delegate.Combine(resizeHandlers,value);
          }
          remove
          {
-            AH = (EventHandler)Delegate.Remove(AH,value);
+            resizeHandlers = (EventHandler)Delegate.Remove(resizeHandlers,value);
          }
       }
       private void InvokeResizing(object sender, EventArgs args)
       {
-         if(AH != null)
-            AH(sender, args);
+         if(resizeHandlers != null)
+            resizeHandlers(sender, args);
       }
       #endregion
       #region имя и размер в Point из vector2
