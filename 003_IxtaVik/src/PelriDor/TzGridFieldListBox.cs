@@ -17,8 +17,8 @@ namespace PelriDor {
 		private bool isDown;
 		private int indColumn = -1;
 
-		private Bitmap t_bitmap;
-		private Graphics t_gr;
+		private Bitmap bufferBitmap;
+		private Graphics bufferGraphics;
 		/// <summary>
 		/// GenericTypographic returns a new instance each time, so changing its properties here
 		/// affects only this control, which disposes it.
@@ -33,8 +33,8 @@ namespace PelriDor {
 		internal TzGridFieldListBox(TzGrid grid, TzGridDraw gridDraw) {
 			// Placeholder bitmap so Draw has a surface before the first OnResize sizes the real
 			// one.
-			t_bitmap = new Bitmap(10, 10);
-			t_gr = System.Drawing.Graphics.FromImage(t_bitmap);
+			bufferBitmap = new Bitmap(10, 10);
+			bufferGraphics = System.Drawing.Graphics.FromImage(bufferBitmap);
 			this.grid = grid;
 			this.gridDraw = gridDraw;
 			
@@ -65,7 +65,7 @@ namespace PelriDor {
 			rectColumnText.X = 2;
 		}
 		public void Draw() {
-			t_gr.FillRectangle(brushWhite, this.ClientRectangle);
+			bufferGraphics.FillRectangle(brushWhite, this.ClientRectangle);
 			if (stringFormat.Alignment != StringAlignment.Near) {
 				stringFormat.Alignment = StringAlignment.Near;
 			}
@@ -73,11 +73,11 @@ namespace PelriDor {
 				// FieldsTop is zero or negative when scrolled, so rows above the view are drawn at
 				// negative Y and clipped; for example, at scroll value 2, row 0 sits at -36.
 				rectColumn.Y = rectColumnText.Y = FieldsTop + 18 * i;
-				t_gr.FillRectangle(brushBack, rectColumn);
-				t_gr.DrawRectangle(Pens.Black, rectColumn);
-				t_gr.DrawString(FieldInfoCollection[i].Description, this.Font, brushBlack, rectColumnText, stringFormat);
+				bufferGraphics.FillRectangle(brushBack, rectColumn);
+				bufferGraphics.DrawRectangle(Pens.Black, rectColumn);
+				bufferGraphics.DrawString(FieldInfoCollection[i].Description, this.Font, brushBlack, rectColumnText, stringFormat);
 			}
-			t_gr.DrawRectangle(Pens.Black, 0, 0, Width - 1, Height - 1);
+			bufferGraphics.DrawRectangle(Pens.Black, 0, 0, Width - 1, Height - 1);
 			this.Invalidate();
 		}
 		public void FieldResize() {
@@ -101,7 +101,7 @@ namespace PelriDor {
 			Draw();
 		}
 		protected override void OnPaintBackground(PaintEventArgs e) {
-			e.Graphics.DrawImageUnscaled(t_bitmap, ClientRectangle);
+			e.Graphics.DrawImageUnscaled(bufferBitmap, ClientRectangle);
 		}
 		protected override void OnDragDrop(DragEventArgs e) {
 			// Any drop carrying a TzFieldInfo is accepted here; the grid check happens only in
@@ -206,14 +206,14 @@ namespace PelriDor {
 			rectColumnText.Height = rectColumn.Height = 18;
 			rectColumn.Width = this.Width - vScrollBar.Width - 3;
 			rectColumnText.Width = Width - vScrollBar.Width - 3 - 2;
-			if (t_bitmap != null) {
-				t_bitmap.Dispose();
-				t_gr.Dispose();
+			if (bufferBitmap != null) {
+				bufferBitmap.Dispose();
+				bufferGraphics.Dispose();
 			}
 			// The bitmap excludes the scrollbar's width; each side is kept at least 1 pixel, since a
 			// zero width or height would make the Bitmap constructor throw.
-			t_bitmap = new Bitmap(Math.Max(1, Width - vScrollBar.Width), Math.Max(1, Height));
-			t_gr = System.Drawing.Graphics.FromImage(t_bitmap);
+			bufferBitmap = new Bitmap(Math.Max(1, Width - vScrollBar.Width), Math.Max(1, Height));
+			bufferGraphics = System.Drawing.Graphics.FromImage(bufferBitmap);
 			Draw();
 			base.OnResize(e);
 		}
