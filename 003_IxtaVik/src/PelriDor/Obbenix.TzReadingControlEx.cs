@@ -644,14 +644,14 @@ namespace PelriDor
 
             Size size;
             Size size2;
-            Point p1, p2;
+            Point leaderStart, leaderEnd;
             foreach(ReadingSubItem rsi in m_SubItems)
             {
                 size = rsi.SizeCaptionRequire(MaxWidthCaption);
                 // The dotted leader runs from the end of the caption text to the start of the
                 // value column, at the caption's bottom edge.
-                p1 = new Point(rsi.Location.X + size.Width, rsi.Location.Y + size.Height);
-                p2 = new Point(rsi.Location.X + this.MaxWidthCaption + this.m_MinWidthLine, rsi.Location.Y + size.Height);
+                leaderStart = new Point(rsi.Location.X + size.Width, rsi.Location.Y + size.Height);
+                leaderEnd = new Point(rsi.Location.X + this.MaxWidthCaption + this.m_MinWidthLine, rsi.Location.Y + size.Height);
                 m_RectItem = new Rectangle(rsi.Location, new Size(MaxWidthCaption, size.Height));
 
                 g.DrawString(rsi.Caption, TzReading.FontItem, Brushes.Black, m_RectItem, TzReading.FormatItem);
@@ -659,7 +659,7 @@ namespace PelriDor
                 // Rows with ShowValue off draw only their caption, with no leader and no value.
                 if (rsi.ShowValue == true)
                 {
-                    g.DrawLine(TzReading.PenItem, p1, p2);
+                    g.DrawLine(TzReading.PenItem, leaderStart, leaderEnd);
                     size2 = rsi.SizeValueRequire(MaxWidthValue);
                     m_RectItem = new Rectangle(new Point(rsi.Location.X + MaxWidthCaption + m_MinWidthLine, rsi.Location.Y), new Size(MaxWidthValue, size2.Height));
                     rsi.Draw(g, m_RectItem);
@@ -714,32 +714,32 @@ namespace PelriDor
             // Rows start 24 pixels below the item's top, under the caption. Each row advances by
             // the taller of its caption and value heights plus 6.
             int y = 24;
-            int y1, y2, y3;
-            int w1 = 0;
-            int w2 = 0;
+            int rowHeight, captionHeight, valueHeight;
+            int maxValueWidth = 0;
+            int maxCaptionWidth = 0;
 
             m_Height = y;
             Size tmpSize;
             foreach (ReadingSubItem item in m_SubItems)
             {
                 tmpSize = item.SizeCaptionRequire(MaxWidthCaption);
-                y2 = tmpSize.Height;
-                if (tmpSize.Width > w2)
+                captionHeight = tmpSize.Height;
+                if (tmpSize.Width > maxCaptionWidth)
                 {
-                    w2 = tmpSize.Width;
+                    maxCaptionWidth = tmpSize.Width;
                 }
                 tmpSize = item.SizeValueRequire(MaxWidthValue);
-                y3 = tmpSize.Height;
-                if (tmpSize.Width > w1)
+                valueHeight = tmpSize.Height;
+                if (tmpSize.Width > maxValueWidth)
                 {
-                    w1 = tmpSize.Width;
+                    maxValueWidth = tmpSize.Width;
                 }
 
                 // Sub-item locations are absolute control coordinates. They must be recomputed
                 // whenever the item's Location changes, which the Location setter does via Update.
                 item.Location = new Point(this.Location.X, this.Location.Y + y);
-                y1 = (y2 > y3 ? y2 : y3);
-                y += y1 + 6;
+                rowHeight = (captionHeight > valueHeight ? captionHeight : valueHeight);
+                y += rowHeight + 6;
             }
             // m_Height ends as 24 + y, counting the 24-pixel start twice. Two rows 13 high give y
             // = 24 + 19 + 19 = 62 and a height of 86.
@@ -1109,15 +1109,15 @@ namespace PelriDor
                 return;
             }
 
-            int d = 0; // отступ по оси Х
-            int g1 = 0; // отступ по оси Y
-            d = 0;
+            int offsetX = 0; // отступ по оси Х
+            int offsetY = 0; // отступ по оси Y
+            offsetX = 0;
             // Centres the 12-pixel box vertically, 1 pixel higher. A 20-pixel row gives (20 - 12)
             // / 2 - 1 = 3.
-            g1 = ((int)rect.Height - (int)this.sizeBox.Height) / 2 - 1;
+            offsetY = ((int)rect.Height - (int)this.sizeBox.Height) / 2 - 1;
 
 
-            Rectangle re = new Rectangle(rect.X + d, rect.Y + g1, sizeBox.Width, sizeBox.Height);
+            Rectangle re = new Rectangle(rect.X + offsetX, rect.Y + offsetY, sizeBox.Width, sizeBox.Height);
             Pen pen = new Pen(TzControlPaint.DisabledButtonBorderColor, 0);
             g.DrawRectangle(pen, re);
             pen.Dispose();
