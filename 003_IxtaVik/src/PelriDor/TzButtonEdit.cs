@@ -944,7 +944,7 @@ namespace PelriDor
 		/// <summary>
 		/// Ищет строку, значение которой в колонках поиска начинается с заданного текста
 		/// </summary>
-		internal bool FindString1(string text, ref TzRow row, ref TzColumn column)
+		internal bool FindRowStartingWith(string text, ref TzRow row, ref TzColumn column)
 		{
 			String findText = text.ToUpper();
 
