@@ -1319,7 +1319,7 @@ namespace ZenveRa
         /// passes down to their children. In import modes every mapping is undone and tv_To is
         /// rebuilt from the target set.
         /// </summary>
-        private void btn_Clear_Click(object sender, EventArgs e)
+        private void btn_ClearAll_Click(object sender, EventArgs e)
         {
             if (this.choosedType == ChoosedType.ExportToXML || this.choosedType == ChoosedType.Delete)
             {
@@ -1338,7 +1338,7 @@ namespace ZenveRa
             }
         }
 
-        private void btn_Clear_Click_1(object sender, EventArgs e)
+        private void btn_Clear_Click(object sender, EventArgs e)
         {
             if (this.tv_To.SelectedNode != null)
             {
@@ -2274,7 +2274,7 @@ namespace ZenveRa
             this.btn_Clear.TooltipText = "";
             this.btn_Clear.UseVisualStyleBackColor = true;
             this.btn_Clear.Visible = false;
-            this.btn_Clear.Click += new EventHandler(this.btn_Clear_Click_1);
+            this.btn_Clear.Click += new EventHandler(this.btn_Clear_Click);
             // 
             // btn_Override
             // 
@@ -2303,7 +2303,7 @@ namespace ZenveRa
             this.btn_ClearAll.TextID = 0;
             this.btn_ClearAll.TooltipText = "";
             this.btn_ClearAll.UseVisualStyleBackColor = true;
-            this.btn_ClearAll.Click += new EventHandler(this.btn_Clear_Click);
+            this.btn_ClearAll.Click += new EventHandler(this.btn_ClearAll_Click);
             // 
             // btn_Default
             // 
