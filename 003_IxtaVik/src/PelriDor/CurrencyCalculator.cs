@@ -185,7 +185,7 @@ namespace PelriDor
 			// The rate lock is already held only when a caller such as a unit change wants the
 			// dependent amount redone. That amount is chosen by m_LastAmount. With a zero rate
 			// nothing is recomputed.
-			if (m_LockExchangeRate.Locked && ExchangeRate != (decimal)0)
+			if (m_LockExchangeRate.Locked && ExchangeRate != 0m)
 			{
 				if (m_LastAmount) ReCalculateFCAmount();
 				else ReCalculateAmount();
@@ -196,7 +196,7 @@ namespace PelriDor
 				m_LockExchangeRate.Locked = true;
 				// With the lock checkbox ticked, the rate is fixed and the amount not being edited
 				// is derived from it.
-				if (ExchangeLock && ExchangeRate != (decimal)0)
+				if (ExchangeLock && ExchangeRate != 0m)
 				{		
 					if (m_LockAmount.Locked && m_LockAmountFC.Unlocked)
 					{
@@ -207,7 +207,7 @@ namespace PelriDor
 						ReCalculateFCAmount();
 					}
 				}
-				else if (!ExchangeLock && ExchangeRate != (decimal)0)
+				else if (!ExchangeLock && ExchangeRate != 0m)
 				{
 					if (m_LockAmount.Locked && m_LockAmountFC.Unlocked)
 					{
@@ -268,20 +268,20 @@ namespace PelriDor
 		private void ReCalculateAmount()
 		{
 			// The rounding difference is discarded here.
-			decimal roundDiffRate = (decimal)0;
+			decimal roundDiffRate = 0m;
 			Amount = IxtaVik.TzFormat.CalcAmount(FCAmount, ExchangeRate, Unit, 
 				isKCSwissRounded, ref roundDiffRate);
 		}
 		
 		private void ReCalculateFCAmount()
 		{
-			decimal roundDiffRate = (decimal)0;
+			decimal roundDiffRate = 0m;
 			FCAmount = IxtaVik.TzFormat.CalcFCAmount(Amount, ExchangeRate, Unit, ref roundDiffRate);
 		}
 		
 		private void ReCalculateRate()
 		{
-			decimal roundDiffRate = (decimal)0;
+			decimal roundDiffRate = 0m;
 			ExchangeRate = IxtaVik.TzFormat.CalcRate(Amount, FCAmount, Unit, ref roundDiffRate);
 		}
 
@@ -341,7 +341,7 @@ namespace PelriDor
 				m_LockAmount.Locked = true;
 				// A zero foreign amount leaves the base amount untouched and only raises the
 				// event.
-				if (FCAmount == (decimal)0)
+				if (FCAmount == 0m)
 				{
 					Invoke_AmountChanged();
 				}

@@ -130,7 +130,7 @@ namespace PelriDor
     {
       get
       {
-        decimal result = (decimal)-1;
+        decimal result = -1m;
         decimal.TryParse(StringTrimValue, out result);
         return result;
       }
