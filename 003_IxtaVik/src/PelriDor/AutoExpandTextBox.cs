@@ -74,7 +74,7 @@ namespace PelriDor
 					{
 						// Cleared so OnClosing keeps Cancel instead of overwriting Result with OK.
 						m_bAuto = false;
-						((EditForm)this).Result = DialogResult.Cancel;
+						this.Result = DialogResult.Cancel;
 						Close();
 						break;
 					}

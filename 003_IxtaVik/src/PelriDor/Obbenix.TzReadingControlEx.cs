@@ -827,7 +827,7 @@ namespace PelriDor
         {
             // Lookup is by Name through m_Table. A name that is not present unboxes null and
             // throws instead of returning null.
-            get { return (ReadingItem)this[FindItem(index)]; }
+            get { return this[FindItem(index)]; }
             set { this[FindItem(index)] = value; }
         }
 
@@ -1114,7 +1114,7 @@ namespace PelriDor
             offsetX = 0;
             // Centres the 12-pixel box vertically, 1 pixel higher. A 20-pixel row gives (20 - 12)
             // / 2 - 1 = 3.
-            offsetY = ((int)rect.Height - (int)this.sizeBox.Height) / 2 - 1;
+            offsetY = (rect.Height - this.sizeBox.Height) / 2 - 1;
 
 
             Rectangle re = new Rectangle(rect.X + offsetX, rect.Y + offsetY, sizeBox.Width, sizeBox.Height);

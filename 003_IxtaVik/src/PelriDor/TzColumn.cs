@@ -468,7 +468,7 @@ namespace PelriDor
 
             if (editControl != null)
             {
-                IDisposable _disp = (IDisposable)editControl;
+                IDisposable _disp = editControl;
                 _disp.Dispose();
                 editControl = null;
             }

@@ -159,7 +159,7 @@ namespace PelriDor
     {
       hashName.Clear() ;
 		  for (int i = 0; i < List.Count; i++)
-			  hashName.Add(((TzColumn)this[i]).Name, i);
+			  hashName.Add(this[i].Name, i);
     }
 
     /// <summary>
@@ -197,7 +197,7 @@ namespace PelriDor
 		/// <param name="value">Cтолбец, добавляемый в набор</param>
 		public void Add(TzColumn value)
 		{
-        TzColumn col = (TzColumn)value;
+        TzColumn col = value;
 			  List.Add(col) ;
 		}
 

@@ -28,7 +28,7 @@ namespace PelriDor{
 		public void AddRange(TzFieldInfo[] values) {
 			if (values != null) {
 				for (int i = 0; i < values.Length; i++) {
-					this.Add((TzFieldInfo) values[i]);
+					this.Add(values[i]);
 				}
 			}
 		}

@@ -202,8 +202,8 @@ namespace PelriDor
 
 			path = new System.Drawing.Drawing2D.GraphicsPath();
 			Point connectorLocation = ArrowsLocation;
-			int connectorWidth = (int)ArrowsRectangle.Width;
-			int connectorHeight = (int)ArrowsRectangle.Height;
+			int connectorWidth = ArrowsRectangle.Width;
+			int connectorHeight = ArrowsRectangle.Height;
 			
 			// Four shapes cut the region: a top bar and downward arrow, and a bottom bar and
 			// upward arrow. With the default 10x44 the bars span x+3 to x+7 and are 7 px tall.

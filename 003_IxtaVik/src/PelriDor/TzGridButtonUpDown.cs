@@ -246,7 +246,7 @@ namespace PelriDor
 
 		public object IsCorrectValue(object value)
 		{
-			return (object)value;
+			return value;
 		}
 
 		public string TextValue(object value)

@@ -226,7 +226,7 @@ namespace PelriDor
             int realIndex = List.IndexOf(value);
             for (int i = 0; i < this.Count; i++)
             {                
-                if ((int)hashIndex[i] == realIndex)
+                if (hashIndex[i] == realIndex)
                     return i;
             }
             return -1;
@@ -330,7 +330,7 @@ namespace PelriDor
             // entry means the map and list are out of step.
             foreach (int i in hashIndex.Keys)
             {
-                if ((int)hashIndex[i] == index)
+                if (hashIndex[i] == index)
                 {
                     hashIndexer = i;
                     break;
@@ -350,7 +350,7 @@ namespace PelriDor
             // one, and view positions after it move up one.
             foreach (int key in hashIndex.Keys)
             {
-                int val = (int)hashIndex[key];
+                int val = hashIndex[key];
 
                 if (val >= index) 
                     val--;

@@ -40,7 +40,7 @@ namespace PelriDor
       }
       set
       {
-        List[index] = (TzPanelItem)value;
+        List[index] = value;
       }
     }
 

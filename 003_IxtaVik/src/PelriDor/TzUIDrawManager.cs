@@ -950,8 +950,8 @@ namespace PelriDor
 			measureRect.Inflate(-1,-1);
 			// The image is centred at its own size inside the check box, inset by one pixel. An
 			// image larger than the box gets a negative offset and spills over the edges.
-			imageRect.X=measureRect.X+(int)(measureRect.Width-imageRect.Width )/2;
-			imageRect.Y=measureRect.Y+(int)(measureRect.Height-imageRect.Height )/2;
+			imageRect.X=measureRect.X+(measureRect.Width-imageRect.Width )/2;
+			imageRect.Y=measureRect.Y+(measureRect.Height-imageRect.Height )/2;
 
 			if (menuItem.Enabled)
 				g.DrawImageUnscaled(menuItem.Image, imageRect);

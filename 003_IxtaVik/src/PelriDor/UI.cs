@@ -651,7 +651,7 @@ namespace PelriDor
             // Navigationbar
             m_NavigationPane.Left = l + m_border;
             m_NavigationPane.Top = t + m_border;
-            m_NavigationPane.Width = (int)(((float)m_NavWidth * p) / 100);
+            m_NavigationPane.Width = (int)((m_NavWidth * p) / 100);
             m_NavigationPane.Height = q - 2 * m_border;
 
             // Splitter

@@ -126,9 +126,9 @@ namespace PelriDor
 
       for (int i = 0; i < m_itemCollection.Count && item == null; i++)
       {
-        if (((UIButtonBase)m_itemCollection[i]).Bounds.Contains(x, y) && ((UIButtonBase)m_itemCollection[i]).Visible == true)
+        if (m_itemCollection[i].Bounds.Contains(x, y) && m_itemCollection[i].Visible == true)
         {
-          item = (UIButtonBase)m_itemCollection[i];
+          item = m_itemCollection[i];
         }
       }
 
@@ -183,7 +183,7 @@ namespace PelriDor
 
       for (int i = 0; i < m_itemCollection.Count; i++)
       {
-        item = (UIButtonBase)m_itemCollection[i]; 
+        item = m_itemCollection[i]; 
         if ( item.Visible == true )
         {
           item.Draw(pe.Graphics);
@@ -499,7 +499,7 @@ namespace PelriDor
       {
         if ( m_itemCollection[i].Visible == true )
         {
-          UIButtonBase item = (UIButtonBase)m_itemCollection[i];
+          UIButtonBase item = m_itemCollection[i];
           item.MeasureItem();
 
           if ( IsVertical == true )

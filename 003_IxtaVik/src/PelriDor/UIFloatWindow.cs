@@ -249,7 +249,7 @@ namespace PelriDor
 				cp.ClassStyle = CS_DBLCLKS;
 				// These values replace the base styles and class style entirely instead of adding
 				// to them.
-				cp.Style = unchecked((int)(WS_CHILDWINDOW | WS_VISIBLE | WS_CLIPSIBLINGS | WS_CLIPCHILDREN));
+				cp.Style = WS_CHILDWINDOW | WS_VISIBLE | WS_CLIPSIBLINGS | WS_CLIPCHILDREN;
 				cp.ExStyle = WS_EX_TOPMOST | WS_EX_TOOLWINDOW | WS_EX_CONTROLPARENT;
 				// No parent window handle is given.
 				cp.Parent = IntPtr.Zero;

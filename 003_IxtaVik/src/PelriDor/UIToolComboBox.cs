@@ -88,8 +88,8 @@ namespace PelriDor
 					cp.ClassStyle = CS_DBLCLKS;
 					// Child-window style with a zero parent below gives an unowned, topmost tool
 					// window that is created visible.
-					cp.Style = (int)(WS_CLIPSIBLINGS | WS_CLIPCHILDREN | WS_CHILDWINDOW | WS_VISIBLE);
-					cp.ExStyle = (int)(WS_EX_CONTROLPARENT | WS_EX_TOOLWINDOW | WS_EX_TOPMOST);
+					cp.Style = WS_CLIPSIBLINGS | WS_CLIPCHILDREN | WS_CHILDWINDOW | WS_VISIBLE;
+					cp.ExStyle = WS_EX_CONTROLPARENT | WS_EX_TOOLWINDOW | WS_EX_TOPMOST;
 					cp.Parent = IntPtr.Zero;
 					return cp;
 				}
