@@ -308,8 +308,7 @@ namespace PelriDor
                     break;
             }
 
-            Rectangle r = new Rectangle(rect.Left + c_X, rect.Top + c_Y, 12, 12);
-            return r;
+            return new Rectangle(rect.Left + c_X, rect.Top + c_Y, 12, 12);
         }
 
         public void Draw(Graphics g, Rectangle DisplayRectangle,
