@@ -316,10 +316,10 @@ namespace PelriDor
 				}
 				switch (m.Msg)
 				{
-					case 0xA1: //WM_NCLBUTTONDOWN
-					case 0xA4: //WM_NCRBUTTONDOWN
-					case 0x0201: //WM_LBUTTONDOWN
-					case 0x0204: //WM_RBUTTONDOWN
+					case IxtaVik.NativeWindowMethods.WM_NCLBUTTONDOWN:
+					case IxtaVik.NativeWindowMethods.WM_NCRBUTTONDOWN:
+					case IxtaVik.NativeWindowMethods.WM_LBUTTONDOWN:
+					case IxtaVik.NativeWindowMethods.WM_RBUTTONDOWN:
 						// A button press outside the pop-up region closes it, except on the drop
 						// button itself, which reopens the pop-up through OnMouseDown.
 						if (!Region.GetBounds(CreateGraphics()).Contains(PointToClient(Cursor.Position)))
