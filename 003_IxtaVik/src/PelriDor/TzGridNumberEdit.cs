@@ -410,11 +410,11 @@ namespace PelriDor
                 }
                 if (InputType == TzInputType.Amount)
                 {
-                    return Math.Round(val, 2);
+                    return Math.Round(val, IxtaVik.TzFormat.amountTrancate);
                 }
                 if (InputType == TzInputType.Rate)
                 {
-                    return Math.Round(val, 4);
+                    return Math.Round(val, IxtaVik.TzFormat.exchangeTrancate);
                 }
                 return val;
             }
