@@ -761,8 +761,8 @@ namespace PelriDor
     #region Коллекции Контролов
 
     /// <summary>
-    /// Коллекция панелей управления VelnoDexBarContainer.
-    /// При использовании панелей VelnoDexBarContainer все необходимо решать с помощью контейнера VelnoDexBarContainer
+    /// Коллекция панелей управления UIBarContainer.
+    /// При использовании панелей UIBarContainer все необходимо решать с помощью контейнера UIBarContainer
     /// </summary>
 
     [Serializable]
