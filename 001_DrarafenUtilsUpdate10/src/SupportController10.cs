@@ -13,7 +13,7 @@ namespace Drarafen.Utils.Update10
     {
         const string cDrarafenPath = "Drarafen\\Common";
         const string cNetviewerClient = "NetviewerClient.exe";
-        const string cDrarafenFile = "http://files.example/UpdatePreinstall/";
+        const string cDrarafenFile = "https://files.example/UpdatePreinstall/";
 
         #region Constructor
 
