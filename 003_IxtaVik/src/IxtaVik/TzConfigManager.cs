@@ -651,8 +651,12 @@ namespace IxtaVik
 			    if(attribs != null && attribs.Length > 0)
 			    {
 			        // Attributed entries are written by their own item name below the property
-			        // node, so two entries with the same name share one node.
-			        SaveItem(value, propertyElement);
+			        // node, so two entries with the same name share one node. Entries without a
+			        // name member would all share the type's node, so they get the indexed node.
+			        if (GetItemName(value) == value.GetType().ToString())
+			            SaveItem(value, GetElement(property.Name + propertyValue.IndexOf(value).ToString(), propertyElement, true), false);
+			        else
+			            SaveItem(value, propertyElement);
 			    }
 			    else
 			    {
@@ -865,7 +869,11 @@ namespace IxtaVik
                 object[] classAttribs = value.GetType().GetCustomAttributes(typeof(TzConfigClassAttribute), true);
 				if(classAttribs != null && classAttribs.Length > 0)
 				{
-                    GetItem(value, propertyElement); 
+                    // Entries without a name member are read from their indexed node, as saved.
+                    if (GetItemName(value) == value.GetType().ToString())
+                        GetItem(value, GetElement(property.Name + i.ToString(), propertyElement, false), false);
+                    else
+                        GetItem(value, propertyElement); 
 				}
 				else
 				{
