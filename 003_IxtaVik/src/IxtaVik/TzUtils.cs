@@ -53,7 +53,7 @@ namespace IxtaVik
         public static bool CheckPortUsed(int nPortNum)
         {
             // Binding succeeds only when the port is free on the first address that "localhost"
-            // resolves to, so a true result means the bind worked, not that the port is taken.
+            // resolves to, so a failed bind means the port is taken.
             IPHostEntry hostEntry = Dns.GetHostEntry("localhost");
             IPAddress address = hostEntry.AddressList[0];
             IPEndPoint endPoint = new IPEndPoint(address, nPortNum);
@@ -64,13 +64,13 @@ namespace IxtaVik
                     // The socket is disposed as soon as the using block ends, so the port is
                     // released again before the caller acts on the result.
                     tempSocket.Bind(endPoint);
-                    return true;
+                    return false;
                 }
             }
             catch (SocketException)
             {
             }
-            return false;
+            return true;
         }
         /// <summary>
         /// Is Mutex existing
