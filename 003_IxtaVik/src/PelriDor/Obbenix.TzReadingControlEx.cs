@@ -1216,14 +1216,15 @@ namespace PelriDor
             {
                 //Cоздаем экземпляр объекта, который будет использоваться при генерации 
                 //инициализирующего кода
-                ConstructorInfo ci = typeof(ReadingSubItem).GetConstructor(new Type[] { typeof(string), typeof(string), typeof(string) });
+                ConstructorInfo ci = typeof(ReadingSubItem).GetConstructor(new Type[] { typeof(string), typeof(string) });
                 ReadingSubItem item = (ReadingSubItem)value;
-                object[] args = new object[3];
+                object[] args = new object[2];
                 args[0] = item.Name;
                 args[1] = item.Caption;
-                args[2] = item.Value;
 
-                return new InstanceDescriptor(ci, args);
+                // No constructor takes the value, so the description is incomplete and the
+                // designer writes Value and the other properties separately.
+                return new InstanceDescriptor(ci, args, false);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }
