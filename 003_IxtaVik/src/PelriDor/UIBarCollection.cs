@@ -17,6 +17,11 @@ namespace PelriDor
         {
             this.m_parent = parent;
         }
+
+        internal UIBarContainer Parent
+        {
+            get { return m_parent; }
+        }
         
         public int Add(UIBarBase bar)
         {

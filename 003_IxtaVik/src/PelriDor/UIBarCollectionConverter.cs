@@ -26,10 +26,10 @@ namespace PelriDor
 		{
 			if (destinationType == typeof(System.ComponentModel.Design.Serialization.InstanceDescriptor))	
 			{				
-				// The collection is recreated with its parameterless constructor; false marks the
+				// The collection is recreated for the container it belongs to; false marks the
 				// description incomplete, so the designer still writes the remaining properties.
-				ConstructorInfo ci = typeof(UIBarCollection).GetConstructor(new Type[]{});
-				return new InstanceDescriptor(ci, new object[]{ }, false);
+				ConstructorInfo ci = typeof(UIBarCollection).GetConstructor(new Type[]{typeof(UIBarContainer)});
+				return new InstanceDescriptor(ci, new object[]{ ((UIBarCollection)value).Parent }, false);
 			}			
 			return base.ConvertTo (context, culture, value, destinationType);
 		}
