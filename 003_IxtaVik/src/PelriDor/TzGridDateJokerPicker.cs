@@ -179,11 +179,15 @@ namespace PelriDor
 		{
 			get
 			{
-				return TempDate;
+				// The date goes back into the cell as text, which TextValue reads.
+				return jokerManager.GetString(TempDate);
 			}
 			set
 			{
-				base.Value = (DateTime)IsCorrectValue(value);
+				// The cell holds a date or joker text, which the joker manager turns into a date.
+				DateTime date;
+				if (jokerManager.GetDate((string)IsCorrectValue(value), out date))
+					base.Value = date;
 			}
 		}
 		
