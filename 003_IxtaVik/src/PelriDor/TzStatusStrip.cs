@@ -1432,13 +1432,14 @@ namespace PelriDor
         }
 
         /// <summary>
-        /// With no area, Accessed is true, so outside UpdateAccess only requests to show pass.
+        /// With no area every request passes, as for the drop-down button; with one, outside
+        /// UpdateAccess only requests that match the access state pass.
         /// </summary>
         protected override void SetVisibleCore(bool visible)
         {
             if (isDisposed)
                 return;
-            if (isGenerated) // we need an exception for the generated method UpdateAccess(...) - otherwise the item cannot be set visible after url login
+            if (isGenerated || accessArea == TzAccessArea.NONE) // we need an exception for the generated method UpdateAccess(...) - otherwise the item cannot be set visible after url login
             {
                 base.SetVisibleCore(visible);
                 return;
