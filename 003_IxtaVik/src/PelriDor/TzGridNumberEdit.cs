@@ -466,6 +466,8 @@ namespace PelriDor
 		
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
+			// The editor lies in the grid whose cell it edits (TzColumn.EditControl adds it there).
+			grid = Parent as TzGrid;
 			if (e.Button == System.Windows.Forms.MouseButtons.Right && e.Clicks == 1 && grid != null)
 			{
 				// Items are inserted only on the first open, so repeated right clicks before the
