@@ -183,6 +183,8 @@ namespace PelriDor
                     isSingleAdd = true;
                 List.Add(row);                
             }            
+            // An empty array must not leave later single changes silent.
+            isSingleAdd = true;
         }
 
         public void AddRange(IList rows)
@@ -194,6 +196,7 @@ namespace PelriDor
                     isSingleAdd = true;
                 List.Add(row);                
             }           
+            isSingleAdd = true;
         }
 
         public void InsertAt(int index, IList rows)
@@ -235,9 +238,13 @@ namespace PelriDor
         public void Remove(IList rows)
         {
             isSingleAdd = false;
+            // The notice goes with the last listed row that is in the collection.
+            int last = rows.Count - 1;
+            while (last >= 0 && !List.Contains(rows[last]))
+                last--;
             foreach (TzRow row in rows)
             {
-                if (row == rows[rows.Count - 1])
+                if (last >= 0 && row == rows[last])
                     isSingleAdd = true;
 
                 // Rows not in the collection are skipped rather than raising an error.
@@ -245,6 +252,8 @@ namespace PelriDor
                     List.Remove(row);
                 
             }            
+            // Later single changes notify again, also after an empty list.
+            isSingleAdd = true;
         }
         public void Remove(TzRow value)
         {
