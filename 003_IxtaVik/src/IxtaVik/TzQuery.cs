@@ -937,7 +937,8 @@ namespace IxtaVik
         {
             char[] arrChars = name.ToCharArray();
             byte[] bytes = new byte[255];
-            for (int i = 0; i < arrChars.Length; i++)
+            // The header has room for 255 characters; a longer name is cut there.
+            for (int i = 0; i < arrChars.Length && i < bytes.Length; i++)
             {
                 bytes[i] = (byte)arrChars[i];
             }
