@@ -786,9 +786,8 @@ namespace PelriDor
 		{
 			foreach (TzRow row in Items)
 			{
-				// Both sides are typed as object, so == compares references. A boxed value matches
-				// only the same box, not an equal value.
-				if (row.Tag == tag)
+				// Compared by value, so a boxed number matches an equal number in another box.
+				if (object.Equals(row.Tag, tag))
 				{
 					return row;
 				}
