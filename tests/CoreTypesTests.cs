@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using ICSharpCode.SharpZipLib.Zip;
@@ -203,6 +205,17 @@ namespace Suite.Tests
                 Assert.True(got.DataSize < 3000);
                 Assert.Equal(new string('x', 3000), got.DS.Tables["Msg"].Rows[0]["text"]);
 
+                // an attachment name longer than the header's 255 characters is cut there
+                string file = Path.GetTempFileName();
+                File.WriteAllText(file, "payload");
+                TzQuery withFile = new TzQuery(TzCommand.CMD_SYSTEM_MESSAGE) { Empty = true };
+                Assert.True(withFile.Attachments.Add(new TzQueryAttachment(new string('n', 300), file)));
+                withFile.Send(a);
+                TzQuery gotFile = new TzQuery();
+                Assert.True(gotFile.Read(b));
+                Assert.Equal(new string('n', 255), gotFile.Attachments[0].name);
+                Assert.Equal("payload", File.ReadAllText(gotFile.Attachments[0].filePath));
+
                 byte[] header = (byte[])sent.HeaderBytes.Clone();
                 header[20] ^= 0x01;
                 a.Send(header);
@@ -219,6 +232,17 @@ namespace Suite.Tests
                 Assert.True(split.Read(b));
                 Assert.Equal(ping.CmdGUID, split.CmdGUID);
             }
+        }
+
+        [Fact]
+        public void PortIsUsedWhileSomethingListensOnIt()
+        {
+            TcpListener listener = new TcpListener(Dns.GetHostEntry("localhost").AddressList[0], 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            Assert.True(TzUtils.CheckPortUsed(port));
+            listener.Stop();
+            Assert.False(TzUtils.CheckPortUsed(port));
         }
     }
 
@@ -281,6 +305,18 @@ namespace Suite.Tests
 
     public class CoreConfigTests
     {
+        [TzConfigClass]
+        public class ConfigSlot
+        {
+            public int Size;
+        }
+
+        [TzConfigClass]
+        public class ConfigShelf
+        {
+            public List<ConfigSlot> Slots = new List<ConfigSlot>();
+        }
+
         [Fact]
         public void SettingsSerializeAndReadBack()
         {
@@ -308,6 +344,16 @@ namespace Suite.Tests
             TzExportSettings edited = new TzExportSettings();
             TzConfigManager.Deserialize(edited, xml);
             Assert.Equal("/tmp/export", edited.DataPath);
+
+            // list entries with no name member each keep their own values
+            ConfigShelf shelf = new ConfigShelf();
+            shelf.Slots.Add(new ConfigSlot { Size = 1 });
+            shelf.Slots.Add(new ConfigSlot { Size = 2 });
+            ConfigShelf shelfBack = new ConfigShelf();
+            shelfBack.Slots.Add(new ConfigSlot());
+            shelfBack.Slots.Add(new ConfigSlot());
+            TzConfigManager.Deserialize(shelfBack, TzConfigManager.Serialize(shelf));
+            Assert.Equal(new[] { 1, 2 }, shelfBack.Slots.Select(slot => slot.Size));
         }
     }
 }

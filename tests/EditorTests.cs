@@ -148,6 +148,10 @@ namespace Suite.Tests
                 Assert.Equal("MIN", edit.Value);
                 Assert.Equal("Minsk", edit.SelectedItem["name"].Value);
                 Assert.Equal(1, changed);
+
+                // an equal value in another object selects its row too
+                edit.Value = new string("MUR".ToCharArray());
+                Assert.Equal("Murmansk", edit.SelectedItem["name"].Value);
             }
         }
 

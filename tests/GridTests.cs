@@ -396,5 +396,72 @@ namespace Suite.Tests
                 Assert.Equal(Excel.XlHAlign.xlHAlignRight, cell(4, 2).HorizontalAlignment);
             }
         }
+
+        [Fact]
+        public void RemovingAListOfRowsSelectsTheNextRow()
+        {
+            using (Form form = new Form())
+            {
+                TzGrid grid = MakeGrid(form);
+                grid.SelectedRow = grid.Rows[0];
+
+                // the last listed row is none of the grid's
+                grid.Rows.Remove(new List<TzRow> { grid.Rows[0], grid.NewRow() });
+                Assert.Equal(new[] { "alpha", "gamma" }, Names(grid));
+                Assert.Same(grid.Rows[0], grid.SelectedRow);
+
+                // empty batches leave later removals notifying
+                grid.Rows.Remove(new List<TzRow>());
+                grid.Rows.AddRange(new TzRow[0]);
+                grid.Rows.Remove(grid.Rows[0]);
+                Assert.Same(grid.Rows[0], grid.SelectedRow);
+            }
+        }
+
+        [Fact]
+        public void NumberEditorRightClickAddsItsItemsToTheGridMenu()
+        {
+            using (Form form = new Form())
+            {
+                TzGrid grid = MakeGrid(form);
+                TzGridNumberEdit number = new TzGridNumberEdit();
+                grid.Columns["amount"].EditControl = number;
+                grid.Columns["name"].AllowEdit = false;
+                grid.SelectRow(true);
+                Assert.True(Key(grid, Keys.Enter));
+                int items = grid.ContextMenu.Items.Count;
+
+                EditorTests.Raise(number, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 2, 2, 0));
+                Assert.Equal(items + 9, grid.ContextMenu.Items.Count);
+
+                grid.ContextMenu.Close();
+                Application.DoEvents();
+                Assert.Equal(items, grid.ContextMenu.Items.Count);
+            }
+        }
+
+        [Fact]
+        public void DateJokerEditorTakesTheCellDate()
+        {
+            using (Form form = new Form())
+            {
+                TzGrid grid = MakeGrid(form);
+                TzColumn date = new TzColumn("date", "Date");
+                TzGridDateJokerPicker picker = new TzGridDateJokerPicker();
+                date.EditControl = picker;
+                grid.Columns.Add(date);
+                grid.Columns["name"].AllowEdit = false;
+                grid.Columns["amount"].AllowEdit = false;
+                grid.Rows[0]["date"].Value = "15.6.2024";
+                grid.SelectedRow = grid.Rows[0];
+
+                Assert.True(Key(grid, Keys.Enter));
+                Assert.Equal(new DateTime(2024, 6, 15), picker.TempDate);
+                Key(grid, Keys.Enter);
+                using (Bitmap bitmap = new Bitmap(grid.Width, grid.Height))
+                    grid.DrawToBitmap(bitmap, new Rectangle(Point.Empty, grid.Size));
+                Assert.Equal("15.6.2024", grid.Rows[0]["date"].Value);
+            }
+        }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.ComponentModel.Design.Serialization;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -221,6 +223,37 @@ namespace Suite.Tests
             {
                 form.Close();
                 form.Dispose();
+            }
+        }
+
+        [Fact]
+        public void DesignerConvertersDescribeConstructorsThatExist()
+        {
+            using (ReadingSubItem sub = new ReadingSubItem("paid", "Paid"))
+            {
+                InstanceDescriptor subDescriptor = (InstanceDescriptor)TypeDescriptor.GetConverter(sub).ConvertTo(sub, typeof(InstanceDescriptor));
+                using (ReadingSubItem copy = (ReadingSubItem)subDescriptor.Invoke())
+                {
+                    Assert.Equal("paid", copy.Name);
+                    Assert.Equal("Paid", copy.Caption);
+                }
+            }
+
+            UIBarContainer container = new UIBarContainer(UIBarPosition.Top);
+            InstanceDescriptor barsDescriptor = (InstanceDescriptor)new UIBarCollectionConverter().ConvertTo(container.Items, typeof(InstanceDescriptor));
+            Assert.IsType<UIBarCollection>(barsDescriptor.Invoke());
+            Assert.Same(container, barsDescriptor.Arguments.Cast<object>().Single());
+        }
+
+        [Fact]
+        public void StripComboBoxWithoutAnAccessAreaCanBeHidden()
+        {
+            using (TzToolStripComboBox combo = new TzToolStripComboBox())
+            {
+                combo.Visible = false;
+                Assert.False(combo.Available);
+                combo.Visible = true;
+                Assert.True(combo.Available);
             }
         }
 
