@@ -209,12 +209,11 @@ namespace PelriDor
 		}
 
 		/// <summary>
-		/// The getter returns the current time; the value assigned by the setter is never read
-		/// back.
+		/// The date a new cell starts with: today unless a date is set.
 		/// </summary>
 		public object DefaultValue
 		{
-			get{return DateTime.Now;}
+			get{return defaultValue;}
 			set
 			{
 				if(value != null && value.GetType() == typeof(DateTime)) 
