@@ -251,6 +251,9 @@ namespace Suite.Tests
             using (Form form = new Form())
             {
                 TzGrid grid = MakeGrid(form);
+                TzColumn date = new TzColumn("date", "Date");
+                date.EditControl = new TzGridDatePicker { DefaultValue = new DateTime(2024, 1, 31) };
+                grid.Columns.Add(date);
                 grid.SelectRow(true);
                 Assert.False(Key(grid, Keys.Insert));
                 Assert.False(Key(grid, Keys.Delete));
@@ -261,6 +264,7 @@ namespace Suite.Tests
                 Assert.Equal(4, grid.Rows.Count);
                 Assert.Same(grid.Rows[3], grid.SelectedRow);
                 Assert.Equal(string.Empty, grid.SelectedRow["name"].Value);
+                Assert.Equal(new DateTime(2024, 1, 31), grid.SelectedRow["date"].Value);
 
                 grid.AllowDelete = true;
                 grid.AllowMultiSelect = true;
